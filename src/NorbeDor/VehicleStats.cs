@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RenleNex_2_The_Rise_Of_The;
 
 namespace NorbeDor
 {

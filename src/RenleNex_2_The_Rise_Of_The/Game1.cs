@@ -150,7 +150,6 @@ namespace RenleNex_2_The_Rise_Of_The
         public Effect Post_Proccessing_Effect;
         public Effect Planet_Shader;
 
-        private ShaderSetClass Shaders;
 
         //NightShader Effect Textures
         public Texture2D Game_Night_Shader_Texture;
@@ -1093,7 +1092,7 @@ namespace RenleNex_2_The_Rise_Of_The
             base.LoadContent();
         }
 
-        protected override void OnExiting(Object sender, EventArgs args)
+        protected override void OnExiting(Object sender, ExitingEventArgs args)
         {
             if (Threadone != null)
             {
@@ -2807,7 +2806,7 @@ namespace RenleNex_2_The_Rise_Of_The
         {
             try
             {
-                if (ShopHandler.CurrentTask == ShopHandler.TastType.Trader)
+                if (ShopHandler.CurrentTask == ShopHandler.TastType.Rate)
                 {
                     // Time is taken as seconds within the hour, from 0 to 3599. The gap since the
                     // task started has to exceed 400 s.
@@ -3252,13 +3251,13 @@ namespace RenleNex_2_The_Rise_Of_The
                     // Arrows only point to presets that exist, from 0 to 3.
                     if (CurrentPlayerPreset > 0)
                     {
-                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, "<", new Vector2(480, 390), new Color(0, 0, 0, (byte)(512 - FlashTimer)));
-                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, "<", new Vector2(480, 387), new Color(255, 255, 255, (byte)(512 - FlashTimer)));
+                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, "<", new Vector2(480, 390), new Color(0, 0, 0, (int)(byte)(512 - FlashTimer)));
+                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, "<", new Vector2(480, 387), new Color(255, 255, 255, (int)(byte)(512 - FlashTimer)));
                     }
                     if (CurrentPlayerPreset < 3)
                     {
-                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, ">", new Vector2(800, 390), new Color(0, 0, 0, (byte)(512 - FlashTimer)));
-                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, ">", new Vector2(800, 387), new Color(255, 255, 255, (byte)(512 - FlashTimer)));
+                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, ">", new Vector2(800, 390), new Color(0, 0, 0, (int)(byte)(512 - FlashTimer)));
+                        guiBatch.DrawString(FontPack.DebugFontExtraLarge, ">", new Vector2(800, 387), new Color(255, 255, 255, (int)(byte)(512 - FlashTimer)));
                     }
 
                 }

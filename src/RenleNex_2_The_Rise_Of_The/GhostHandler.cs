@@ -170,7 +170,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 //if on multplayer, set ghost to player score
                 if (Multiplayer.Active && PlayGhost)
                 {
-                    if (LevelHandler.CurrentLevel.Mode != LevelMode.Survival && !Multiplayer.Host)
+                    if (LevelHandler.CurrentLevel.Mode != RaceType.ScoreRush && !Multiplayer.Host)
                     {
                         // Stretches the ghost so it finishes at the opponent's score, read as
                         // milliseconds. Example: ascore 30000 with Time 20 s gives 1.5, and a

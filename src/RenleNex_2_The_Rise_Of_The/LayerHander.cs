@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System.IO.IsolatedStorage;
-using RenleNex_2_The_Rise_Of_The.SpriteSheet;
+using SpriteSheet;
 
 namespace RenleNex_2_The_Rise_Of_The
 {

@@ -44,7 +44,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 Multiplayer.Session.Searching = false;
 
                 sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Results", new Vector2(780f, 85f + y), Color.Black, 0.08f, Gloable.parent.FontPack.GameFontLarge.MeasureString("Results") * 0.5f, 1f, 0, 0f);
-                if (Multiplayer.Session.Result == Result_Type.Null)
+                if (Multiplayer.Session.Result == Result_Type.Compleate)
                 {
                     if (Multiplayer.Host)
                     {

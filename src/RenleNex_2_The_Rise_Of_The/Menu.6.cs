@@ -179,7 +179,7 @@ namespace RenleNex_2_The_Rise_Of_The
 					string label;
 					if (tier > 0)
 					{
-						if (UpgradeHandler.Upgrades[m].type == UpgradeType.Nitrous)
+						if (UpgradeHandler.Upgrades[m].type == UpgradeType.Boost)
 						{
 							label = UpgradeHandler.Upgrades[m].Tiers[tier - 1].Value2.ToString();
 						}
@@ -236,7 +236,7 @@ namespace RenleNex_2_The_Rise_Of_The
 								// At tier 3 nothing is drawn in the lower half of the case.
 								if (tier < 3)
 								{
-									if (UpgradeHandler.Upgrades[m].type == UpgradeType.Nitrous)
+									if (UpgradeHandler.Upgrades[m].type == UpgradeType.Boost)
 									{
 										label = UpgradeHandler.Upgrades[m].Tiers[tier].Value2.ToString();
 									}
@@ -260,7 +260,7 @@ namespace RenleNex_2_The_Rise_Of_The
 							}
 							else
 							{
-								if (UpgradeHandler.Upgrades[m].type == UpgradeType.Nitrous)
+								if (UpgradeHandler.Upgrades[m].type == UpgradeType.Boost)
 								{
 									label = UpgradeHandler.Upgrades[m].Tiers[tier].Value2.ToString();
 								}

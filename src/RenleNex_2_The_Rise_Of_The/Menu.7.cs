@@ -10,7 +10,6 @@ namespace RenleNex_2_The_Rise_Of_The
 {
     public partial class Menu
     {
-        enum InGameMenuIdentifyer{None,Resume,Retry,CheckPoint,LevelSelect};
 
         /// <summary>
         /// Runs once per frame while the pause or failure menu is up. Failed selects the failure

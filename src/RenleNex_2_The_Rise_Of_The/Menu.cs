@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
-using AndroidClasses;
 
 namespace RenleNex_2_The_Rise_Of_The
 {
@@ -859,7 +858,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 Gloable.parent.gameMouse.GetLastState();
                 // The score tutorial is shown only once per profile. The flag is written to the
                 // stats so that it persists with the next save.
-                if (Gloable.parent.Mode == GameModes.ScoreAttack && !Gloable.parent.Player1.Stats.ShowenScoreTutorial)
+                if (Gloable.parent.Mode == RaceType.ScoreRush && !Gloable.parent.Player1.Stats.ShowenScoreTutorial)
                 {
                     Gloable.parent.Player1.Stats.ShowenScoreTutorial = true;
                     Gloable.parent.ShowingScoreTutorial = true;

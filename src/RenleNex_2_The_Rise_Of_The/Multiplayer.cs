@@ -68,7 +68,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 case Request_Type.Result:
                     send = ResultsPath;
                     send += "ui=" + Session.matchid;
-                    if(LevelHandler.CurrentLevel.Mode == RaceType.Score)
+                    if(LevelHandler.CurrentLevel.Mode == RaceType.ScoreRush)
                     {
                         if (Session.ascore > LevelHandler.CurrentScore)
                             Race_Result = (byte)Result_Type.Lost;
@@ -375,7 +375,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             if (Host)
             {
-                if (LevelHandler.CurrentLevel.Mode == RaceType.Score)
+                if (LevelHandler.CurrentLevel.Mode == RaceType.ScoreRush)
                 {
                     Session.score = LevelHandler.CurrentScore;
                     if (Session.best == 0)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using NorbeDor;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Input;
@@ -997,7 +998,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Gloable.parent.Window.Title = ptch.ToString() + " : " + currentgear.ToString() + " : Spd " + TopSpeed.ToString();
             Audio.engineclass.Update(ptch, dt, currentgear);
 
-            if (Gloable.parent.Mode == RaceType.Race)
+            if (Gloable.parent.Mode == RaceType.ScoreRush)
             {
                 for (int i = 0; i < Scores.Length; i++)
                     Scores[i].Update(dt);
@@ -1019,7 +1020,7 @@ namespace RenleNex_2_The_Rise_Of_The
         bool OnFrameCollison(Geom geom1, Geom geom2, ContactList list)
         {
             if (Gloable.parent.Mode == RaceType.LongJump|| Gloable.parent.Mode== RaceType.Ball)
-                Trigger.CompleateLevel();
+                Trigger.CompleateLevel(-1);
             FrameGround = true;
             AirGrounded = true;
             TimeSinceAirGrounded = 0.4f;

@@ -15,13 +15,13 @@ namespace RenleNex_2_The_Rise_Of_The
     /// any stored numeric value.
     /// </summary>
     public enum UpgradeType { Boost, Gravity, Brakes, Tyres, Steering, Acceleration, Speed }
-    public enum VehicleType { MotorBike, QuadBike, Buggie}
+    public enum VehicleType { MotorBike, QuadBike, Buggie, DuelBike, SportBikes }
     public enum RaceType { ScoreRush, SpeedRun, Ball, LongJump, Rotator, Hill_Climb }
 
     public enum ScoreType { Air, Speed, Wheely, Flip }
 
     public enum Request_Type { Find, Check, Result, Create }
-    public enum Result_Type { Compleate, Ready, Quit }
+    public enum Result_Type { Draw, Win, Lost, Compleate, Ready, Quit }
     public enum SortOrder { Accending, Descending }
 
     public enum AdScaleValue { Small, Medium, Large}

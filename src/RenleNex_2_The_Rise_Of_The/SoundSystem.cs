@@ -9,10 +9,8 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace RenleNex_2_The_Rise_Of_The
+namespace SoundSystem
 {
-    public class SoundSystem
-    {
         public static class EffectsSystemClass
         {
             static float EffectVolume = 0.7f;
@@ -85,6 +83,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             public string Name;
             List<Song> Songs = new List<Song>();
+            Dictionary<Song, TimeSpan> Durations = new Dictionary<Song, TimeSpan>();
             List<int> TrackList = new List<int>();
             int _Current_Song = 0;
 
@@ -118,7 +117,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     if (!add_it) Songs.Add(S);
                 }
                 // This is the last song in the list, which is S whenever S was newly added.
-                Songs[Songs.Count - 1].Duration = System.TimeSpan.FromSeconds((double)duration);
+                Durations[Songs[Songs.Count - 1]] = System.TimeSpan.FromSeconds((double)duration);
             }
 
             /// <summary>
@@ -185,7 +184,7 @@ namespace RenleNex_2_The_Rise_Of_The
                                 // starts once the song's Duration has run down, as seen at the
                                 // next poll.
                                 if (Looped) TrackTimeRemaing = float.PositiveInfinity;
-                                else TrackTimeRemaing = (float)Songs[_Current_Song].Duration.TotalSeconds;
+                                else TrackTimeRemaing = (float)Durations[Songs[_Current_Song]].TotalSeconds;
                             }
 
                             catch { Play = false; }
@@ -210,7 +209,7 @@ namespace RenleNex_2_The_Rise_Of_The
                                 MediaPlayer.Volume = volume;
                                 MediaPlayer.Play(Songs[_Current_Song]);
                                 if (Looped) TrackTimeRemaing = float.PositiveInfinity;
-                                else TrackTimeRemaing = (float)Songs[_Current_Song].Duration.TotalSeconds;
+                                else TrackTimeRemaing = (float)Durations[Songs[_Current_Song]].TotalSeconds;
                             }
                             catch { Play = false; }
                         }
@@ -431,4 +430,3 @@ namespace RenleNex_2_The_Rise_Of_The
             }
         }
     }
-}

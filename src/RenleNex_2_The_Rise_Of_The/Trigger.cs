@@ -16,6 +16,14 @@ namespace RenleNex_2_The_Rise_Of_The
     /// </summary>
     public class Trigger
     {
+        /// <summary>
+        /// Names of the Type values; 8 ends the level at the owning region.
+        /// </summary>
+        public static class EventTypes
+        {
+            public const int segmentEndSwitch = 8;
+        }
+
         public int Type;
         public float Delay;
         public float Duration;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BelreRo.UI;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -104,4 +104,9 @@ namespace BelreRo.Modifyers
 
         }
     }
+
+    /// <summary>
+    /// None runs a modifyer once and lets the engine remove it; Loop and Reverse run until removed.
+    /// </summary>
+    public enum ModifyerEffects { None, Reverse, Loop }
 }

@@ -1,5 +1,4 @@
 using System;
-using BelreRo.UI;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
