@@ -2108,7 +2108,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     else
                     {
                         //Count down the timer while riding, Running out of time halves the score
-                        if (Mode == RaceType.SpeedRun && !Player1.Body.Frame_body.IsStatic && Player1.Body.Rider.OnBike)
+                        if (Mode == RaceType.ScoreRush && !Player1.Body.Frame_body.IsStatic && Player1.Body.Rider.OnBike)
                         {
                             LevelHandler.TimeRemaing -= seconds;
                             if (LevelHandler.TimeRemaing <= 0)

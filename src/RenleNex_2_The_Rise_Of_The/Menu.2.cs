@@ -116,7 +116,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // store is not busy. SaveSoon keeps it retrying every frame until then.
             if (SaveSoon && CurrentMenu != MenuIdentifyer.Splash && (Gloable.parent.Player1.Stats.Name != null) && !ProfileData.isbussy)
             {
-                Save();
+                SaveSoon = !Save();
             }
             Flasher += dt;
             // Flasher wraps from just above 1 to just above -1. For example, 1.05 becomes -0.95,

@@ -374,6 +374,7 @@ namespace RenleNex_2_The_Rise_Of_The
             finally
             {
                 myStream.Close();
+                isbussy = false;
             }
             return true;
         }

@@ -319,7 +319,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 {
                     if (CurrentTask != TastType.Rate)
                     {
-                        TaskTimer = DateTime.Now.Second * 60 + DateTime.Now.Minute;
+                        TaskTimer = DateTime.Now.Minute * 60 + DateTime.Now.Second;
 
                         try
                         {

@@ -99,6 +99,10 @@ namespace RenleNex_2_The_Rise_Of_The
                             Vector2 Movement = Vector2.Zero;
                             int xo = Gloable.parent.GameTeleporters[LinkToTeliporter].Rect.X;
                             int yo = Gloable.parent.GameTeleporters[LinkToTeliporter].Rect.Y;
+                            // The bike, its wheels and the rider (all Cat10) shift as the ref overload shifts a point.
+                            Teleport(ref Movement);
+                            foreach (FarseerGames.FarseerPhysics.Collisions.Geom g in Gloable.parent.physicsSimulator.GeomList)
+                                if (g.CollisionCategories == FarseerGames.FarseerPhysics.Collisions.CollisionCategory.Cat10) g.Body.Position += Movement;
                         }
 
                     }
