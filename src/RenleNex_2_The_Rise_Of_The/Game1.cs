@@ -1096,8 +1096,8 @@ namespace RenleNex_2_The_Rise_Of_The
         {
             if (Threadone != null)
             {
-                // The worker loops forever, so it is aborted here to let the process exit.
-                Threadone.Abort();
+                // The worker loops forever, so it is made a background thread here to let the process exit.
+                Threadone.IsBackground = true;
             }
             base.OnExiting(sender, args);
         }
@@ -1501,6 +1501,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             //Save our last keyboardState
             lastkb = kb;
+            kb = Keyboard.GetState();
 
             //Gamepad state
             Pad1 = GamePad.GetState(ProfileOne.Controler);

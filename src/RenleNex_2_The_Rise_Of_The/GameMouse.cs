@@ -126,7 +126,36 @@ namespace RenleNex_2_The_Rise_Of_The
                         break;
                 }
             }
-            
+            // Without a touch screen the mouse is the finger: a press taps, the held button is the
+            // touch point, moving it drags, and a release far from the press flicks.
+            if (!HasTouchScreen)
+            {
+                MouseState lastmouse = mouse;
+                mouse = Mouse.GetState();
+                Rbutton = mouse.RightButton;
+                MButton = mouse.MiddleButton;
+                SWheelState = mouse.ScrollWheelValue;
+                Vector2 at = new Vector2(mouse.X, mouse.Y);
+                if (mouse.LeftButton == ButtonState.Pressed)
+                {
+                    TouchPoints = new TouchCollection(new[] { new TouchLocation(1, TouchLocationState.Moved, at) });
+                    if (lastmouse.LeftButton == ButtonState.Released)
+                    {
+                        pos = new Vector2(at.X * xscale, at.Y * yscale);
+                        OrignalPos = at;
+                        Lbutton = ButtonState.Pressed;
+                    }
+                    else
+                        DragSpeed = DragAmount = at - new Vector2(lastmouse.X, lastmouse.Y);
+                }
+                else if (lastmouse.LeftButton == ButtonState.Pressed)
+                {
+                    FlickLeft = at.X - OrignalPos.X < -50f;
+                    FlickRight = at.X - OrignalPos.X > 50f;
+                    FlickUp = at.Y - OrignalPos.Y < -50f;
+                }
+            }
+
             SWheelUp = false;
             SWheelDown = false;
             if (SWheelState > LastSWheelState)
