@@ -3,6 +3,8 @@ using BelreRo.Modifyers;
 using Microsoft.Xna.Framework;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class BelreRoTests

@@ -740,7 +740,10 @@ namespace RenleNex_2_The_Rise_Of_The
             SoundSystem.MusicSystem.Initialize();
             Motion.Accelerometer.Initialize();
             Window.AllowUserResizing = false;
-            graphics.IsFullScreen = true;
+            // The phone's full screen is, on a desktop, a borderless window the size of the display.
+            Window.IsBorderless = true;
+            graphics.PreferredBackBufferWidth = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width;
+            graphics.PreferredBackBufferHeight = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height;
             LevelSavingLoading = new Level_Saving_And_Loading.LevelData(this, "Content\\levels\\blank.map");
 
             //Run at 60 frames a second
