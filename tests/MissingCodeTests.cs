@@ -15,7 +15,10 @@ using Xunit;
 public class HostedGame : IDisposable
 {
     public Game1 Game;
-    Exception failure;
+    /// <summary>
+    /// What ended the game's thread, if anything did.
+    /// </summary>
+    public Exception failure;
     Thread host;
 
     public HostedGame()
@@ -43,10 +46,12 @@ public class HostedGame : IDisposable
 
 public class MissingCodeTests : IClassFixture<HostedGame>
 {
+    HostedGame hosted;
     Game1 game;
 
     public MissingCodeTests(HostedGame hosted)
     {
+        this.hosted = hosted;
         game = hosted.Game;
     }
 
@@ -129,6 +134,10 @@ public class MissingCodeTests : IClassFixture<HostedGame>
         List<LeaderBoardScore> rows = (List<LeaderBoardScore>)GetField(typeof(LeaderBoards), "Rows");
         Assert.Equal(new[] { gold * 1000, (level.MedalsTimes[0] + 1) * 1000 }, rows.Select(r => r.Score));
         Assert.All(rows, r => Assert.Equal("tester", r.Name));
+
+        // The screen, with the level-up screen over it, runs and draws on
+        Thread.Sleep(500);
+        Assert.Null(hosted.failure);
     }
 
     /// <summary>
@@ -176,5 +185,6 @@ public class MissingCodeTests : IClassFixture<HostedGame>
         Pick(Menu.InGameMenuIdentifyer.Resume, "");
         WaitFor(() => !game.InGameMenu, "the pause menu did not resume");
         Multiplayer.Active = false;
+        Assert.Null(hosted.failure);
     }
 }

@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RenleNex_2_The_Rise_Of_The;
+using Tests;
 using Xunit;
 
 /// <summary>
@@ -22,10 +23,7 @@ public class PhysicsTests
     static Game1 Level(params PlatformData[] platforms)
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
-        Game1 game = new Game1();
-        // Never finalized: disposing a window from the finalizer thread breaks the display
-        GC.SuppressFinalize(game);
-        ((IGraphicsDeviceManager)game.Services.GetService(typeof(IGraphicsDeviceManager))).CreateDevice();
+        Game1 game = TheGame.New();
         game.GloableTimeSpan = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(Dt));
         game.SetVideoMode(0);
         game.physicsSimulator = new PhysicsSimulator(new Vector2(0, 10));
@@ -83,6 +81,8 @@ public class PhysicsTests
     [Fact]
     public void TheBikeSettlesOnItsWheelsAndTheThrottleDrivesItForward()
     {
+        TheGame.Run(() =>
+        {
         // Ground top at y = 150, below the wheels the bike is built with at (0, 0)
         Game1 game = Level(Box(new Vector2(0, 250), 20000, 200));
         VehicleBody bike = Bike(game);
@@ -112,11 +112,14 @@ public class PhysicsTests
         Assert.InRange(bike.Frame_body.Position.Y, -10f, 150f - wheelRadius);
         Assert.True(bike.Rider.OnBike);
     
+        });
     }
 
     [Fact]
     public void AHardHeadStrikeKnocksTheRiderOff()
     {
+        TheGame.Run(() =>
+        {
         // A low ceiling ahead whose underside (y = -45) clears the frame and torso but not the head
         Game1 game = Level(Box(new Vector2(0, 250), 20000, 200), Box(new Vector2(1200, -245), 1000, 400));
         VehicleBody bike = Bike(game);
@@ -129,11 +132,14 @@ public class PhysicsTests
         // A ragdoll remains: the torso is no longer held to the frame
         Frames(game, 120);
         Assert.True(Vector2.Distance(bike.Rider._Torso_Body.Position, bike.Frame_body.Position) > 100);
+        });
     }
 
     [Fact]
     public void AMovingPlatformCarriesTheBikeUnpushedUntilATriggerDisablesIt()
     {
+        TheGame.Run(() =>
+        {
         PlatformData lift = Box(new Vector2(100, 250), 1200, 200, float.PositiveInfinity, false);
         lift.startpoint = lift.pos;
         lift.endpoint = new Vector2(5000, 250);
@@ -159,5 +165,6 @@ public class PhysicsTests
         trigger.Update(ref seconds);
         Frames(game, 240, Keys.Down);
         Assert.InRange(bike.Wheel1_body.Position.Y + Vehicle.T_Tire.Width / 2, 1148f, 1151.5f);
+        });
     }
 }

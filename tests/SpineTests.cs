@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using Microsoft.Xna.Framework;
 using RenleNex_2_The_Rise_Of_The;
+using Tests;
 using Xunit;
 
 public class SpineTests
@@ -15,7 +16,9 @@ public class SpineTests
     [Fact]
     public void PauseMenuPlateSitsWhereItsFileSetsIt()
     {
-        Game1 game = new Game1();
+        TheGame.Run(() =>
+        {
+        Game1 game = TheGame.New();
         game.GloableTimeSpan = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0));
         // Set by SkeletonRenderer's constructor in the game
         Spine.Bone.yDown = true;
@@ -34,5 +37,6 @@ public class SpineTests
         }
         // The Retry label, drawn 28 px below the bone (Menu.DrawInGameMenu), is inside its hit box
         Assert.True(new Rectangle(340, 100, 600, 120).Contains(plate.WorldX + 640, plate.WorldY + 360 + 28));
+        });
     }
 }

@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using RenleNex_2_The_Rise_Of_The;
+using Tests;
 using Xunit;
 
 public class StandInTests
@@ -29,6 +30,8 @@ public class StandInTests
     [Fact]
     public void BuyConfirmationIsAnsweredOnTheConsole()
     {
+        TheGame.Run(() =>
+        {
         if (VehicleHandler.Vehicles.Count == 0)
             VehicleHandler.CreateVehicles();
         if (UpgradeHandler.Upgrades == null)
@@ -52,14 +55,16 @@ public class StandInTests
         Assert.Equal(credits, game.Player1.Stats.Credits);
         Assert.DoesNotContain(2, game.Player1.Stats.VehiclesOwned);
         Assert.False(Guide.IsVisible);
+        });
     }
 
     /// <summary>Needs a display (xvfb-run -a): the effect loads its texture and draws.</summary>
     [Fact]
     public void GravityFieldParticlesShowAndDieAfterTheirTerm()
     {
-        Game1 game = new Game1();
-        ((IGraphicsDeviceManager)game.graphics).CreateDevice();
+        TheGame.Run(() =>
+        {
+        Game1 game = TheGame.New();
         game.camera = (CameraClass)RuntimeHelpers.GetUninitializedObject(typeof(CameraClass));
         game.camera.EffectMatrix = Matrix.Identity;
         ParticalEffects.LoadEmitters(game.Content);
@@ -95,5 +100,6 @@ public class StandInTests
         ParticalEffects.TriggerGravityEffect(field);
         ParticalEffects.Update(1 / 60f);
         Assert.True(lit(true) > 0);
+        });
     }
 }

@@ -273,9 +273,10 @@ namespace RenleNex_2_The_Rise_Of_The
 
             if (ShowLeaderboard)
             {
-                // The board draws with its own batch, so this one is paused around it.
+                // The best two runs of the level, between the banner and the result. The board
+                // draws with its own batch, so this one is paused around it.
                 sb.End();
-                LeaderBoards.DrawBoardText(new Rectangle(390, 250, 700, 300), Gloable.parent.FontPack.GameFont, CurrentWorld * 20 + CurrentStage * 5 + CurrentLevel, Color.White);
+                LeaderBoards.DrawBoardText(new Rectangle(390, 120, 700, 110), Gloable.parent.FontPack.GameFont, CurrentWorld * 20 + CurrentStage * 5 + CurrentLevel, Color.White);
                 sb.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, Gloable.parent.ScalingMatrix);
             }
             if (ShowLevelUpScreen)

@@ -10,7 +10,7 @@ namespace FarseerGames.FarseerPhysics.Dynamics.Joints
     /// </summary>
     public abstract class Joint
     {
-        public Body Body1, Body2;
+        internal Body Body1, Body2;
         public float BiasFactor = .2f, Softness;
 
         internal bool Active { get { return Body1.inSim && Body2.inSim && (Body1.Enabled || Body2.Enabled); } }
