@@ -65,6 +65,7 @@ public class MultiplayerTests
         if (UpgradeHandler.Upgrades == null)
             UpgradeHandler.Upgrades = new List<UpgradeTier>();
         Game1 game = (Game1)RuntimeHelpers.GetUninitializedObject(typeof(Game1));
+        GC.SuppressFinalize(game);
         game.Player1 = (PlayerClass)RuntimeHelpers.GetUninitializedObject(typeof(PlayerClass));
         Gloable.SetParent(game);
 

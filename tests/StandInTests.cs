@@ -38,6 +38,7 @@ public class StandInTests
             UpgradeHandler.Upgrades = new List<UpgradeTier>();
         SoundSystem.EffectsSystemClass.MenuBuy = new SoundEffect(new byte[2], 8000, AudioChannels.Mono);
         Game1 game = (Game1)RuntimeHelpers.GetUninitializedObject(typeof(Game1));
+        GC.SuppressFinalize(game);
         game.Player1 = (PlayerClass)RuntimeHelpers.GetUninitializedObject(typeof(PlayerClass));
         game.Player1.Stats = new PlayerStats(true) { lvl = 50 };
         Gloable.SetParent(game);

@@ -29,6 +29,8 @@ namespace Tests
                 {
                     try { body(); }
                     catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
+                    // A game the host made is never finalized either (see New)
+                    if (Gloable.parent != null) GC.SuppressFinalize(Gloable.parent);
                     done.Set();
                 });
                 done.Wait();
