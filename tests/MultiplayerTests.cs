@@ -53,6 +53,9 @@ public class MultiplayerTests
         File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "multiplayer_test.map"), "");
         LevelStats level = (LevelStats)RuntimeHelpers.GetUninitializedObject(typeof(LevelStats));
         level.path = "multiplayer_test";
+        // The game's own lists go back afterwards: they are filled once per process
+        List<LevelStats> levels = LevelStatsHandler.Levels;
+        List<World> worlds = new List<World>(LevelStatsHandler.Worlds);
         LevelStatsHandler.Levels = new List<LevelStats>() { level };
         LevelStatsHandler.Worlds.Clear();
         LevelStatsHandler.Worlds.Add(new World());
@@ -112,5 +115,8 @@ public class MultiplayerTests
         List<MultiplayerScore> board = (List<MultiplayerScore>)typeof(Multiplayer).GetField("Leaderboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         Assert.Equal(new[] { "bob", "alice" }, board.Select(x => x.Name));
         Assert.Equal(new[] { 3, 0 }, board.Select(x => x.Score));
+        LevelStatsHandler.Levels = levels;
+        LevelStatsHandler.Worlds.Clear();
+        LevelStatsHandler.Worlds.AddRange(worlds);
     }
 }

@@ -88,32 +88,46 @@ namespace Tests
                 Assert.True(Vector2.Distance(before[i] + shift, bodies[i].Position) < 10, "body " + i + " at " + bodies[i].Position + " from " + before[i]);
         }
 
-        static string SavedProfile()
+        /// <summary>The main menu, which stores the profile a frame after SaveSoon asks.</summary>
+        void InMainMenu()
         {
-            using (StreamReader reader = new StreamReader(IsolatedStorageFile.GetUserStoreForApplication().OpenFile("profile.sav", FileMode.Open, FileAccess.Read)))
-                return reader.ReadToEnd();
+            game.GameMode = false;
+            Menu.OverrideMenu(Menu.MenuIdentifyer.Main);
+            game.Player1.Stats.Name = "tester";
+        }
+
+        /// <summary>
+        /// Waits for any asked save, then removes the profile: the store is the whole test
+        /// process's, and a later game would load it.
+        /// </summary>
+        static void ForgetProfile()
+        {
+            Wait(() => !Menu.SaveSoon && !ProfileData.isbussy, "the profile was not saved");
+            foreach (string file in new[] { "profile.sav", "profile.bak" })
+                if (IsolatedStorageFile.GetUserStoreForApplication().FileExists(file))
+                    IsolatedStorageFile.GetUserStoreForApplication().DeleteFile(file);
         }
 
         [Fact]
         public void EveryDeferredSaveIsWrittenAndThenCleared()
         {
-            // In the main menu, which stores the profile a frame after SaveSoon asks
-            game.GameMode = false;
-            Menu.OverrideMenu(Menu.MenuIdentifyer.Main);
-            game.Player1.Stats.Name = "tester";
+            InMainMenu();
             foreach (int credits in new[] { 424242, 434343 })
             {
                 game.Player1.Stats.Credits = credits;
                 Menu.SaveSoon = true;
                 Wait(() => !Menu.SaveSoon, "the save of " + credits + " was not done");
-                Assert.Contains(credits.ToString(), SavedProfile());
+                using (StreamReader saved = new StreamReader(IsolatedStorageFile.GetUserStoreForApplication().OpenFile("profile.sav", FileMode.Open, FileAccess.Read)))
+                    Assert.Contains(credits.ToString(), saved.ReadToEnd());
             }
+            ForgetProfile();
         }
 
         [Fact]
         public void RatingPaysOnlyWhenTheGameIsBackAfterTimeToRate()
         {
             MethodInfo onActivated = typeof(Game).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance);
+            InMainMenu();
             game.Player1.Stats.Rated = false;
             int credits = game.Player1.Stats.Credits;
 
@@ -132,6 +146,7 @@ namespace Tests
             onActivated.Invoke(game, new object[] { game, EventArgs.Empty });
             Assert.Equal(credits + 15000, game.Player1.Stats.Credits);
             Assert.True(game.Player1.Stats.Rated);
+            ForgetProfile();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
@@ -14,6 +15,11 @@ namespace Tests
     public static class TheGame
     {
         static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        /// <summary>
+        /// Every game made stays reachable: a game, its window or its device collected and
+        /// finalized on the finalizer thread breaks the display.
+        /// </summary>
+        static readonly List<Game1> Made = new List<Game1>();
 
         static TheGame()
         {
@@ -29,8 +35,7 @@ namespace Tests
                 {
                     try { body(); }
                     catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
-                    // A game the host made is never finalized either (see New)
-                    if (Gloable.parent != null) GC.SuppressFinalize(Gloable.parent);
+                    if (Gloable.parent != null) Made.Add(Gloable.parent);
                     done.Set();
                 });
                 done.Wait();
@@ -39,13 +44,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// A Game1 with its graphics device, as Run would make it before Initialize; it is never
-        /// finalized, since disposing a window from the finalizer thread breaks the display.
+        /// A Game1 with its graphics device, as Run would make it before Initialize.
         /// </summary>
         public static Game1 New()
         {
             Game1 game = new Game1();
-            GC.SuppressFinalize(game);
+            Made.Add(game);
             ((IGraphicsDeviceManager)game.Services.GetService(typeof(IGraphicsDeviceManager))).CreateDevice();
             return game;
         }
