@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Xml;
+using System.Xml.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using RenleNex_2_The_Rise_Of_The;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The shipped level files of World 1 Stage 1, loaded and ridden in the game run from its host.
+    /// The work a user's tap or key would start runs on the game thread between frames, and the held
+    /// keys are the ones the game's Update reads. Needs a display and OpenAL (xvfb-run -a,
+    /// ALSOFT_DRIVERS=null).
+    /// </summary>
+    public class LevelTests : IClassFixture<HostedGame>
+    {
+        static readonly XNamespace L = "http://schemas.datacontract.org/2004/07/Level_Saving_And_Loading";
+        static readonly XNamespace X = "http://schemas.datacontract.org/2004/07/Microsoft.Xna.Framework";
+
+        Game1 game;
+
+        public LevelTests(HostedGame hosted)
+        {
+            game = hosted.Game;
+        }
+
+        /// <summary>
+        /// Runs the action on the game thread between two frames, where SdlGamePlatform runs the
+        /// work MonoGame queues for its UI thread.
+        /// </summary>
+        static void OnGameThread(Action action)
+        {
+            ExceptionDispatchInfo failure = null;
+            Action body = () => { try { action(); } catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); } };
+            typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
+                .GetMethod("BlockOnUIThread", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Action) })
+                .Invoke(null, new object[] { body });
+            failure?.Throw();
+        }
+
+        /// <summary>Holds the given keys down, as the window's key events leave them.</summary>
+        static void Hold(params Keys[] keys)
+        {
+            typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { keys.ToList() });
+        }
+
+        /// <summary>
+        /// Loads level n of World 1 Stage 1 with LevelData.Load as the level menu does, on the game
+        /// thread, and waits until the bike stands frozen at its start.
+        /// </summary>
+        LevelStats Load(int n)
+        {
+            // The first five levels listed are World 1 Stage 1's
+            LevelStats level = LevelStatsHandler.Levels[n];
+            OnGameThread(() =>
+            {
+                // A single-player ride (a multiplayer race leaves the coins out)
+                Multiplayer.Active = false;
+                game.isTestDrive = false;
+                game.CompletedLevel = false;
+                game.GameMode = false;
+                game.InGameMenu = false;
+                game.Player1.Stats.selected_Vehicle = 0;
+                typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                typeof(Menu).GetField("CurrentStage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                typeof(Menu).GetField("CurrentLevel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, n);
+                // The meta tokens a run collected stay out of later loads; these loads start afresh
+                foreach (LevelStats l in LevelStatsHandler.Levels)
+                    l.TokensCollected = new bool[3];
+                LevelStatsHandler.CurrentLevel = level;
+                game.Mode = level.Mode;
+                game.LevelSavingLoading.Load(level.path + LevelStats.MapExtention, true);
+            });
+            MissingCodeTests.WaitFor(() => game.GameMode && !Game1.IsLoadingLevel, "the level did not load");
+            return level;
+        }
+
+        static XElement MapFile(LevelStats level)
+        {
+            return XDocument.Load(Path.Combine(AppContext.BaseDirectory, level.path.Replace('\\', '/') + LevelStats.MapExtention)).Root;
+        }
+
+        static IEnumerable<XElement> Items(XElement e, string list) { return e.Element(L + list).Elements(); }
+        static float F(XElement e, string name) { XElement c = e.Element(L + name); return c == null ? 0 : XmlConvert.ToSingle(c.Value); }
+        static bool B(XElement e, string name) { XElement c = e.Element(L + name); return c != null && XmlConvert.ToBoolean(c.Value); }
+        static Vector2 V(XElement e) { return new Vector2(XmlConvert.ToSingle(e.Element(X + "X").Value), XmlConvert.ToSingle(e.Element(X + "Y").Value)); }
+        static Vector2 V(XElement e, string name) { XElement c = e.Element(L + name); return c == null ? Vector2.Zero : V(c); }
+        static Rectangle R(XElement e, string name)
+        {
+            XElement r = e.Element(L + name);
+            Func<string, int> i = n => XmlConvert.ToInt32(r.Element(X + n).Value);
+            return new Rectangle(i("X"), i("Y"), i("Width"), i("Height"));
+        }
+
+        [Fact]
+        public void LoadingAStage1LevelBuildsItsPlatformsRegionsTokensAndFieldsAsTheFileSays()
+        {
+            for (int n = 0; n < 5; n++)
+            {
+                XElement file = MapFile(Load(n));
+
+                Vector2 start = V(file.Element(L + "StartLocation"));
+                Assert.Equal(start, game.Player1StartLoc);
+                Assert.True(game.HaveStartLocPlayer1);
+                Rectangle camera = R(file, "CameraRegion");
+                Assert.Equal(camera, new Rectangle(game.camera.CamaraBoundryLeft, game.camera.CamaraBoundryUp, game.camera.CamaraBoundryRight, game.camera.CamaraBoundryDown));
+
+                XElement[] platforms = Items(file, "Platforms").ToArray();
+                Assert.Equal(platforms.Length, game.ObjectPointer);
+                for (int i = 0; i < platforms.Length; i++)
+                {
+                    GameObjectsClass built = game.GameObjects[i];
+                    XElement p = platforms[i];
+                    bool moving = p.Element(L + "mass").Value == "INF";
+                    Assert.Equal(B(p, "Static"), built.body.IsStatic);
+                    Assert.Equal(B(p, "Enabled"), built.body.Enabled);
+                    Assert.Equal(B(p, "Hurt"), (built.Col.Tag as string) == "hurt");
+                    Assert.Equal(F(p, "RotatingSpeed"), built.RotatingSpeed);
+                    Assert.Equal(moving, built._Is_Moving_Platform);
+                    Assert.Equal(V(p, "startpoint"), built._Moving_Pos_One);
+                    Assert.Equal(V(p, "endpoint"), built._Moving_Pos_Two);
+                    Assert.Equal(Items(p, "Morphs").Count(), built.EditorMorphigStates.Count);
+                    // A static platform stands where its points say (a moving one is already under way)
+                    Vector2[] points = p.Element(L + "Points").Element(L + "pointdata").Elements().Select(V).ToArray();
+                    Assert.Equal(points.Length, built.Col.WorldVertices.Count);
+                    if (built.body.IsStatic)
+                        foreach (Vector2 point in points)
+                            Assert.Contains(built.Col.WorldVertices, w => Vector2.Distance(w, point) < 0.5f);
+                }
+
+                XElement[] regions = Items(file, "Regions").ToArray();
+                Assert.Equal(regions.Length, game.RegionPointer);
+                for (int i = 0; i < regions.Length; i++)
+                {
+                    RegionClass built = game.GameRegions[i];
+                    Assert.Equal(R(regions[i], "regionpos"), built.Rect);
+                    Assert.Equal((byte)F(regions[i], "Type"), built.Type);
+                    XElement[] triggers = Items(regions[i], "Triggers").ToArray();
+                    Assert.Equal(triggers.Select(t => ((int)F(t, "Type"), (int)F(t, "RefId"), (int)F(t, "ParentId"), F(t, "Duration"))),
+                        built.Triggers.Select(t => (t.Type, t.RefId, t.parentId, t.Duration)));
+                    Assert.Equal(built.Triggers.Any(t => t.Type == 6), built.IsCheckpoint);
+                    if (built.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch))
+                        Assert.Equal(new Vector2(built.Rect.X, built.Rect.Bottom - 241), game.FinishLocation);
+                }
+
+                // Coins are kept in order of x
+                Assert.Equal(Items(file, "Tokens").Select(t => (V(t, "Pos"), (int)F(t, "Value"))).OrderBy(t => t.Item1.X),
+                    CreditTokenHandler.Tokens.Select(t => (t.Pos, t.Value)));
+                Assert.All(CreditTokenHandler.Tokens, t => Assert.False(t.Collected));
+
+                XElement[] fields = Items(file, "GravityFields").ToArray();
+                Assert.Equal(fields.Length, game.gravityfieldpointer);
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    GravityFieldClass built = game.GameGravityFields[i];
+                    Assert.Equal(R(fields[i], "pos"), built.rect);
+                    Assert.Equal(V(fields[i], "gravity"), built.gravity);
+                    Assert.Equal(B(fields[i], "on"), built.on);
+                    Assert.Equal(B(fields[i], "recttype"), built.RectField);
+                }
+
+                XElement[] teleporters = Items(file, "Teleporters").ToArray();
+                Assert.Equal(teleporters.Length, game.TeleporterPointer);
+                for (int i = 0; i < teleporters.Length; i++)
+                {
+                    Assert.Equal(R(teleporters[i], "pos"), game.GameTeleporters[i].Rect);
+                    Assert.Equal((int)F(teleporters[i], "linkto"), game.GameTeleporters[i].LinkToTeliporter);
+                }
+
+                XElement water = file.Element(L + "Water");
+                Assert.Equal(water == null ? new Rectangle[0] : water.Elements().Select(w => R(w, "Area")).ToArray(), game.Water.Select(w => w.Area).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ARunThroughTheCheckpointIsTakenBackThereWithTheCreditsItHadThere()
+        {
+            Load(0);
+            RegionClass checkpoint = game.GameRegions.First(r => r != null && r.IsCheckpoint);
+            Func<CreditToken, bool> past = t => t.Pos.X > checkpoint.Rect.X;
+
+            // Up releases the frozen bike and drives it over the coins, through the checkpoint
+            // and on to a coin beyond it
+            Hold(Keys.Up);
+            try
+            {
+                MissingCodeTests.WaitFor(() => CheckPoint.HaveCheckpoint, "the checkpoint was not reached");
+                MissingCodeTests.WaitFor(() => CreditTokenHandler.Tokens.Any(t => past(t) && t.Collected), "no coin was taken after the checkpoint");
+            }
+            catch { Hold(); throw; }
+
+            // Then the pause menu's Continue
+            int creditsThere = 0, creditsLater = 0;
+            List<CreditToken> after = null;
+            OnGameThread(() =>
+            {
+                Hold();
+                creditsLater = game.Player1.CreditsThisRun;
+                creditsThere = CreditTokenHandler.Tokens.Where(t => !past(t) && t.Collected).Sum(t => t.Value);
+                after = CreditTokenHandler.Tokens.Where(t => past(t) && t.Collected).ToList();
+                CheckPoint.LoadCheckPoint();
+            });
+            Assert.True(creditsThere > 0, "no coin was taken before the checkpoint");
+            Assert.Equal(creditsThere + after.Sum(t => t.Value), creditsLater);
+
+            // Back with the credits and coins of that moment, frozen at the region's bottom-left
+            // corner, 150 up (bike 0's frame is built 85 px right of the spot it is placed at)
+            Assert.Equal(creditsThere, game.Player1.CreditsThisRun);
+            Assert.All(after, t => Assert.False(t.Collected));
+            Assert.Equal(creditsThere, CreditTokenHandler.Tokens.Where(t => t.Collected).Sum(t => t.Value));
+            Assert.True(game.Player1.Body.Rider.OnBike);
+            Assert.True(game.Player1.Body.Frame_body.IsStatic);
+            Vector2 expected = new Vector2(checkpoint.Rect.X + 85, checkpoint.Rect.Bottom - 150);
+            Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
+        }
+    }
+}
