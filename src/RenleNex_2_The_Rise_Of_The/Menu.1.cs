@@ -87,6 +87,14 @@ namespace RenleNex_2_The_Rise_Of_The
             return Gloable.parent.gamevar;
         }
 
+        /// <summary>
+        /// The current level's board: world*20 + stage*5 + level.
+        /// </summary>
+        static int BoardId()
+        {
+            return CurrentWorld * 20 + CurrentStage * 5 + CurrentLevel;
+        }
+
         static string ResultToString(float result)
         {
             if (IsTimedMode())
@@ -186,7 +194,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 stage.NumberOfLevelsUnlocked = CurrentLevel + 1;
             }
 
-            int boardId = CurrentWorld * 20 + CurrentStage * 5 + CurrentLevel;
+            int boardId = BoardId();
             SortOrder order = lowerIsBetter ? SortOrder.Accending : SortOrder.Descending;
             // A player who never answered the name prompt is listed under the profile's gamertag.
             float? best = LeaderBoards.SubmitScore(boardId, Gloable.parent.Player1.Stats.Name ?? ProfileOne.gamertag, result, order);
@@ -245,15 +253,7 @@ namespace RenleNex_2_The_Rise_Of_The
             SpineLevelComplete.Draw(ref sb);
             DrawTextToSpineBone(ref sb, "banner", "Level Completed!", Color.White, Vector2.Zero, (float)Math.PI / 2, 1f, SpineLevelComplete);
 
-            string s;
-            if (IsTimedMode())
-            {
-                s = "Time: " + BelreRo.Timespan_To_String(ref LevelHandler.CurrentSpeedRun);
-            }
-            else
-            {
-                s = "Score: " + ResultToString(RunResult());
-            }
+            string s = (IsTimedMode() ? "Time: " : "Score: ") + ResultToString(RunResult());
             DrawTextToSpineBone(ref sb, "panel_top", s, Color.Black, new Vector2(202, 0), -(float)Math.PI / 2, 0.7f, SpineLevelComplete);
             DrawTextToSpineBone(ref sb, "panel_top", s, Color.White, new Vector2(200, 2), -(float)Math.PI / 2, 0.7f, SpineLevelComplete);
             if (SentResults)
@@ -276,7 +276,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 // The best two runs of the level, between the banner and the result. The board
                 // draws with its own batch, so this one is paused around it.
                 sb.End();
-                LeaderBoards.DrawBoardText(new Rectangle(390, 120, 700, 110), Gloable.parent.FontPack.GameFont, CurrentWorld * 20 + CurrentStage * 5 + CurrentLevel, Color.White);
+                LeaderBoards.DrawBoardText(new Rectangle(390, 120, 700, 110), Gloable.parent.FontPack.GameFont, BoardId(), Color.White);
                 sb.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, Gloable.parent.ScalingMatrix);
             }
             if (ShowLevelUpScreen)
