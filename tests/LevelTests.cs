@@ -35,7 +35,7 @@ namespace Tests
         /// Runs the action on the game thread between two frames, where SdlGamePlatform runs the
         /// work MonoGame queues for its UI thread.
         /// </summary>
-        static void OnGameThread(Action action)
+        internal static void OnGameThread(Action action)
         {
             ExceptionDispatchInfo failure = null;
             Action body = () => { try { action(); } catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); } };
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         /// <summary>Holds the given keys down, as the window's key events leave them.</summary>
-        static void Hold(params Keys[] keys)
+        internal static void Hold(params Keys[] keys)
         {
             typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { keys.ToList() });
         }
@@ -219,6 +219,70 @@ namespace Tests
             Assert.True(game.Player1.Body.Frame_body.IsStatic);
             Vector2 expected = new Vector2(checkpoint.Rect.X + 85, checkpoint.Rect.Bottom - 150);
             Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
+        }
+
+        /// <summary>
+        /// Rides level n with Up held for the given game seconds and finishes it at its finish
+        /// region; returns the time of the level's stored ghost.
+        /// </summary>
+        float RideAndFinish(int n, float seconds)
+        {
+            Load(n);
+            Hold(Keys.Up);
+            TheGame.Frames((int)(seconds * 60));
+            Hold();
+            OnGameThread(() => Trigger.CompleateLevel(Array.FindIndex(game.GameRegions, r => r != null && r.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch))));
+            return Ghosts[n].Time;
+        }
+
+        static Dictionary<int, GhostRun> Ghosts
+        {
+            get { return (Dictionary<int, GhostRun>)typeof(GhostHandler).GetField("PBGhost", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        static object Playing(string field)
+        {
+            return typeof(GhostHandler).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Fact]
+        public void ARunBecomesTheGhostOnlyWhenFasterAndTheGhostsAreKeptInTheirFile()
+        {
+            Ghosts.Clear();
+            float first = RideAndFinish(1, 1);
+            Assert.InRange(first, 0.5f, 1.5f);
+            // The next ride plays that run; a slower finish leaves it, a faster one replaces it
+            Assert.Equal(first, RideAndFinish(1, 2));
+            Assert.True((bool)Playing("PlayGhost"));
+            Assert.Equal(first, ((GhostRun)Playing("PlayBack")).Time);
+            float fastest = RideAndFinish(1, 0.5f);
+            Assert.True(fastest < first);
+
+            Ghosts.Clear();
+            GhostHandler.Load();
+            Assert.Equal(fastest, Ghosts[1].Time);
+            // A level without a stored run plays no ghost
+            Load(2);
+            Assert.False((bool)Playing("PlayGhost"));
+            Assert.Null(Playing("PlayBack"));
+        }
+
+        [Fact]
+        public void WaterLiftsAndSlowsTheBikeInItButNotTheBikeAboveIt()
+        {
+            Load(1);
+            Rectangle water = game.Water[0].Area;
+            Func<int, float> fall = y =>
+            {
+                OnGameThread(() => { game.Player1.Reset(new Vector2(water.X + 350, y), false); game.Player1.Body.Frame_body.IsStatic = false; });
+                TheGame.Frames(20);
+                float speed = 0;
+                OnGameThread(() => speed = game.Player1.Body.Frame_body.LinearVelocity.Y);
+                return speed;
+            };
+            float above = fall(water.Y - 500);
+            float inside = fall(water.Y + 10);
+            Assert.True(inside < above / 2, "falling at " + inside + " in the water and " + above + " above it");
         }
     }
 }

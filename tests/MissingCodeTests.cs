@@ -26,8 +26,17 @@ namespace Tests
         public HostedGame()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
-            // The game registers its menus once per process; another test's game left them
+            // Nobody answers its boxes
+            Console.SetIn(new StringReader(""));
+            // The game registers its menus, menu bikes and worlds once per process, and starts on
+            // the splash; another test's game left them, and may have left a name prompt marked as
+            // asked when its answer came at once
             Menu.Menus.Clear();
+            ((System.Collections.IList)typeof(Menu).GetField("bikes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            Menu.OverrideMenu(Menu.MenuIdentifyer.Splash);
+            typeof(Menu).GetField("waitforname", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            LevelStatsHandler.Worlds.Clear();
+            typeof(LevelStatsHandler).GetField("HaveCaterlogWorlds", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Gloable.SetParent(null);
             Host = Task.Run(() => TheGame.Run(Android.App.ActivityThread.Main));
             MissingCodeTests.WaitFor(() => Host.IsCompleted || (Gloable.parent != null && Gloable.parent.GloableTimeSpan != null), "the content did not load");
@@ -140,6 +149,12 @@ namespace Tests
             Assert.True((bool)GetField(typeof(Menu), "ShowLevelUpScreen"));
             Thread.Sleep(500);
             Assert.False(hosted.Host.IsCompleted, "the game stopped: " + hosted.Host.Exception);
+
+            // Its Continue pays the 200 credits the box shows once it has closed
+            credits = game.Player1.Stats.Credits;
+            TheGame.Tap(500, 560);
+            WaitFor(() => !(bool)GetField(typeof(Menu), "ShowLevelUpScreen"), "the level-up box did not close");
+            Assert.Equal(credits + 200, game.Player1.Stats.Credits);
         }
 
         /// <summary>

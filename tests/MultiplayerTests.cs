@@ -115,6 +115,8 @@ public class MultiplayerTests
         List<MultiplayerScore> board = (List<MultiplayerScore>)typeof(Multiplayer).GetField("Leaderboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         Assert.Equal(new[] { "bob", "alice" }, board.Select(x => x.Name));
         Assert.Equal(new[] { 3, 0 }, board.Select(x => x.Score));
+        // The player's own row shows their record from the board
+        Assert.Equal(new object[] { 1, 0, 0, 1, 3, "1" }, new[] { "w", "d", "l", "p", "points", "rankString" }.Select(f => typeof(Multiplayer).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)));
         LevelStatsHandler.Levels = levels;
         LevelStatsHandler.Worlds.Clear();
         LevelStatsHandler.Worlds.AddRange(worlds);

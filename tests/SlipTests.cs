@@ -100,7 +100,7 @@ namespace Tests
         /// Waits for any asked save, then removes the profile: the store is the whole test
         /// process's, and a later game would load it.
         /// </summary>
-        static void ForgetProfile()
+        internal static void ForgetProfile()
         {
             Wait(() => !Menu.SaveSoon && !ProfileData.isbussy, "the profile was not saved");
             foreach (string file in new[] { "profile.sav", "profile.bak" })

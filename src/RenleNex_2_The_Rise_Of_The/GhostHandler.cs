@@ -155,6 +155,8 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 CurrentLvlId = lvlid;
             }
+            // The last level's ghost is dropped; a level without a best run shows none.
+            Clear();
             if (PBGhost.ContainsKey(lvlid))
             {
                 // Playback uses a copy, so the time scaling below never changes PBGhost.

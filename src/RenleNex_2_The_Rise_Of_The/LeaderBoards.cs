@@ -155,8 +155,18 @@ namespace RenleNex_2_The_Rise_Of_The
         }
 
         /// <summary>
+        /// The level a board belongs to; ids from 2000 are The Games.
+        /// </summary>
+        static LevelStats BoardLevel(int boardId)
+        {
+            World world = boardId >= 2000 ? LevelStatsHandler.TheGames : LevelStatsHandler.Worlds[boardId / 20];
+            return LevelStatsHandler.Levels[world.Stages[boardId % 20 / 5].LevelIds[boardId % 5]];
+        }
+
+        /// <summary>
         /// Draws rank, name and score rows of the board inside area (1280x720 space) with sb; the
-        /// caller's batch must be ended. Times are shown as m:ss:mmm on ascending boards.
+        /// caller's batch must be ended. The results of a timed level are shown as m:ss:mmm, as
+        /// on the level-complete screen.
         /// </summary>
         public static void DrawBoardText(Rectangle area, SpriteFont font, int boardId, Color colour)
         {
@@ -174,7 +184,7 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 float y = i * 50 + 10 + BoardOffset;
                 string score;
-                if (Order == SortOrder.Accending)
+                if (Menu.IsTimedMode(BoardLevel(boardId).Mode))
                 {
                     score = BelreRo.Timespan_To_String(Rows[i].Score);
                 }

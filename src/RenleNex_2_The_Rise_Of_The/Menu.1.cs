@@ -38,9 +38,10 @@ namespace RenleNex_2_The_Rise_Of_The
 
         /// <summary>
         /// Callback of the "spend RetryCost to retry?" box, buttons No(0) and Yes(1). Yes pays, makes
-        /// the next retry cost ten times as much and restarts the run: from the pause menu through
-        /// its hide step (the selection is Retry), from the HUD at once. No or a dismissed box
-        /// clears the selection. Either way the pause menu stops waiting for the answer.
+        /// the next retry cost ten times as much (past 20,000 it is 50,000, as on the multiplayer
+        /// finish screen) and restarts the run: from the pause menu through its hide step (the
+        /// selection is Retry), from the HUD at once. No or a dismissed box clears the selection.
+        /// Either way the pause menu stops waiting for the answer.
         /// </summary>
         public static void AskForPaidRestart(IAsyncResult r)
         {
@@ -49,6 +50,8 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 Gloable.parent.Player1.Stats.Credits -= RetryCost;
                 RetryCost *= 10;
+                if (RetryCost > 20000)
+                    RetryCost = 50000;
                 if (InGameOptSelected == InGameMenuIdentifyer.Retry)
                 {
                     CloseInGameMenu();
@@ -67,7 +70,15 @@ namespace RenleNex_2_The_Rise_Of_The
 
         static bool IsTimedMode()
         {
-            return Gloable.parent.Mode == RaceType.SpeedRun || Gloable.parent.Mode == RaceType.Rotator;
+            return IsTimedMode(Gloable.parent.Mode);
+        }
+
+        /// <summary>
+        /// Speed runs and the Rotator keep their results in milliseconds, shown as times.
+        /// </summary>
+        internal static bool IsTimedMode(RaceType mode)
+        {
+            return mode == RaceType.SpeedRun || mode == RaceType.Rotator;
         }
 
         /// <summary>

@@ -190,7 +190,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 {
                     // Leaving the vehicle menu keeps the shown bike as the selection only if it is
                     // bought. Otherwise the earlier selection stays.
-                    if (VehicleHandler.Vehicles[current_Vehicle].Bought)
+                    if (Gloable.parent.Player1.Stats.VehiclesOwned.Contains(current_Vehicle))
                     {
                         Gloable.parent.Player1.Stats.selected_Vehicle = current_Vehicle;
 

@@ -226,6 +226,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     // example, "rider" can become "rider305718".
                     Gloable.parent.Player1.Stats.PrimaryKey += ran.Next(9);
                 }
+                SaveSoon = true;
             }
             // Clearing this lets UpdateMain open the prompt again while PrimaryKey is still empty.
             waitforname = false;

@@ -497,9 +497,9 @@ namespace RenleNex_2_The_Rise_Of_The
             }
         }
         /// <summary>
-        /// The R key replays the intro animation. Closing it pays (lvl-1)*100 credits only once the
-        /// fade-out finishes. ShowLevelUpSound is then set, so the level-up sound plays at the
-        /// start of the next update that runs.
+        /// The R key replays the intro animation. Closing it pays the lvl*100 credits it shows only
+        /// once the fade-out finishes. ShowLevelUpSound is then set, so the level-up sound plays at
+        /// the start of the next update that runs.
         /// </summary>
         static void UpdateLevelUp(float dt)
         {
@@ -525,9 +525,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 if (lvlUpAnimator < 0)
                 {
                     ShowLevelUpScreen = false;
-                    // This pays (lvl-1)*100, while the screen shows lvl*100. For example, at lvl 5
-                    // the screen shows 500 and 400 is added.
-                    Gloable.parent.Player1.Stats.Credits += (Gloable.parent.Player1.Stats.lvl - 1) * 100;
+                    Gloable.parent.Player1.Stats.Credits += Gloable.parent.Player1.Stats.lvl * 100;
                     ShowLevelUpSound = true;
                     HideLevelUpMenu = false;
                 }

@@ -373,6 +373,7 @@ namespace RenleNex_2_The_Rise_Of_The
 					
 					            Gloable.parent.Player1.Stats.AudioVolume =
 						            SoundSystem.MusicSystem.Volume;
+					            SaveSoon = true;
 				            }
 
 				            //sfx volume bar
@@ -387,6 +388,7 @@ namespace RenleNex_2_The_Rise_Of_The
                                 // SetEffectVolume actually kept.
                                 Gloable.parent.Player1.Stats.EffectVolume
 						            = SoundSystem.EffectsSystemClass.Effect_Volume;
+					            SaveSoon = true;
 				            }
 					
 				            //video settings
@@ -396,6 +398,7 @@ namespace RenleNex_2_The_Rise_Of_The
 					            Gloable.parent.Player1.Stats.VideoMode = 0;
 					            Gloable.parent.SetVideoMode(
                                     Gloable.parent.Player1.Stats.VideoMode);
+					            SaveSoon = true;
 				            }
 
                             if (new Rectangle(825, 540, 
@@ -404,6 +407,7 @@ namespace RenleNex_2_The_Rise_Of_The
                                 Gloable.parent.Player1.Stats.VideoMode = 1;
                                 Gloable.parent.SetVideoMode(
                                     Gloable.parent.Player1.Stats.VideoMode);
+                                SaveSoon = true;
                             }
 					
 				            if (new Rectangle(975, 540, 
@@ -416,6 +420,7 @@ namespace RenleNex_2_The_Rise_Of_The
 						            Gloable.parent.Player1.Stats.VideoMode = 2;
 						            Gloable.parent.SetVideoMode(
                                         Gloable.parent.Player1.Stats.VideoMode);
+						            SaveSoon = true;
 					            }
 					            
                                 else

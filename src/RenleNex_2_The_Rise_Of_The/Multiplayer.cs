@@ -708,7 +708,16 @@ namespace RenleNex_2_The_Rise_Of_The
 
                         Leaderboard.Add(new MultiplayerScore(n,w,d,l,p));
                         if (n == Gloable.parent.Player1.Stats.Name)
+                        {
+                            // The player's record fills their own row; the locals above hide its fields
                             rank = index;
+                            Multiplayer.w = w;
+                            Multiplayer.d = d;
+                            Multiplayer.l = l;
+                            Multiplayer.p = w + d + l;
+                            float winR = Multiplayer.p == 0 ? 0 : (float)w / Multiplayer.p;
+                            points = (int)(((w * 3) + d) * (winR * winR));
+                        }
                         if (p < min)
                             min = p;
                         if (p > max)

@@ -328,8 +328,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 // Same walk, but here n is the slot, 0 to 2.
                 for (int i = 0; i < 27; i++)
                 { if (Installed_Upgrades[i] >= 0)
-                    {int k=Vehicle_Upgrade_Tiers[id,Installed_Upgrades[i]];
-                    // The tier index is capped at 2 whatever tier is stored.
+                    {int k=Vehicle_Upgrade_Tiers[id,Installed_Upgrades[i]]-1;
+                    // The tiers bought less one is the index of the top tier, as PickUpgrade takes
+                    // it; it is capped at 2 whatever tier is stored.
                     if(k>2)
                     k=2;
                 int j=Installed_Upgrades[i];

@@ -248,7 +248,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     Gloable.parent.Player1.Stats.Credits += 500000;
                     Gloable.parent.Player1.Stats.PromoCodes.Add(result);
                 }
-
+                Menu.SaveSoon = true;
             }
         }
 
