@@ -270,19 +270,21 @@ namespace Tests
         [Fact]
         public void WaterLiftsAndSlowsTheBikeInItButNotTheBikeAboveIt()
         {
+            // Level 2's pool: the bike set free at rest, its frame's centre 500 above the water or
+            // 10 under its surface, falls for six frames (before a wheel reaches the pool's floor)
             Load(1);
             Rectangle water = game.Water[0].Area;
             Func<int, float> fall = y =>
             {
                 OnGameThread(() => { game.Player1.Reset(new Vector2(water.X + 350, y), false); game.Player1.Body.Frame_body.IsStatic = false; });
-                TheGame.Frames(20);
+                TheGame.Frames(6);
                 float speed = 0;
                 OnGameThread(() => speed = game.Player1.Body.Frame_body.LinearVelocity.Y);
                 return speed;
             };
             float above = fall(water.Y - 500);
             float inside = fall(water.Y + 10);
-            Assert.True(inside < above / 2, "falling at " + inside + " in the water and " + above + " above it");
+            Assert.True(inside < above / 3, "falling at " + inside + " in the water and " + above + " above it");
         }
     }
 }

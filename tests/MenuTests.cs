@@ -228,23 +228,21 @@ namespace Tests
         public void TheAudioBarsAndVisualsSetTheGameAndAreKeptAfterARestart()
         {
             AtMain(1000);
-            // Any other tap on the main menu opens the options, on Audio & Visual
+            // Any other tap on the main menu opens the options, on Audio & Visual. The music bar,
+            // the effects bar and Low each take effect and are each kept over a restart
             Tap(700, 200);
             In(Menu.MenuIdentifyer.Options);
             Touch(860, 375);
+            Restart();
             Touch(760, 475);
+            Restart();
             Touch(750, 580);
+            Restart();
             Assert.Equal(0.5f, MediaPlayer.Volume, 2);
             Assert.Equal(0.25f, SoundEffect.MasterVolume, 2);
             Assert.Equal(0.5f, Stats.AudioVolume, 2);
             Assert.Equal(0.25f, Stats.EffectVolume, 2);
             Assert.Equal(0, Stats.VideoMode);
-
-            Restart();
-            Assert.Equal(0.5f, Stats.AudioVolume, 2);
-            Assert.Equal(0.25f, Stats.EffectVolume, 2);
-            Assert.Equal(0, Stats.VideoMode);
-            Assert.Equal(0.5f, MediaPlayer.Volume, 2);
 
             // Medium is the other setting these screens run on
             Touch(900, 580);
