@@ -52,8 +52,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Loads level n of World 1 Stage 1 with LevelData.Load as the level menu does, on the game
-        /// thread, and waits until the bike stands frozen at its start.
+        /// Loads level n of World 1 Stage 1 as the level menu's LoadLevel does, on the game thread,
+        /// and waits until the bike stands frozen at its start.
         /// </summary>
         LevelStats Load(int n)
         {
@@ -74,9 +74,7 @@ namespace Tests
                 // The meta tokens a run collected stay out of later loads; these loads start afresh
                 foreach (LevelStats l in LevelStatsHandler.Levels)
                     l.TokensCollected = new bool[3];
-                LevelStatsHandler.CurrentLevel = level;
-                game.Mode = level.Mode;
-                game.LevelSavingLoading.Load(level.path + LevelStats.MapExtention, true);
+                typeof(Menu).GetMethod("LoadLevel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { level.path + LevelStats.MapExtention });
             });
             MissingCodeTests.WaitFor(() => game.GameMode && !Game1.IsLoadingLevel, "the level did not load");
             return level;
@@ -219,6 +217,89 @@ namespace Tests
             Assert.True(game.Player1.Body.Frame_body.IsStatic);
             Vector2 expected = new Vector2(checkpoint.Rect.X + 85, checkpoint.Rect.Bottom - 150);
             Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
+        }
+
+        /// <summary>
+        /// Rides as a careful rider does until the condition holds or the rider falls: throttle
+        /// while the bike is level and slower than 1500 px/s, lean against a tilt; the given keys
+        /// stay held.
+        /// </summary>
+        void Ride(Func<bool> until, string what, params Keys[] also)
+        {
+            DateTime deadline = DateTime.Now.AddMinutes(1);
+            try
+            {
+                while (!until() && game.Player1.Body.Rider.OnBike && DateTime.Now < deadline)
+                {
+                    float tilt = MathHelper.WrapAngle(game.Player1.Body.Frame_body.Rotation);
+                    List<Keys> keys = also.ToList();
+                    if (Math.Abs(tilt) > 0.35f)
+                        keys.Add(tilt < 0 ? Keys.Right : Keys.Left);
+                    else if (Math.Abs(game.Player1.Body.Frame_body.LinearVelocity.X) < 150)
+                        keys.Add(Keys.Up);
+                    Hold(keys.ToArray());
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            finally { Hold(); }
+            Assert.True(until(), what);
+        }
+
+        [Fact]
+        public void AScoreRushRideBanksItsStuntPointsAndMeasuresThemAgainstRisingTargets()
+        {
+            // Level 5 is the stage's Score Rush
+            LevelStats level = Load(4);
+            Assert.Equal(RaceType.ScoreRush, game.Mode);
+
+            // Through the gate (M closes the morph card), over the bridge and off the kicker into
+            // the low-gravity field: the air is banked into the score on landing
+            int air = 0, score = 0;
+            Ride(() => game.Player1.Scores[0].TotalScore > 0, "no air was scored", Keys.M);
+            OnGameThread(() => { air = game.Player1.Scores[0].TotalScore; score = LevelHandler.CurrentScore; });
+            Assert.True(score >= air, air + " of " + score);
+
+            // On to the finish inside the 30 s, with the whole score, which reaches Bronze: the
+            // higher the better. The stages outlive this game; finishing opened Stage 2, which
+            // other tests expect closed
+            Stage stage = LevelStatsHandler.Worlds[0].Stages[0];
+            int unlocked = stage.NumberOfLevelsUnlocked;
+            try { Ride(() => game.CompletedLevel, "the finish was not reached"); }
+            finally { OnGameThread(() => stage.NumberOfLevelsUnlocked = unlocked); }
+            Assert.True(LevelHandler.TimeRemaing > 0);
+            Assert.True(LevelHandler.CurrentScore >= score && LevelHandler.CurrentScore >= level.MedalsTimes[0]);
+            Assert.True(level.Medals[0]);
+        }
+
+        [Fact]
+        public void SpeedBallRiddenToItsFinishPutsItsTimeOnAnAscendingBoard()
+        {
+            // The Games' Speed Ball, loaded as the level menu loads it, keeps its own mode; the
+            // tap on its card closes it
+            OnGameThread(() =>
+            {
+                Multiplayer.Active = false;
+                game.isTestDrive = false;
+                game.CompletedLevel = false;
+                game.GameMode = false;
+                game.InGameMenu = false;
+                typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 100);
+                typeof(Menu).GetField("CurrentLevel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 3);
+                typeof(Menu).GetMethod("LoadLevel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { LevelStatsHandler.Levels[LevelStatsHandler.TheGames.Stages[0].LevelIds[3]].path + LevelStats.MapExtention });
+            });
+            MissingCodeTests.WaitFor(() => game.GameMode && !Game1.IsLoadingLevel, "the level did not load");
+            Assert.Equal(TutorialShowing.BallSpd, game.CurrentTutoial);
+            Assert.Equal(RaceType.SpeedRun, game.Mode);
+            OnGameThread(() => game.CurrentTutoial = TutorialShowing.None);
+
+            // Down the humps to its finish region
+            Ride(() => game.CompletedLevel, "the finish was not reached");
+
+            // The run's time is on the game's board, shortest first
+            MissingCodeTests.WaitFor(() => (int)typeof(LeaderBoards).GetField("ShownBoard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) == 2003, "the board was not fetched");
+            float time = (float)LevelHandler.CurrentSpeedRun.TotalMilliseconds;
+            Assert.Equal(SortOrder.Accending, typeof(LeaderBoards).GetField("Order", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            Assert.Contains((List<LeaderBoardScore>)typeof(LeaderBoards).GetField("Rows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), r => r.Score == time);
         }
     }
 }
