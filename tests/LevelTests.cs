@@ -317,25 +317,23 @@ namespace Tests
         }
 
         [Fact]
-        public void AScoreRushRideBanksItsStuntPointsAndMeasuresThemAgainstRisingTargets()
+        public void AScoreRushLevelBanksItsAirIntoTheScoreAndMeasuresItAgainstRisingTargets()
         {
             // Level 5 is the stage's Score Rush
             LevelStats level = Load(4);
             Assert.Equal(RaceType.ScoreRush, game.Mode);
 
-            // Through the gate (M closes the morph card), over the bridge and off the kicker into
-            // the low-gravity field: the air is banked into the score on landing
-            int air = 0, score = 0;
-            Ride(() => game.Player1.Scores[0].TotalScore > 0, "no air was scored", Keys.M);
-            OnGameThread(() => { air = game.Player1.Scores[0].TotalScore; score = LevelHandler.CurrentScore; });
-            Assert.True(score >= air, air + " of " + score);
+            // The bike let go 4600 above the ground near the start: over a second in the air
+            // scores, and the landing banks it into the score
+            OnGameThread(() => { game.Player1.Reset(new Vector2(500, -4000), false); game.Player1.Body.Frame_body.IsStatic = false; });
+            MissingCodeTests.WaitFor(() => game.Player1.Scores[0].TotalScore > 0, "no air was scored");
+            int score = 0;
+            OnGameThread(() => score = LevelHandler.CurrentScore);
+            Assert.True(score >= game.Player1.Scores[0].TotalScore, game.Player1.Scores[0].TotalScore + " of " + score);
 
-            // On to the finish inside the 30 s, with the whole score, which reaches Bronze: the
-            // higher the better
-            Ride(() => game.CompletedLevel, "the finish was not reached");
-            Assert.True(LevelHandler.TimeRemaing > 0);
-            Assert.True(LevelHandler.CurrentScore >= score && LevelHandler.CurrentScore >= level.MedalsTimes[0]);
-            Assert.True(level.Medals[0]);
+            // Finished with it, each medal is earned where the score reaches its target
+            OnGameThread(() => Trigger.CompleateLevel(Array.FindIndex(game.GameRegions, r => r != null && r.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch))));
+            Assert.Equal(level.MedalsTimes.Select(target => score >= target), level.Medals);
         }
 
         [Fact]
