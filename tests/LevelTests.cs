@@ -52,13 +52,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Loads level n of World 1 Stage 1 as the level menu's LoadLevel does, on the game thread,
-        /// and waits until the bike stands frozen at its start.
+        /// Loads level n of World 1 Stage 1, or of The Games (world 100), as the level menu's
+        /// LoadLevel does, on the game thread, and waits until the bike stands frozen at its start.
         /// </summary>
-        LevelStats Load(int n)
+        LevelStats Load(int n, int world = 0)
         {
             // The first five levels listed are World 1 Stage 1's
-            LevelStats level = LevelStatsHandler.Levels[n];
+            LevelStats level = LevelStatsHandler.Levels[world == 100 ? LevelStatsHandler.TheGames.Stages[0].LevelIds[n] : n];
             OnGameThread(() =>
             {
                 // A single-player ride (a multiplayer race leaves the coins out)
@@ -68,7 +68,7 @@ namespace Tests
                 game.GameMode = false;
                 game.InGameMenu = false;
                 game.Player1.Stats.selected_Vehicle = 0;
-                typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, world);
                 typeof(Menu).GetField("CurrentStage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
                 typeof(Menu).GetField("CurrentLevel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, n);
                 // The meta tokens a run collected stay out of later loads; these loads start afresh
@@ -341,21 +341,10 @@ namespace Tests
         {
             // The Games' Speed Ball, loaded as the level menu loads it, keeps its own mode; the
             // tap on its card closes it
-            OnGameThread(() =>
-            {
-                Multiplayer.Active = false;
-                game.isTestDrive = false;
-                game.CompletedLevel = false;
-                game.GameMode = false;
-                game.InGameMenu = false;
-                typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 100);
-                typeof(Menu).GetField("CurrentLevel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 3);
-                typeof(Menu).GetMethod("LoadLevel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { LevelStatsHandler.Levels[LevelStatsHandler.TheGames.Stages[0].LevelIds[3]].path + LevelStats.MapExtention });
-            });
-            MissingCodeTests.WaitFor(() => game.GameMode && !Game1.IsLoadingLevel, "the level did not load");
+            Load(3, 100);
             Assert.Equal(TutorialShowing.BallSpd, game.CurrentTutoial);
             Assert.Equal(RaceType.SpeedRun, game.Mode);
-            OnGameThread(() => game.CurrentTutoial = TutorialShowing.None);
+            TheGame.Tap(640, 360);
 
             // Down the humps to its finish region
             Ride(() => game.CompletedLevel, "the finish was not reached");
