@@ -58,7 +58,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Waits until the running game has drawn the given number of frames.</summary>
+        /// <summary>Waits until the running game has run the given number of frames.</summary>
         public static void Frames(int count)
         {
             TimeSpan start = Gloable.parent.GloableTimeSpan.TotalGameTime;
@@ -99,7 +99,7 @@ namespace Tests
         /// </summary>
         public static void Answer(params string[] lines)
         {
-            Console.SetIn(new Typed(lines.Length == 0 ? "" : string.Join("\n", lines) + "\n"));
+            Console.SetIn(new Typed(string.Join("\n", lines) + "\n"));
         }
 
         /// <summary>
