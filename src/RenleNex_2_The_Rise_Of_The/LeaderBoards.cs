@@ -180,11 +180,12 @@ namespace RenleNex_2_The_Rise_Of_The
             float ratioY = old.Height / 720f;
             Gloable.parent.GraphicsDevice.Viewport = new Viewport(new Rectangle(Convert.ToInt32(area.X * ratioX), Convert.ToInt32(area.Y * ratioY), Convert.ToInt32(area.Width * ratioX), Convert.ToInt32(area.Height * ratioY)));
             sb.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, Gloable.parent.ScalingMatrix);
+            bool timed = Menu.IsTimedMode(BoardLevel(boardId).Mode);
             for (int i = 0; i < Rows.Count; i++)
             {
                 float y = i * 50 + 10 + BoardOffset;
                 string score;
-                if (Menu.IsTimedMode(BoardLevel(boardId).Mode))
+                if (timed)
                 {
                     score = BelreRo.Timespan_To_String(Rows[i].Score);
                 }
