@@ -52,13 +52,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Loads level n of World 1 Stage 1, or of The Games (world 100), as the level menu's
-        /// LoadLevel does, on the game thread, and waits until the bike stands frozen at its start.
+        /// Loads level n of a stage (World 1 Stage 1 unless told), or of The Games (world 100), as
+        /// the level menu's LoadLevel does, on the game thread, and waits until the bike stands
+        /// frozen at its start.
         /// </summary>
-        LevelStats Load(int n, int world = 0)
+        LevelStats Load(int n, int world = 0, int stage = 0)
         {
-            // The first five levels listed are World 1 Stage 1's
-            LevelStats level = LevelStatsHandler.Levels[world == 100 ? LevelStatsHandler.TheGames.Stages[0].LevelIds[n] : n];
+            LevelStats level = LevelStatsHandler.Levels[(world == 100 ? LevelStatsHandler.TheGames : LevelStatsHandler.Worlds[world]).Stages[stage].LevelIds[n]];
             OnGameThread(() =>
             {
                 // A single-player ride (a multiplayer race leaves the coins out)
@@ -69,7 +69,7 @@ namespace Tests
                 game.InGameMenu = false;
                 game.Player1.Stats.selected_Vehicle = 0;
                 typeof(Menu).GetField("CurrentWorld", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, world);
-                typeof(Menu).GetField("CurrentStage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                typeof(Menu).GetField("CurrentStage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, stage);
                 typeof(Menu).GetField("CurrentLevel", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, n);
                 // The meta tokens a run collected stay out of later loads; these loads start afresh
                 foreach (LevelStats l in LevelStatsHandler.Levels)
@@ -334,6 +334,10 @@ namespace Tests
             // Finished with it, each medal is earned where the score reaches its target
             OnGameThread(() => Trigger.CompleateLevel(Array.FindIndex(game.GameRegions, r => r != null && r.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch))));
             Assert.Equal(level.MedalsTimes.Select(target => score >= target), level.Medals);
+
+            // So is the fifth level of the other stages, World 1 Stage 2's among them
+            level = Load(4, 0, 1);
+            Assert.True(game.Mode == RaceType.ScoreRush && level.MedalsTimes.Zip(level.MedalsTimes.Skip(1), (lower, higher) => lower < higher).All(rising => rising), game.Mode + " " + string.Join("/", level.MedalsTimes));
         }
 
         [Fact]

@@ -581,7 +581,7 @@ namespace RenleNex_2_The_Rise_Of_The
             sb.DrawString(Gloable.parent.FontPack.GameFont, l.ToString(), new Vector2(500, s.Height - 50), new Color(179, 119, 19));
             sb.DrawString(Gloable.parent.FontPack.GameFont, points.ToString(), new Vector2(630, s.Height - 50), new Color(179, 119, 19));
             if (p != 0)
-                sb.DrawString(Gloable.parent.FontPack.GameFont, (w / p).ToString(), new Vector2(740, s.Height - 50), new Color(179, 119, 19));
+                sb.DrawString(Gloable.parent.FontPack.GameFont, ((int)((float)w / (float)p * 100.0f)).ToString(), new Vector2(740, s.Height - 50), new Color(179, 119, 19));
             sb.End();
             Gloable.parent.GraphicsDevice.Viewport = old;
             sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, null, null, null, Gloable.parent.ScalingMatrix);
