@@ -193,10 +193,15 @@ namespace Tests
             LevelTests.OnGameThread(() => game.Player1.Reset(Vector2.Zero, false));
             Assert.Equal(brakes.Value1, (float)typeof(PlayerClass).GetField("WheelBrakes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Player1));
 
-            // A restart on the same profile installs the same tier
+            // A restart on the same profile installs the same tier, and the profile it loads
+            // keeps the tier and the player's id for its next save
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = null;
+            LevelTests.OnGameThread(() => game.Player1.Stats.PlayerUniqueId = "rider-id");
+            Menu.SaveSoon = true;
             Restart();
             Assert.Same(brakes, VehicleHandler.Vehicles[0].InstalledUpgrades[0]);
+            Assert.Equal(1, Stats.VsUpgrade[0]);
+            Assert.Equal("rider-id", Stats.PlayerUniqueId);
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = null;
             SlipTests.ForgetProfile();
         }
@@ -248,6 +253,22 @@ namespace Tests
             Touch(900, 580);
             Assert.Equal(1, Stats.VideoMode);
             Saved();
+
+            // A corrupted profile is answered with the backup, and the profile is saved again
+            using (StreamWriter corrupt = new StreamWriter(IsolatedStorageFile.GetUserStoreForApplication().CreateFile("profile.sav")))
+                corrupt.Write("not a profile");
+            Answer("1");
+            LevelTests.OnGameThread(Menu.Load);
+            Answered();
+            LevelTests.OnGameThread(() => Assert.True(Menu.Save()));
+
+            // The music the splash starts; asking for the playlist that plays, or skipping its
+            // track, starts a track again
+            foreach (Action change in new Action[] { SoundSystem.MusicSystem.Start, () => SoundSystem.MusicSystem.ChangePlayList("Menu"), SoundSystem.MusicSystem.SkipTrack })
+            {
+                LevelTests.OnGameThread(change);
+                MissingCodeTests.WaitFor(() => MediaPlayer.State == MediaState.Playing, "the music did not start again");
+            }
             SlipTests.ForgetProfile();
         }
 

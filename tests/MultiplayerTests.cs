@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using RenleNex_2_The_Rise_Of_The;
@@ -117,6 +118,29 @@ public class MultiplayerTests
         Assert.Equal(new[] { 3, 0 }, board.Select(x => x.Score));
         // The player's own row shows their record from the board
         Assert.Equal(new object[] { 1, 0, 0, 1, 3, "1" }, new[] { "w", "d", "l", "p", "points", "rankString" }.Select(f => typeof(Multiplayer).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)));
+
+        // A find answered after the search was stopped, and a board whose last record is cut
+        // short, each leave the server free for the next request
+        Multiplayer.Session = new Network_Session(false);
+        Multiplayer.SendRequest(Request_Type.Find);
+        Wait();
+        TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+        cut.Start();
+        Task.Run(() =>
+        {
+            using (TcpClient client = cut.AcceptTcpClient())
+            {
+                NetworkStream stream = client.GetStream();
+                stream.Read(new byte[4096], 0, 4096);
+                byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 14\r\nConnection: close\r\n\r\n#nbob123456#w1");
+                stream.Write(reply, 0, reply.Length);
+            }
+        });
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port);
+        Multiplayer.RefreshLeaderboard();
+        Wait();
+        WebRequest.DefaultWebProxy = proxy;
         LevelStatsHandler.Levels = levels;
         LevelStatsHandler.Worlds.Clear();
         LevelStatsHandler.Worlds.AddRange(worlds);

@@ -183,6 +183,7 @@ namespace RenleNex_2_The_Rise_Of_The
                             {
                                 Menu.OverrideMenu(Menu.MenuIdentifyer.Multiplayer);
                                 Menu.FindMatch = false;
+                                ServerReadyStatus.Deactivate();
                                 return;
                             }
                             Host = true;
@@ -655,6 +656,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         int index11 = s2.IndexOf("#") + index1;
                         if (index11 <= index1)
                         {
+                            ServerReadyStatus.Deactivate();
                             return;
                         }
                         string n = str.Substring(index1, index11 - index1);
@@ -667,6 +669,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         index11 = s2.IndexOf("#") + index1;
                         if (index11 <= index1)
                         {
+                            ServerReadyStatus.Deactivate();
                             return;
                         }
                         string n2 = str.Substring(index1, index11 - index1);
@@ -678,6 +681,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         index11 = s2.IndexOf("#") + index1;
                         if (index11 <= index1)
                         {
+                            ServerReadyStatus.Deactivate();
                             return;
                         }
                         string n3 = str.Substring(index1, index11 - index1);
@@ -689,6 +693,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         index11 = s2.IndexOf("#") + index1;
                         if (index11 <= index1)
                         {
+                            ServerReadyStatus.Deactivate();
                             return;
                         }
                         string n4 = str.Substring(index1, index11 - index1);
@@ -700,6 +705,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         index11 = s2.IndexOf("#") + index1;
                         if (index11 <= index1)
                         {
+                            ServerReadyStatus.Deactivate();
                             return;
                         }
                         string n5 = str.Substring(index1, index11 - index1);

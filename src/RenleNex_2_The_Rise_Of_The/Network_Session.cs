@@ -47,9 +47,8 @@ namespace RenleNex_2_The_Rise_Of_The
         /// <returns>The new Network_Session</returns>
         public Network_Session DeepCopy()
         {
-            // AttemptsRemaing is not listed here, so the copy's value is 0. The strings are shared
-            // references, which is harmless because .NET strings are immutable.
-            return new Network_Session() { pkey = this.pkey, name = this.name, score = this.score, lvlid = this.lvlid, world = this.world, stage = this.stage, ascore = this.ascore, level = this.level, rank = this.rank, matchid = this.matchid, Searching = this.Searching, Result = this.Result, best = this.best };
+            // The strings are shared references, which is harmless because .NET strings are immutable.
+            return new Network_Session() { pkey = this.pkey, name = this.name, score = this.score, lvlid = this.lvlid, world = this.world, stage = this.stage, ascore = this.ascore, level = this.level, rank = this.rank, matchid = this.matchid, Searching = this.Searching, Result = this.Result, best = this.best, AttemptsRemaing = this.AttemptsRemaing };
         }
     }
 }

@@ -364,6 +364,7 @@ namespace RenleNex_2_The_Rise_Of_The
             a.UnlockedWorld2 = UnlockedWorld2;
             a.UnlockedWorld3 = UnlockedWorld3;
             a.LastShareDay = LastShareDay;
+            a.PlayerUniqueId = PlayerUniqueId;
             ProfileData.linenumber++;
             a._BonesBroken = _BonesBroken;
              ProfileData.linenumber++;
@@ -489,10 +490,6 @@ namespace RenleNex_2_The_Rise_Of_The
                     }
                     
                 }
-
-                // This path returns before the flat arrays and Installed_Upgrades are written, so
-                // the copy keeps the constructor's zeroed ones.
-                return a;
 
 
 

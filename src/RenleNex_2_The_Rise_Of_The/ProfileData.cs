@@ -262,6 +262,8 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 catch (Exception)
                 {
+                    if (myStream != null)
+                        myStream.Close();
                     // Only one message box can be shown at a time; if one is already up, the
                     // backup offer is not made.
                     if (!Guide.IsVisible)
@@ -310,6 +312,8 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 catch (Exception)
                 {
+                    if (myStream != null)
+                        myStream.Close();
                     if (!Guide.IsVisible)
                     {
                         Guide.BeginShowMessageBox("Save file corrupted.", "Could not load backup file :(",

@@ -116,8 +116,7 @@ namespace SoundSystem
                     for (int i = 0; i < Songs.Count; i++) if (Songs[i] == S) add_it = true;
                     if (!add_it) Songs.Add(S);
                 }
-                // This is the last song in the list, which is S whenever S was newly added.
-                Durations[Songs[Songs.Count - 1]] = System.TimeSpan.FromSeconds((double)duration);
+                Durations[S] = System.TimeSpan.FromSeconds((double)duration);
             }
 
             /// <summary>
@@ -315,13 +314,15 @@ namespace SoundSystem
                 }
             }
             /// <summary>
-            /// Setting the timer to the interval makes the next Update poll without waiting.
+            /// Setting the timer to the interval makes the next Update poll without waiting, and
+            /// clearing the last active playlist makes that poll start the next track.
             /// </summary>
             public static void SkipTrack()
             {
                 if (GameHasControle)
                     MediaPlayer.Stop();
                 TimeSinceLastChecked = TimeIntervall;
+                _LastActivePlaylist = -1;
             }
             public static void ReplayCurrentTrack()
             {
@@ -382,6 +383,7 @@ namespace SoundSystem
                             MediaPlayer.Stop();
                             ActivePlaylist = i;
                             TimeSinceLastChecked = TimeIntervall;
+                            _LastActivePlaylist = -1;
                             break;
                         }
                 }
@@ -419,7 +421,7 @@ namespace SoundSystem
                 {
                     if (GameHasControle)
                     {
-                        // The first poll after ChangePlayList passes true, which stops the old
+                        // The first poll after ChangePlayList or SkipTrack passes true, which stops the old
                         // music and starts the new list.
                         if (ActivePlaylist != _LastActivePlaylist) PlayLists[ActivePlaylist].Update(true, Is_Paused, TimeSinceLastChecked, _Volume);
                         else PlayLists[ActivePlaylist].Update(false, Is_Paused, TimeSinceLastChecked, _Volume);
