@@ -174,6 +174,11 @@ namespace Tests
 
                 XElement water = file.Element(L + "Water");
                 Assert.Equal(water == null ? new Rectangle[0] : water.Elements().Select(w => R(w, "Area")).ToArray(), game.Water.Select(w => w.Area).ToArray());
+
+                // The fog lies at depths from 1 to 1.2
+                Assert.NotEmpty(Swamp.Particals);
+                Assert.All(Swamp.Particals, p => Assert.InRange(p.Distance, 1f, 1.2f));
+                Assert.Contains(Swamp.Particals, p => p.Distance > 1.1f);
             }
         }
 
@@ -217,6 +222,17 @@ namespace Tests
             Assert.True(game.Player1.Body.Frame_body.IsStatic);
             Vector2 expected = new Vector2(checkpoint.Rect.X + 85, checkpoint.Rect.Bottom - 150);
             Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
+
+            // The first coin is taken at the bike while a second one is in view beside it
+            OnGameThread(() =>
+            {
+                Vector2 at = game.Player1.Body.Frame_body.Position - new Vector2(50, 40);
+                CreditTokenHandler.Tokens.Clear();
+                CreditTokenHandler.Add(at, 1);
+                CreditTokenHandler.Add(at + new Vector2(300, 0), 1);
+                CreditTokenHandler.Update(0.2f);
+            });
+            Assert.True(CreditTokenHandler.Tokens[0].Collected);
         }
 
         /// <summary>
@@ -288,6 +304,17 @@ namespace Tests
             float above = fall(water.Y - 500);
             float inside = fall(water.Y + 10);
             Assert.True(inside < above / 3, "speeding up by " + inside + " a second in the water and " + above + " above it");
+
+            // A pool narrower than one 40-wide gap is drawn as the game draws its water
+            OnGameThread(() =>
+            {
+                WaterClass narrow = new WaterClass(new Rectangle(water.X, water.Y, 30, water.Height));
+                CameraClass.effect.TextureEnabled = false;
+                CameraClass.effect.CurrentTechnique.Passes[0].Apply();
+                narrow.PreRenderWaves();
+                narrow.RenderWaves();
+                CameraClass.effect.TextureEnabled = true;
+            });
         }
 
         /// <summary>

@@ -164,8 +164,8 @@ namespace RenleNex_2_The_Rise_Of_The
                 return;
             }
 
-            // Tool 15 is excluded because it has no Buttons entry to cycle.
-            if (buttonSelect != -1&& buttonSelect!=15)
+            // Tools 14 to 17 are excluded because they have no Buttons entry to cycle.
+            if (buttonSelect != -1&& buttonSelect<maxbuttons)
             {
                 // Left Control held suppresses cycling so those keys stay free for other bindings;
                 // arrow keys act on press only, the wheel on each notch.

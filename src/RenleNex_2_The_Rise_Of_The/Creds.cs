@@ -116,19 +116,19 @@ namespace RenleNex_2_The_Rise_Of_The
             Vector2 tokenDistance = Vector2.Zero;
 
             // Window rescan: the first coin between 100 px behind and 1600 px ahead of the camera
-            // starts the window, and the last one within 2600 px ends it. Because 0 means "not
-            // found yet", a window that starts at index 0 keeps being re-seeded.
+            // starts the window, and the last one within 2600 px ends it.
             if (TimeSinceChecked > FrameDuration)
             {
                 leftmost = 0;
                 rightmost = 0;
+                bool found = false;
 
                 for (int i = 0; i < Tokens.Count; i++)
                 {
-                    if (leftmost == 0)
+                    if (!found)
                     {
                         tokenDistance.X = Tokens[i].Pos.X - Gloable.parent.camera.pos.X;
-                        if (tokenDistance.X > -100 && tokenDistance.X < 1600) { leftmost = i; }
+                        if (tokenDistance.X > -100 && tokenDistance.X < 1600) { leftmost = i; found = true; }
                         // Until the window has a start, its end is kept equal to the start, so a
                         // window that stays unset covers only index 0.
                         rightmost = leftmost;
@@ -253,13 +253,11 @@ namespace RenleNex_2_The_Rise_Of_The
         /// </summary>
         public static void EditorDraw(ref SpriteBatch sb, Vector2 cam)
         {
-            Color c = Color.White;
             for (int i = 0; i < Tokens.Count; i++)
             {
+                Color c = Color.White;
                 if (Tokens[i].Selected == true)
                 {
-                    // c is never reset inside the loop, so once a selected coin is drawn, every
-                    // later small coin in the loop is also drawn red.
                     c = Color.Red;
                 }
                 if (Tokens[i].Value <= 5)
@@ -268,7 +266,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 else
                 {
-                    sb.Draw(sprite, Tokens[i].Pos - cam, new Rectangle(tokenFrame * LargeTokenWidth, (int)((Tokens[i].Ypos - 3) * LargeTokenHeight + (SmallTokenHeight * 3) + 2), LargeTokenWidth, LargeTokenHeight), Color.White);
+                    sb.Draw(sprite, Tokens[i].Pos - cam, new Rectangle(tokenFrame * LargeTokenWidth, (int)((Tokens[i].Ypos - 3) * LargeTokenHeight + (SmallTokenHeight * 3) + 2), LargeTokenWidth, LargeTokenHeight), c);
                 }
             }
         }

@@ -313,7 +313,6 @@ namespace RenleNex_2_The_Rise_Of_The
             _Moving_Pos_Two = Vector2.Zero;
             CreateRectangleObj(Pos, mass, inRotation, IsStatic, sprite, on);
             body.MomentOfInertia = Col.LocalVertices.GetMomentOfInertia() * body.Mass;
-            Col.OnCollision += new CollisionEventHandler(ObjectColEvent);
             if (IsStatic)
             {
                 Col.Tag = "platform";
@@ -868,7 +867,7 @@ namespace RenleNex_2_The_Rise_Of_The
            // Each edge direction is turned by -10 along Y and the two results summed, giving a
            // normal blended from both edges at the vertex.
            Vector2 angleofnormal = (Vector2.Transform(new Vector2(0, -10), Matrix.CreateRotationZ(angles[0])) + Vector2.Transform(new Vector2(0, -10), Matrix.CreateRotationZ(angles[1])));
-           Vector2 NewNormal = (platform.Col.WorldVertices[nearestpoint]) - (angleofnormal / 2);
+           Vector2 NewNormal = -(angleofnormal / 2);
            NewNormal.Normalize();
 
            // The new point lies 100 units from the chosen vertex along the normalized vector.

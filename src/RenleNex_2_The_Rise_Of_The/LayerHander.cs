@@ -46,9 +46,11 @@ namespace RenleNex_2_The_Rise_Of_The
             // A never-saved struct has null lists; returning early leaves the current layers
             // untouched instead of clearing them.
             if (Layers == null) { return; }
-            // Replaces every layer, so the selection indices in LayerHander may point past the
-            // rebuilt lists afterwards.
+            // Replaces every layer, so the selection in LayerHander is cleared with them.
             LayerHander.Layers.Clear();
+            LayerHander.current_Layer = -1;
+            LayerHander.Ancor_Selected = -1;
+            LayerHander.Texture_Selected = -1;
             for (int i = 0; i < Layers.Count; i++)
             {
                 LayerHander.Layers.Add(new Layer(Layers[i].Name, Layers[i].xDistance, Layers[i].yDistance));
@@ -199,9 +201,10 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 Textures[i].offset -= correction;
             }
-                       
-            // Right and bottom edges are checked against the rect as computed before the
-            // correction shift, so growth here uses the pre-shift X and Y.
+            // The piece's rect moves with the offsets, so right and bottom growth measure from
+            // the shifted origin.
+            newrect.X -= (int)correction.X;
+            newrect.Y -= (int)correction.Y;
             if (newrect.Width + newrect.X > width)
             {
                 width = newrect.Width + newrect.X;
@@ -241,8 +244,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 for (int i = 0; i < Textures.Count; i++)
                 {
                     // Only the piece at Texture_Selected is tinted red, and only when colour is
-                    // set; the index is checked against every anchor drawn this way, not just the
-                    // selected one.
+                    // set, which the caller does for the selected anchor alone.
                     if (i == LayerHander.Texture_Selected && colour != false)
                     { sb.Draw(SpriteSheetHelper.SSTexture, Textures[i].offset + Pos - new Vector2(cam.X * xdist, cam.Y * ydist), SpriteSheetHelper.Data.parts[Textures[i].imgId], Color.Red * fade, Textures[i].rot, SpriteSheetHelper.Data.Center[Textures[i].imgId], Textures[i].scale, SpriteEffects.None, 0); }
                     else
@@ -327,7 +329,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 for (int i = 0; i < Ancors.Count; i++)
                 {
-                    if (LayerHander.current_Layer == id)
+                    if (LayerHander.current_Layer == id && LayerHander.Ancor_Selected == i)
                     { Ancors[i].Draw(ref sb, ref cam, ref xDistance, ref yDistance,fade,true); }
                     else
                         Ancors[i].Draw(ref sb, ref cam, ref xDistance, ref yDistance, fade, false);
@@ -474,6 +476,10 @@ namespace RenleNex_2_The_Rise_Of_The
                 if (Layers[i].Name == name)
                 {
                     Layers.RemoveAt(i);
+                    // The layer being edited keeps its place; if it was the one removed, the last
+                    // layer left is edited, with nothing in it selected.
+                    if (current_Layer == i) { current_Layer = Layers.Count - 1; Ancor_Selected = -1; Texture_Selected = -1; }
+                    else if (current_Layer > i) { current_Layer--; }
                     return;
                 }
             }

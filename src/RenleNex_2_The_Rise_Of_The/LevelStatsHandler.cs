@@ -120,12 +120,13 @@ namespace RenleNex_2_The_Rise_Of_The
                 // no World menu entry.
                 if ((int)Levels[i].World == 100)
                 {
-                    // With three worlds, 100 is always at least Worlds.Count. Each game appends a
-                    // stage to TheGames, and because every game uses stage 0, all of them land in
-                    // TheGames.Stages[0].
+                    // With three worlds, 100 is always at least Worlds.Count. A game appends a
+                    // stage to TheGames only when it names the next one, so the games, which all
+                    // use stage 0, all land in TheGames.Stages[0].
                     if ((int)Levels[i].World >= Worlds.Count)
                     {
-                        TheGames.Stages.Add(new Stage());
+                        if ((int)Levels[i].Stage >= TheGames.Stages.Count)
+                            TheGames.Stages.Add(new Stage());
                         TheGames.Stages[(int)Levels[i].Stage].AddLevel(Levels[i].Mode, i);
                     }
                     else

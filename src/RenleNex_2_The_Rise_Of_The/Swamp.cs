@@ -116,9 +116,9 @@ namespace RenleNex_2_The_Rise_Of_The
             // constractor that takes, parameters to customize the fog.
             public Partical(Vector2 pos, int dist)
             {
-                // dist / MaxParticals is integer division. For dist below MaxParticals, as
-                // GenerateStartUpParticals passes, it is 0 and Distance is 1.
-                Distance = ((dist / (MaxParticals) * 0.2f) + 1); // this adds a parallax.
+                // dist below MaxParticals, as GenerateStartUpParticals passes, gives a Distance from
+                // 1 up to 1.2.
+                Distance = ((dist / (float)(MaxParticals) * 0.2f) + 1); // this adds a parallax.
                 this.Pos = pos * Distance;
 
                 // The upper bound is exclusive, so the shade is 0.70 to 0.99.

@@ -42,7 +42,7 @@ namespace RenleNex_2_The_Rise_Of_The
             }
             else
             {
-                if (LinkToTeliporter != -1)
+                if (LinkToTeliporter >= 0)
                 {
                     // Only indices below TeleporterPointer are followed.
                     if (LinkToTeliporter < Gloable.parent.TeleporterPointer)

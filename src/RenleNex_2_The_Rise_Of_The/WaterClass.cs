@@ -265,8 +265,8 @@ namespace RenleNex_2_The_Rise_Of_The
 
 
             // Convert.ToInt32 rounds to the nearest spring: with Area.X 100 and a 40 gap, pos 180
-            // gives 2. Index 0 is never set here.
-            if (SpringId > 0 && SpringId < Springs.Length)
+            // gives 2.
+            if (SpringId >= 0 && SpringId < Springs.Length)
             {
                 Springs[SpringId].Velocity = -impact;
             }
@@ -393,8 +393,9 @@ namespace RenleNex_2_The_Rise_Of_The
         //adds spring
         public void OnChangeWidth()
         {
-            // Width 200 gives 5 gaps of 40; width 230 gives 5 gaps of 46.
-            numberofsprings = (int)(Area.Width / TargetSpringSeperation);
+            // Width 200 gives 5 gaps of 40; width 230 gives 5 gaps of 46; below 40 the width is one
+            // gap.
+            numberofsprings = Math.Max(1, (int)(Area.Width / TargetSpringSeperation));
 
             SpringSeperation = (float)Area.Width / (float)numberofsprings;
             
