@@ -8,6 +8,7 @@ using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
 using RenleNex_2_The_Rise_Of_The;
 using Xunit;
 
@@ -217,6 +218,18 @@ namespace Tests
             Assert.True(game.Player1.Body.Frame_body.IsStatic);
             Vector2 expected = new Vector2(checkpoint.Rect.X + 85, checkpoint.Rect.Bottom - 150);
             Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
+
+            // A region slot left empty, as the editor's delete leaves it, is passed over and the
+            // world is let go again
+            RegionClass first = game.GameRegions[0];
+            OnGameThread(() => { game.GameRegions[0] = null; CheckPoint.LoadCheckPoint(); game.GameRegions[0] = first; });
+            Assert.False(game._Thread_Phyiscs_Prossesing);
+
+            // A double tap read on the pause menu is gone by the next frames
+            OnGameThread(() => game.InGameMenu = true);
+            TheGame.Tap(640, 360, GestureType.DoubleTap);
+            Assert.False(game.gameMouse.DoubleTap);
+            OnGameThread(() => game.InGameMenu = false);
         }
 
         /// <summary>
@@ -253,6 +266,16 @@ namespace Tests
             Assert.Equal(first, RideAndFinish(1, 2));
             Assert.True((bool)Playing("PlayGhost"));
             Assert.Equal(first, ((GhostRun)Playing("PlayBack")).Time);
+            // So does a finish a tenth of a second slower whose last sample came before that time
+            Load(1);
+            OnGameThread(() =>
+            {
+                game.Player1.Body.Frame_body.IsStatic = false;
+                GhostHandler.Update(first - 0.01f);
+                GhostHandler.Update(0.11f);
+                GhostHandler.End();
+            });
+            Assert.Equal(first, Ghosts[1].Time);
             float fastest = RideAndFinish(1, 0.5f);
             Assert.True(fastest < first);
 
@@ -330,6 +353,29 @@ namespace Tests
             int score = 0;
             OnGameThread(() => score = LevelHandler.CurrentScore);
             Assert.True(score >= game.Player1.Scores[0].TotalScore, game.Player1.Scores[0].TotalScore + " of " + score);
+
+            // Hops under a second each, landed between, score no air; a wheelie's score dropped by
+            // Reset does not come back with the next wheelie
+            OnGameThread(() =>
+            {
+                PlayerClass p = game.Player1;
+                p.Scores[0].Reset();
+                p.Scores[3].Reset();
+                foreach (bool grounded in new[] { false, true, false })
+                {
+                    p.AirGrounded = grounded;
+                    p.Scores[0].Update(0.6f);
+                }
+                p.LeftWheelGround = false;
+                p.RightWheelGround = true;
+                p.Scores[3].Update(2);
+                p.Scores[3].Update(2);
+                Assert.Equal(1, p.Scores[3].CurrentScore);
+                p.Scores[3].Reset();
+                p.Scores[3].Update(1.1f);
+                Assert.Equal(0, p.Scores[0].CurrentScore);
+                Assert.Equal(0, p.Scores[3].CurrentScore);
+            });
 
             // Finished with it, each medal is earned where the score reaches its target
             OnGameThread(() => Trigger.CompleateLevel(Array.FindIndex(game.GameRegions, r => r != null && r.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch))));

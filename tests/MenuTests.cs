@@ -192,6 +192,12 @@ namespace Tests
             // The next ride's bike brakes by the tier's value
             LevelTests.OnGameThread(() => game.Player1.Reset(Vector2.Zero, false));
             Assert.Equal(brakes.Value1, (float)typeof(PlayerClass).GetField("WheelBrakes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Player1));
+            // and a Tyres tier in the next slot grips by its value
+            Upgrade tyres = UpgradeHandler.Upgrades[1].Tiers[0];
+            VehicleHandler.Vehicles[0].InstalledUpgrades[1] = tyres;
+            LevelTests.OnGameThread(() => game.Player1.Reset(Vector2.Zero, false));
+            VehicleHandler.Vehicles[0].InstalledUpgrades[1] = null;
+            Assert.Equal(tyres.Value1, game.Player1.Body.Wheel1_Collision_Detector.FrictionCoefficient);
 
             // A restart on the same profile installs the same tier
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = null;

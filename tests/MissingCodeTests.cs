@@ -155,6 +155,21 @@ namespace Tests
             TheGame.Tap(500, 560);
             WaitFor(() => !(bool)GetField(typeof(Menu), "ShowLevelUpScreen"), "the level-up box did not close");
             Assert.Equal(credits + 200, game.Player1.Stats.Credits);
+
+            // Finished in a 20 ms frame moving left at 300, 30 past the region's right edge: 20 ms
+            // times 30 / 300 is taken off
+            StartFirstLevel();
+            int end = Array.FindIndex(game.GameRegions, r => r != null && r.Triggers.Any(t => t.Type == Trigger.EventTypes.segmentEndSwitch));
+            LevelTests.OnGameThread(() =>
+            {
+                Rectangle region = game.GameRegions[end].Rect;
+                game.Player1.Body.Frame_body.Position = new Vector2(region.Right - 30, region.Center.Y);
+                game.Player1.Body.Frame_body.LinearVelocity = new Vector2(-300, 0);
+                game.GloableTimeSpan = new GameTime(game.GloableTimeSpan.TotalGameTime, TimeSpan.FromMilliseconds(20));
+                LevelHandler.CurrentSpeedRun = TimeSpan.FromSeconds(10);
+                Trigger.CompleateLevel(end);
+            });
+            Assert.InRange(LevelHandler.CurrentSpeedRun.TotalMilliseconds, 9997.9, 9998.1);
         }
 
         /// <summary>

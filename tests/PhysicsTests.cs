@@ -105,6 +105,22 @@ public class PhysicsTests
         Frames(game, 60);
         Assert.True(Vector2.Distance(rest, bike.Frame_body.Position) < 3, "at rest it stays put");
 
+        // Space with the boost spent drives the rear wheel as Up does
+        game.Player1.BoostPower = 2;
+        game.Player1.boosttimer = 0;
+        System.Reflection.FieldInfo torque = typeof(FarseerGames.FarseerPhysics.Dynamics.Body).GetField("torque", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        float[] drive = new float[2];
+        Keys[] keys = { Keys.Up, Keys.Space };
+        for (int i = 0; i < 2; i++)
+        {
+            torque.SetValue(bike.Wheel1_body, 0f);
+            game.kb = new KeyboardState(keys[i]);
+            game.Player1.HandleInputs(Dt);
+            drive[i] = (float)torque.GetValue(bike.Wheel1_body);
+        }
+        game.Player1.BoostPower = 0;
+        Assert.Equal(drive[0], drive[1]);
+
         // Holding Up drives the rear wheel through PlayerClass.Accelerate
         Frames(game, 180, Keys.Up);
         Assert.True(bike.Frame_body.Position.X - rest.X > 300, "moved " + (bike.Frame_body.Position.X - rest.X));

@@ -66,13 +66,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// A tap at (x, y) on the 1280x720 screen, as the touch panel hands it to GameMouse; returns
-        /// once a frame has read it and the next has run.
+        /// A tap (or the given gesture) at (x, y) on the 1280x720 screen, as the touch panel hands it
+        /// to GameMouse; returns once a frame has read it and the next has run.
         /// </summary>
-        public static void Tap(int x, int y)
+        public static void Tap(int x, int y, GestureType type = GestureType.Tap)
         {
             Queue<GestureSample> gestures = Gestures;
-            LevelTests.OnGameThread(() => gestures.Enqueue(new GestureSample(GestureType.Tap, TimeSpan.Zero, new Vector2(x, y), Vector2.Zero, Vector2.Zero, Vector2.Zero)));
+            LevelTests.OnGameThread(() => gestures.Enqueue(new GestureSample(type, TimeSpan.Zero, new Vector2(x, y), Vector2.Zero, Vector2.Zero, Vector2.Zero)));
             MissingCodeTests.WaitFor(() => gestures.Count == 0, "the tap was not read");
             Frames(2);
         }

@@ -117,7 +117,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 // Subtracting keeps the remainder, e.g. sec 1.02 leaves 0.02 toward the next
                 // interval.
                 sec -= FpsIntervel;
-                Fps = "Fps: " + (frames * FpsIntervel).ToString();
+                Fps = "Fps: " + (frames / FpsIntervel).ToString();
                 frames = 0;
             }
             return Fps;
@@ -134,7 +134,7 @@ namespace RenleNex_2_The_Rise_Of_The
             if (sec > FpsIntervel)
             {
                 sec -= FpsIntervel;
-                Fps = frames * FpsIntervel;
+                Fps = frames / FpsIntervel;
                 frames = 0;
                 return Fps;
             }

@@ -175,13 +175,14 @@ namespace RenleNex_2_The_Rise_Of_The
                 hitdown = true;
             }
             // When the visible height is larger than the bounds, both the top and bottom checks
-            // fire. The midpoint of the two clamped values then centres the view vertically,
-            // although CamArea keeps the value clamped to the bottom.
+            // fire. The midpoint of the two clamped values then centres the view vertically, and
+            // CamArea and TopLeft follow it.
             if (hitup)
             {
                 if (hitdown)
                 {
                     pos.Y = (yup + ydown) * 0.5f;
+                    ZoomTopLeft = new Vector2(pos.X + ScreenNeg.X, pos.Y + ScreenNeg.Y);
                 }
             }
 
@@ -325,7 +326,7 @@ namespace RenleNex_2_The_Rise_Of_The
         /// <param name="End"></param>
         public void Pan(Vector2 End)
         {
-            Pan(pos, End);
+            Pan(pos + new Vector2(1280 * 0.5f, 720 * 0.5f), End);
         }
         /// <summary>
         /// shake the camera for sometime at some level
@@ -381,10 +382,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 if (shakeduration > 0)
                 {
                     // rand.Next(n) returns 0 to n-1, so with strength 20 the offset is in
-                    // -20..-11. It is always negative, and Next throws if the strength makes n
-                    // negative.
-                    pos.X += rand.Next((int)(shakestrenth * 0.5f)) - shakestrenth;
-                    pos.Y -= rand.Next((int)(shakestrenth * 0.5f)) - shakestrenth;
+                    // -10..9, either way. Next throws if the strength makes n negative.
+                    pos.X += rand.Next((int)shakestrenth) - shakestrenth * 0.5f;
+                    pos.Y -= rand.Next((int)shakestrenth) - shakestrenth * 0.5f;
                     shakeduration -= dt;
                     // The history is cleared while shaking, otherwise the averaging would smooth
                     // the shake away.

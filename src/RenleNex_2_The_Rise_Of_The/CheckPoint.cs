@@ -201,7 +201,10 @@ namespace RenleNex_2_The_Rise_Of_The
             //restart the regions
             for (int a = 0; a < Gloable.parent.RegionPointer; a++)
             {
-                Gloable.parent.GameRegions[a].Reset();
+                if (Gloable.parent.GameRegions[a] != null)
+                {
+                    Gloable.parent.GameRegions[a].Reset();
+                }
             }
 
             //load the camera boundry state
@@ -209,8 +212,6 @@ namespace RenleNex_2_The_Rise_Of_The
             Gloable.parent.camera.CamaraBoundryUp = CameraBoundrysCheckpoint.Y;
             Gloable.parent.camera.CamaraBoundryRight = CameraBoundrysCheckpoint.Width;
             Gloable.parent.camera.CamaraBoundryDown = CameraBoundrysCheckpoint.Height;
-            // This clears the flag only on the checkpoint path. LoadStartPoint never sets or
-            // clears it.
             Gloable.parent._Thread_Phyiscs_Prossesing = false;//they dont need to remian frzoen any more.
 
         }
@@ -315,6 +316,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 Swamp.LoadContent(Gloable.parent.Content);
                 Swamp.GenerateStartUpParticals(Gloable.parent.camera);
             }
+            // Set while the world is rewritten, so the physics thread keeps its hands off, as
+            // LoadCheckPoint does. It is cleared again at the end.
+            Gloable.parent._Thread_Phyiscs_Prossesing = true;
             Gloable.parent.gamevar = 0;
             LevelHandler.TimeRemaing = 30;//reset the time
             
@@ -356,7 +360,7 @@ namespace RenleNex_2_The_Rise_Of_The
             //reset the  regions
             for (int a = 0; a < Gloable.parent.RegionPointer; a++)
             {
-                // Unlike LoadCheckPoint, this skips null regions.
+                // Like LoadCheckPoint, this skips null regions.
                 if (Gloable.parent.GameRegions[a] != null)
                 {
                     Gloable.parent.GameRegions[a].Reset();
@@ -383,6 +387,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Gloable.parent.camera.CamaraBoundryUp = CameraBoundrysStart.Y;
             Gloable.parent.camera.CamaraBoundryRight = CameraBoundrysStart.Width;
             Gloable.parent.camera.CamaraBoundryDown = CameraBoundrysStart.Height;
+            Gloable.parent._Thread_Phyiscs_Prossesing = false;
         }
     }
 }

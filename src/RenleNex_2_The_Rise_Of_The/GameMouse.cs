@@ -71,10 +71,11 @@ namespace RenleNex_2_The_Rise_Of_The
         {
             //save last mouse state
             GetLastState();
-            // Flick flags last only for the update in which the gesture is read.
+            // Flick and double-tap flags last only for the update in which the gesture is read.
             FlickLeft = false;
             FlickRight = false;
             FlickUp = false;
+            DoubleTap = false;
             //get touch collection from the touch panel class
             TouchPoints = TouchPanel.GetState();
             HasTouchScreen = TouchPanel.GetCapabilities().IsConnected;
@@ -117,11 +118,11 @@ namespace RenleNex_2_The_Rise_Of_The
                         Lbutton = ButtonState.Pressed;
                         break;
                     case GestureType.HorizontalDrag:
-                        DragAmount.X = Action.Delta.X;
+                        DragAmount.X += Action.Delta.X;
                         DragSpeed.X = Action.Delta.X;
                         break;
                     case GestureType.VerticalDrag:
-                        DragAmount.Y = Action.Delta.Y;
+                        DragAmount.Y += Action.Delta.Y;
                         DragSpeed.Y = Action.Delta.Y;
                         break;
                 }

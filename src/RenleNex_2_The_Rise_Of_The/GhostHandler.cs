@@ -214,9 +214,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 return;
             }
             // Adds the pose at the exact finish time, which can fall up to 0.25 s after the last
-            // interval sample. Adding directly leaves Time at that last interval sample, and that
-            // is the value compared below.
-            CurrentRecording.Segments.Add(new GhostSegment(CurrentTime, Gloable.parent.Player1.Body.Frame_body.Position, Gloable.parent.Player1.Body.Frame_body.Rotation));
+            // interval sample. Recording it sets Time to that finish time, the value compared
+            // below, as the stored copy's Time is.
+            CurrentRecording.RecordSegment(CurrentTime, Gloable.parent.Player1.Body.Frame_body.Position, Gloable.parent.Player1.Body.Frame_body.Rotation);
             if (!PBGhost.ContainsKey(CurrentLvlId))
             {
                 PBGhost[CurrentLvlId] = CurrentRecording.DeepCopy();

@@ -408,7 +408,7 @@ namespace RenleNex_2_The_Rise_Of_The
             DrawKey(ref sb, new Vector2(766, 305), "A");
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Steer Left", new Vector2(800, 420), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString("Steer Left") * 0.5f, 1f, SpriteEffects.None, 0f);
             //Steer right
-            DrawKey(ref sb, new Vector2(1099, 305), "S");
+            DrawKey(ref sb, new Vector2(1099, 305), "D");
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Steer Right", new Vector2(1130, 420), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString("Steer Right") * 0.5f, 1f, SpriteEffects.None, 0f);
             //continue
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Click anywhere to continue", new Vector2(642, 492), Color.Black*(flasher*flasher), 0f, Gloable.parent.FontPack.GameFont.MeasureString("Click anywhere to continue") * 0.5f, 1f, SpriteEffects.None, 0f);

@@ -1,6 +1,7 @@
 namespace RenleNex_2_The_Rise_Of_The
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
@@ -198,21 +199,18 @@ namespace RenleNex_2_The_Rise_Of_The
             // Handle time counter 
             foreach (MsgClass m in Msgs)
             {
-                // Messages that never expire are skipped, but a newer message behind one cannot
-                // expire either until the one at the front is removed, since only the head is ever
-                // dequeued.
+                // Messages that never expire are skipped; the ones behind them still expire.
                 if (m.TimerOffset == float.PositiveInfinity)
                 {
                     // Do not clear
                     continue;
                 }
 
-                // An expired message removes whatever is at the head of the queue, not itself; the
-                // loop breaks right away because the queue was changed during foreach.
+                // An expired message removes itself, wherever it is in the queue; the loop breaks
+                // right away because Msgs now holds a new queue.
                 if (m.Timer + MessageDisplay + m.TimerOffset < time.TotalGameTime.TotalMilliseconds)
                 {
-                    if (Msgs.Count > 0)
-                        Msgs.Dequeue();
+                    Msgs = new Queue<MsgClass>(Msgs.Where(other => !other.Equals(m)));
                     break;
                 }
             }

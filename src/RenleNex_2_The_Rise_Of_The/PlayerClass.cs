@@ -166,7 +166,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
               Body.Build(pos );
             // Grip is applied here, before the upgrade loop. A Tyres upgrade later changes
-            // CurrentStats.Grip but not these friction values until the next Reset.
+            // CurrentStats.Grip and applies it to these friction values again.
             Body.Wheel1_Collision_Detector.FrictionCoefficient = CurrentStats.Grip;
             Body.Wheel2_Collision_Detector.FrictionCoefficient = CurrentStats.Grip;
             averagespd.Clear();
@@ -219,6 +219,8 @@ namespace RenleNex_2_The_Rise_Of_The
                         break;
                     case (UpgradeType.Tyres):
                         CurrentStats.Grip = CurrentStats.InstalledUpgrades[i].Value1;
+                        Body.Wheel1_Collision_Detector.FrictionCoefficient = CurrentStats.Grip;
+                        Body.Wheel2_Collision_Detector.FrictionCoefficient = CurrentStats.Grip;
 
                         break;
                     case (UpgradeType.Steering):
@@ -738,7 +740,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // lean capped at 0.3. This keeps the lean from flipping a bike on flat ground. Buggies
             // are exempt.
             if(CurrentStats.Type!=VehicleType.Buggie &&LeftWheelGround&&RightWheelGround&& amount >0&&Body.Frame_body.LinearVelocity.X>-50)
-                amount = 0.3f;
+                amount = Math.Min(amount, 0.3f);
             // Below 1 rad/s, the impulse tapers as spin grows. For example, Handling 10 at spin
             // 0.5 gives 10*1.5*0.5 = 7.5 per unit. At 1 rad/s or more it is a flat 10 per unit.
             // Both are scaled by the frame-rate cap.
@@ -769,8 +771,8 @@ namespace RenleNex_2_The_Rise_Of_The
                 else
                 {
                     boosttimer -= dt;
+                    boost = BoostPower;
                 }
-                boost = BoostPower;
             }
                 // Fixed throttle gain applied to every acceleration request.
                 amount *= 2.7f;

@@ -24,9 +24,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 float c = Vector2.Distance(P1, Point);
                 float angle;
 
-                angle = (float)Math.Sinh((a * a + c * c - b * b) / (2 * a * c));
+                angle = (float)Math.Acos((a * a + c * c - b * b) / (2 * a * c));
                 angle = MathHelper.ToDegrees(angle);
-                if (angle > MathHelper.ToRadians(45))
+                if (angle > 45)
                 {
                     return true;
                 }

@@ -43,11 +43,13 @@ namespace RenleNex_2_The_Rise_Of_The
             TotalScore = 0;
             LevelHandler.CurrentScore += CurrentScore;
             CurrentScore = 0;
+            currentamount = 0;
         }
         public void Reset()
         {
             CurrentTime = 0;
             CurrentScore = 0;
+            currentamount = 0;
             TotalScore = 0;
             TimeToDisplayScore = 0;
         }
@@ -56,6 +58,7 @@ namespace RenleNex_2_The_Rise_Of_The
             LevelHandler.CurrentScore += CurrentScore;
             CurrentTime = 0;
             CurrentScore = 0;
+            currentamount = 0;
             TotalScore = 0;
             TimeToDisplayScore = 0;
         }
@@ -73,6 +76,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         if(CurrentScore==0)
                         {
                             TimeToDisplayScore -= dt;
+                            CurrentTime = 0;
                         }
                         else
                         {

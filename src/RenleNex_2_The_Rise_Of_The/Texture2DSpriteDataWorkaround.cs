@@ -45,8 +45,10 @@ namespace RenleNex_2_The_Rise_Of_The
 
         public static void AddPart(string partName, FarseerGames.FarseerPhysics.Collisions.Vertices partData)
         {
-            // Dictionary.Add throws if the name already exists. Parts added before the first
-            // GetPart are lost, because Load clears the table.
+            // Dictionary.Add throws if the name already exists. The table is loaded first, as
+            // GetPart does, so a later Load does not clear the parts added here.
+            if (!_loaded)
+                Load();
             _parts.Add(partName, new Vertices(partData));
             Save();
         }

@@ -250,9 +250,10 @@ namespace RenleNex_2_The_Rise_Of_The
                     else
                     {
                         // Moving left or stopped: offset is measured back from the region's right
-                        // edge and scaled by |vel.X| per frame millisecond.
+                        // edge, divided by |vel.X| and scaled by the frame's milliseconds, as above.
+                        // A stopped bike takes nothing off.
                         float offset = Gloable.parent.GameRegions[parentId].Rect.X + Gloable.parent.GameRegions[parentId].Rect.Width - pos.X;
-                        float msperpix = (float)Math.Abs(vel.X) / (float)Gloable.parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds;
+                        float msperpix = vel.X == 0 ? 0 : (float)Gloable.parent.GloableTimeSpan.ElapsedGameTime.TotalMilliseconds / Math.Abs(vel.X);
                         LevelHandler.CurrentSpeedRun = LevelHandler.CurrentSpeedRun.Subtract(TimeSpan.FromMilliseconds(msperpix * offset));
                     }
 
