@@ -22,10 +22,12 @@ namespace Tests
     /// </summary>
     public class MenuTests : IClassFixture<HostedGame>
     {
+        HostedGame hosted;
         Game1 game;
 
         public MenuTests(HostedGame hosted)
         {
+            this.hosted = hosted;
             game = hosted.Game;
         }
 
@@ -197,6 +199,14 @@ namespace Tests
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = null;
             Restart();
             Assert.Same(brakes, VehicleHandler.Vehicles[0].InstalledUpgrades[0]);
+
+            // Tier 2 bought with the second slot selected goes into the Brakes slot
+            Tap(855, 190);
+            Answer("2");
+            Tap(640, 600);
+            Answered();
+            Assert.Same(UpgradeHandler.Upgrades[0].Tiers[1], VehicleHandler.Vehicles[0].InstalledUpgrades[0]);
+            Assert.Null(VehicleHandler.Vehicles[0].InstalledUpgrades[1]);
             VehicleHandler.Vehicles[0].InstalledUpgrades[0] = null;
             SlipTests.ForgetProfile();
         }
@@ -314,6 +324,27 @@ namespace Tests
             LevelTests.OnGameThread(() => { game.Player1.Reset(new Vector2(9500, 2190), false); game.Player1.Body.Frame_body.IsStatic = false; });
             MissingCodeTests.WaitFor(() => game.CompletedLevel, "the frame's touch did not end the run");
             Assert.Equal(5085, game.gamevar);
+        }
+
+        [Fact]
+        public void TheResultsOfARankedSpeedRunShowEvenAnOwnTimeUnderTenMilliseconds()
+        {
+            // A challenger who retried, then left from the pause menu before riding: 0 ms
+            AtMain(1000);
+            LevelTests.OnGameThread(() =>
+            {
+                Multiplayer.Host = false;
+                Multiplayer.Session.Result = Result_Type.Compleate;
+                Multiplayer.Session.ascore = 45678;
+                LevelHandler.CurrentLevel = new LevelInfo() { Mode = RaceType.SpeedRun };
+                LevelHandler.CurrentSpeedRun = TimeSpan.Zero;
+                Menu.ChangeMenu(Menu.MenuIdentifyer.SessionCompleate);
+            });
+            System.Threading.Thread.Sleep(500);
+            Assert.False(hosted.Host.IsCompleted, "the game stopped: " + hosted.Host.Exception);
+            // Its Continue goes back
+            Tap(160, 330);
+            In(Menu.MenuIdentifyer.Main);
         }
 
         [Fact]

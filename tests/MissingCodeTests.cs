@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
 using RenleNex_2_The_Rise_Of_The;
 using Xunit;
 
@@ -190,18 +193,26 @@ namespace Tests
             Assert.Equal(10, Menu.RetryCost);
             Assert.Equal(TimeSpan.FromSeconds(5), LevelHandler.CurrentSpeedRun);
 
-            // The menu takes the next pick: Yes pays, raises the next cost and restarts the run once
-            // the menu has faded
-            Pick(Menu.InGameMenuIdentifyer.Retry, "2");
+            // The menu takes the next pick, made while another box is up, and asks once that box
+            // is gone: Yes pays, raises the next cost and restarts the run once the menu has faded
+            AnonymousPipeServerStream typed = new AnonymousPipeServerStream(PipeDirection.Out);
+            Console.SetIn(new StreamReader(new AnonymousPipeClientStream(PipeDirection.In, typed.ClientSafePipeHandle)));
+            Guide.BeginShowMessageBox("", "", new[] { "Ok" }, 0, MessageBoxIcon.None, null, null);
+            SetMenu("InGameOptSelected", Menu.InGameMenuIdentifyer.Retry);
+            TheGame.Frames(3);
+            using (StreamWriter answers = new StreamWriter(typed))
+                answers.Write("1\n2\n");
             WaitFor(() => !game.InGameMenu && (Menu.InGameMenuIdentifyer)GetField(typeof(Menu), "InGameOptSelected") == Menu.InGameMenuIdentifyer.None, "Yes did not close the menu");
             Assert.Equal(TimeSpan.Zero, LevelHandler.CurrentSpeedRun);
             Assert.Equal(credits - 10, game.Player1.Stats.Credits);
             Assert.Equal(100, Menu.RetryCost);
 
-            // Paused again, the menu still resumes
+            // Paused again, once the menu is shown it still resumes, with the engine running again
             game.InGameMenu = true;
+            WaitFor(() => (float)GetField(typeof(Menu), "animator") > 1, "the pause menu did not show");
             Pick(Menu.InGameMenuIdentifyer.Resume, "");
             WaitFor(() => !game.InGameMenu, "the pause menu did not resume");
+            Assert.Equal(SoundState.Playing, Audio.engineclass.enginesound.State);
             Multiplayer.Active = false;
             Assert.False(hosted.Host.IsCompleted, "the game stopped: " + hosted.Host.Exception);
         }

@@ -146,6 +146,19 @@ namespace Tests
             onActivated.Invoke(game, new object[] { game, EventArgs.Empty });
             Assert.Equal(credits + 15000, game.Player1.Stats.Credits);
             Assert.True(game.Player1.Stats.Rated);
+
+            // With the paid packs listed first, a tap on Share shares, and Promo Code stays listed
+            ShopHandler.CheckForPurchases();
+            ShopHandler.SelectShop(3);
+            game.Player1.Stats.LastShareDay = 0;
+            int share = Enumerable.Range(0, 11).First(i => ShopHandler.ShopItems[i, 3].Name == "Share With Friends");
+            typeof(ShopHandler).GetField("CurrentItem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, share);
+            ShopHandler.UnlockItem();
+            Assert.Equal(credits + 17000, game.Player1.Stats.Credits);
+            Assert.Equal("Promo Code", ShopHandler.ShopItems[ShopHandler.ratepos + 1, 3].Name);
+            ShopHandler.Products.Clear();
+            Array.Clear(ShopHandler.ShopItems);
+            LevelTests.OnGameThread(ShopHandler.Initalize);
             ForgetProfile();
         }
     }

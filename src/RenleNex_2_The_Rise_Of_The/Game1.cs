@@ -2812,12 +2812,12 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 if (ShopHandler.CurrentTask == ShopHandler.TastType.Rate)
                 {
-                    // Time is taken as seconds within the hour, from 0 to 3599. The gap since the
-                    // task started has to exceed 400 s.
-                    float timer = DateTime.Now.Minute * 60 + DateTime.Now.Second;
+                    // Time is taken in whole seconds of the clock, so it does not wrap at the hour.
+                    // The gap since the task started has to exceed 400 s.
+                    long timer = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
                     ShopHandler.CurrentTask = ShopHandler.TastType.None;
 
-                    float diff = MathHelper.Distance(timer, ShopHandler.TaskTimer);
+                    long diff = Math.Abs(timer - ShopHandler.TaskTimer);
 
                     // The reward is paid once, because Rated is set straight after. Any exception
                     // also sets Rated, so no reward can follow it.

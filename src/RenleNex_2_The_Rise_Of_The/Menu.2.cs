@@ -44,6 +44,8 @@ namespace RenleNex_2_The_Rise_Of_The
             // The device must be switched back to the back buffer, or later drawing would land in
             // this texture.
             Gloable.parent.GraphicsDevice.SetRenderTarget(null);
+            sb.Dispose();
+            tempTexture.Dispose();
             return renderTarget;
 
 

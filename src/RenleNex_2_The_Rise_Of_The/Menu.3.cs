@@ -64,10 +64,10 @@ namespace RenleNex_2_The_Rise_Of_The
                         {
                             if (Multiplayer.Session.ascore > 100)
                             {
-                                // The colon goes after the first two digits, so 12345 shows as
-                                // "12:34" followed by the remaining digits. The > 100 check makes
-                                // sure the string has at least three digits before Insert(2) runs.
-                                bookie = bookie.Insert(2, ":");
+                                // The time is in milliseconds, so the colon goes before the last
+                                // three digits: 12345 shows as "12:345" and 5678 as "5:678".
+                                bookie = bookie.PadLeft(4, '0');
+                                bookie = bookie.Insert(bookie.Length - 3, ":");
                             }
                            
                             bookie = "Time: " + bookie;
@@ -86,8 +86,10 @@ namespace RenleNex_2_The_Rise_Of_The
                             bookie = counter.ToString();
 
                             // Same "ss:mmm" layout applied to the player's own time in
-                            // milliseconds. For example, 45678 ms becomes "45:678".
-                            bookie = bookie.Insert(2, ":");
+                            // milliseconds. For example, 45678 ms becomes "45:678" and 5 ms
+                            // "0:005".
+                            bookie = bookie.PadLeft(4, '0');
+                            bookie = bookie.Insert(bookie.Length - 3, ":");
                             bookie = "Your Time: " + bookie;
                             sb.DrawString(Gloable.parent.FontPack.GameFont, bookie, new Vector2(800f, 360f + y), Color.Blue, 0f, Gloable.parent.FontPack.GameFont.MeasureString(bookie) * 0.5f,1f,0,0f);
                         }
@@ -148,14 +150,14 @@ namespace RenleNex_2_The_Rise_Of_The
                 else if (Multiplayer.Host)
                 {
                     sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Match Created", new Vector2(440f, 200f + y), Color.Black);
-                    sb.DrawString(Gloable.parent.FontPack.GameFont, "Level Information:\nWorld: " + (Multiplayer.Session.world + 1).ToString() + "          Stage: " + (Multiplayer.Session.stage + 1).ToString() + "          Level: " + (Multiplayer.Session.level + 1).ToString(), new Vector2(440f, 300f), Color.Black);
+                    sb.DrawString(Gloable.parent.FontPack.GameFont, "Level Information:\nWorld: " + (Multiplayer.Session.world + 1).ToString() + "          Stage: " + (Multiplayer.Session.stage + 1).ToString() + "          Level: " + (Multiplayer.Session.level + 1).ToString(), new Vector2(440f, 300f + y), Color.Black);
                 }
                 else if(Multiplayer.Active)
                 {
                     sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Match Found", new Vector2(440f, 200f + y), Color.Black);
                     sb.DrawString(Gloable.parent.FontPack.GameFont, "Opponant Name: " + Multiplayer.Session.name, new Vector2(440f, 300f + y), Color.Black);
                     sb.DrawString(Gloable.parent.FontPack.GameFont, "Opponant Rank: "+ rankingchar[Multiplayer.Session.rank], new Vector2(440f, 360f + y), Color.Black);
-                    sb.DrawString(Gloable.parent.FontPack.GameFont, "Level Information:\nWorld: " + (Multiplayer.Session.world + 1).ToString() + "          Stage: " + (Multiplayer.Session.stage + 1).ToString() + "          Level: " + (Multiplayer.Session.level + 1).ToString(), new Vector2(440f, 420f), Color.Black);
+                    sb.DrawString(Gloable.parent.FontPack.GameFont, "Level Information:\nWorld: " + (Multiplayer.Session.world + 1).ToString() + "          Stage: " + (Multiplayer.Session.stage + 1).ToString() + "          Level: " + (Multiplayer.Session.level + 1).ToString(), new Vector2(440f, 420f + y), Color.Black);
                 }
             }
             else

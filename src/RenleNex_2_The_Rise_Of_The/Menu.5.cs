@@ -109,7 +109,7 @@ namespace RenleNex_2_The_Rise_Of_The
                             }
                             else
                             {
-                                sb.Draw(XMarksTheSpot, XLocations[i], Color.White);
+                                sb.Draw(XMarksTheSpot, XLocations[i] + new Vector2(xoff, 0), Color.White);
                             }
 
                         }
@@ -169,7 +169,8 @@ namespace RenleNex_2_The_Rise_Of_The
             for (int i = 0; i < VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades.Length; i++)
             {
                 Upgrade u = VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[i];
-                if (u != null)
+                // The selected slot, while empty, shows the upgrade being browsed.
+                if (u != null || (SelectUpgrade && UpgradeSelected == i))
                 {
                     if (VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[UpgradeSelected] == null && UpgradeSelected == i)
                     {
@@ -484,8 +485,18 @@ namespace RenleNex_2_The_Rise_Of_The
                     Gloable.parent.Player1.Stats.Credits -= UpgradeHandler.Upgrades[current_Upgrade].Tiers[level].Cost;
                     Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[current_Vehicle, current_Upgrade] += 1;
                     Gloable.parent.Player1.Stats.Vehicle_Upgrdae_Own[current_Vehicle, current_Upgrade] = true;
-                    VehicleHandler.Vehicles[current_Vehicle].InstalledUpgradesId[UpgradeSelected] = current_Upgrade;
-                    VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[UpgradeSelected] = UpgradeHandler.Upgrades[current_Upgrade].Tiers[level];
+                    // Each upgrade type sits in one slot only: a tier of a type already installed
+                    // goes into that type's slot, whichever slot is selected.
+                    int slot = UpgradeSelected;
+                    for (int i = 0; i < VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades.Length; i++)
+                    {
+                        if (VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[i] != null && VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[i].Type == UpgradeHandler.Upgrades[current_Upgrade].type)
+                        {
+                            slot = i;
+                        }
+                    }
+                    VehicleHandler.Vehicles[current_Vehicle].InstalledUpgradesId[slot] = current_Upgrade;
+                    VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[slot] = UpgradeHandler.Upgrades[current_Upgrade].Tiers[level];
                     SoundSystem.EffectsSystemClass.MenuBuy.Play(0.5f, 0, 0);
                     CalculateStarRatings();
                     SaveSoon = true;

@@ -405,7 +405,7 @@ namespace RenleNex_2_The_Rise_Of_The
 			// Only button index 1 starts the rating flow, and only while a shop task is pending.
 			if (!(choice == 1 && answer.HasValue && ShopHandler.CurrentTask != ShopHandler.TastType.None))
 				return;
-			ShopHandler.TaskTimer = DateTime.Now.Minute * 60 + DateTime.Now.Second;
+			ShopHandler.TaskTimer = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			// A failure to open the rating page is ignored so the menu keeps running. The task is
 			// still marked as Rate afterwards.
 			try

@@ -20,10 +20,11 @@ namespace RenleNex_2_The_Rise_Of_The
         {
             // The booster sound is paused and the engine sound stopped every frame the menu is
             // open, so neither keeps playing behind it. Resume, Retry and CheckPoint restart the
-            // engine sound when chosen.
+            // engine sound when chosen, so it is left playing while the menu fades out.
             SpinePauseMenu.Update();
             SoundSystem.EffectsSystemClass.BoostEffect.Pause();
-            Audio.engineclass.Kill();
+            if (!HideMenu)
+                Audio.engineclass.Kill();
             if (!Failed)
             {
                 // Only a pause freezes physics here. This call also refreshes the cursor that the
@@ -53,18 +54,17 @@ namespace RenleNex_2_The_Rise_Of_The
                                 {
                                     if (Multiplayer.Session.AttemptsRemaing <= 0)
                                     {
-                                        // The check is strictly greater than, so a balance exactly
-                                        // equal to RetryCost cannot pay. The draw code greys the
-                                        // label only when credits are below the cost, so at
-                                        // equality the label is black but the retry is refused.
-                                        if (Gloable.parent.Player1.Stats.Credits > RetryCost)
+                                        // A balance equal to RetryCost can pay, as the draw
+                                        // code greys the label only when credits are below it.
+                                        if (Gloable.parent.Player1.Stats.Credits >= RetryCost)
                                         {
-                                            // Set before the Guide check, so if a system dialog is
-                                            // already visible no box opens, yet this branch still
-                                            // returns every frame with the selection unchanged.
-                                            WaitingOnIAsyncResultForIGM = 1;
+                                            // Set only once the box opens. While another system
+                                            // dialog is visible this branch returns every frame
+                                            // with the selection unchanged, and asks once it is
+                                            // gone.
                                             if (!Guide.IsVisible)
                                             {
+                                                WaitingOnIAsyncResultForIGM = 1;
                                                 List<string> options = new List<string>();
                                                 options.Add("No");
                                                 // Button order matters: index 1 is "Yes", index 0 is

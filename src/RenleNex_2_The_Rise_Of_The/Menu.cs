@@ -285,7 +285,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             TransitionToLastMenu = true;
 
-            if(TheNewMenu != MenuIdentifyer.Shop || TheNewMenu != MenuIdentifyer.Vehicle)
+            if(TheNewMenu != MenuIdentifyer.Shop && TheNewMenu != MenuIdentifyer.Vehicle)
             {
                 AdHandler.TransitionToMainMenu();
             }
@@ -604,8 +604,9 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 else
                 {
-                    // Descending suits score boards. Speed runs and some "The Games" levels (2 and
-                    // above, except 4) rank lower times first, so they use ascending order.
+                    // Descending suits score boards. Speed runs, and Speed Ball of "The Games"
+                    // (level index 3, a speed run), rank lower times first, so they use ascending
+                    // order; the other games rank times, distances or heights higher first.
                     SortOrder STyle = SortOrder.Descending;
                     // World 100 stands for "The Games" and has no entry in Worlds, so it is
                     // handled before that array is indexed.

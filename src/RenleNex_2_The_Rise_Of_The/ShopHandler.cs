@@ -66,7 +66,7 @@ namespace RenleNex_2_The_Rise_Of_The
         }
 
         public static ShopHandler.TastType CurrentTask = TastType.None;
-        public static float TaskTimer = 0;
+        public static long TaskTimer = 0;
 
         public static List<Color> Colours = new List<Color>{
                 { Color.Black },
@@ -319,7 +319,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 {
                     if (CurrentTask != TastType.Rate)
                     {
-                        TaskTimer = DateTime.Now.Minute * 60 + DateTime.Now.Second;
+                        TaskTimer = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 
                         try
                         {
@@ -398,7 +398,8 @@ namespace RenleNex_2_The_Rise_Of_The
             sharepos = Products.Count + 1;
 
             ShopItems[Products.Count, 3] = new ShopItem("Rate Me", "Rate this app and recive 15000\ncredits", 0);
-            ShopItems[Products.Count+1, 3] = new ShopItem("Share With Friends", "Share the game with friends for another\n10000 credits", 0);
+            ShopItems[Products.Count+1, 3] = new ShopItem("Promo Code", "Got a code? Enter it here", 0);
+            ShopItems[Products.Count+2, 3] = new ShopItem("Share With Friends", "Share the game with friends for another\n2000 credits", 0);
 
             Menu.IsRestoringIap = false;
 
