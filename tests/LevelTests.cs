@@ -225,15 +225,18 @@ namespace Tests
             Assert.True(Vector2.Distance(expected, game.Player1.Body.Frame_body.Position) < 1, "at " + game.Player1.Body.Frame_body.Position);
 
             // The first coin is taken at the bike while a second one is in view beside it
+            bool firstTaken = false;
             OnGameThread(() =>
             {
                 Vector2 at = game.Player1.Body.Frame_body.Position - new Vector2(50, 40);
+                game.camera.pos = at - new Vector2(640, 360);
                 CreditTokenHandler.Tokens.Clear();
                 CreditTokenHandler.Add(at, 1);
                 CreditTokenHandler.Add(at + new Vector2(300, 0), 1);
                 CreditTokenHandler.Update(0.2f);
+                firstTaken = CreditTokenHandler.Tokens[0].Collected;
             });
-            Assert.True(CreditTokenHandler.Tokens[0].Collected);
+            Assert.True(firstTaken);
 
             // A region slot left empty, as the editor's delete leaves it, is passed over and the
             // world is let go again
