@@ -7,6 +7,7 @@ using System.Runtime.ExceptionServices;
 using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RenleNex_2_The_Rise_Of_The;
 using Xunit;
@@ -175,6 +176,56 @@ namespace Tests
                 XElement water = file.Element(L + "Water");
                 Assert.Equal(water == null ? new Rectangle[0] : water.Elements().Select(w => R(w, "Area")).ToArray(), game.Water.Select(w => w.Area).ToArray());
             }
+
+            // A level that fails to load says so and keeps nothing waiting on it
+            TheGame.Answer("1");
+            OnGameThread(() => { game.GameMode = false; game.LevelSavingLoading.Load("Content\\Levels\\no such level.map", true); });
+            MissingCodeTests.WaitFor(() => !Game1.IsLoadingLevel, "the failed load is still loading");
+            TheGame.Answered();
+        }
+
+        [Fact]
+        public void APlatformWithMoreThan255DetailsKeepsEachOne()
+        {
+            Level_Saving_And_Loading.detais details = new Level_Saving_And_Loading.detais(300);
+            for (int i = 0; i < 300; i++)
+                details.Add(new Vector2(i, 0), 0, 1, 255, 0);
+            Assert.Equal(Enumerable.Range(0, 300).Select(i => new Vector2(i, 0)), details.pos);
+        }
+
+        [Fact]
+        public void AnImageAddedToTheSpriteSheetIsPlacedAndTheSheetItReplacesFreed()
+        {
+            FieldInfo sheet = typeof(SpriteSheet.SpriteSheetHelper).GetField("SpriteSheet", BindingFlags.NonPublic | BindingFlags.Static);
+            string png = Path.Combine(AppContext.BaseDirectory, "Content", "sheet test.png");
+            // All in one go between two frames, which draw with the level's sheet put back
+            OnGameThread(() =>
+            {
+                object kept = sheet.GetValue(null);
+                SpriteSheet.SpriteSheetData keptData = SpriteSheet.SpriteSheetHelper.Data;
+                try
+                {
+                    using (Stream file = File.Create(png))
+                    using (Texture2D image = new Texture2D(game.GraphicsDevice, 8, 8))
+                        image.SaveAsPng(file, 8, 8);
+                    SpriteSheet.SpriteSheetHelper.Initalize(game.GraphicsDevice);
+                    sheet.SetValue(null, null);
+                    SpriteSheet.SpriteSheetHelper.Data = new SpriteSheet.SpriteSheetData();
+                    // A path under the content root, as LoadPng takes it
+                    SpriteSheet.SpriteSheetHelper.LoadPng("sheet test.png");
+                    Texture2D first = SpriteSheet.SpriteSheetHelper.SSTexture;
+                    SpriteSheet.SpriteSheetHelper.LoadPng("sheet test.png");
+                    Assert.Equal(new[] { new Rectangle(0, 0, 8, 8), new Rectangle(9, 0, 8, 8) }, SpriteSheet.SpriteSheetHelper.Data.parts);
+                    Assert.True(first.IsDisposed);
+                    Assert.ThrowsAny<Exception>(() => SpriteSheet.SpriteSheetHelper.LoadPng("no such image.png"));
+                }
+                finally
+                {
+                    sheet.SetValue(null, kept);
+                    SpriteSheet.SpriteSheetHelper.Data = keptData;
+                    File.Delete(png);
+                }
+            });
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using FarseerGames.FarseerPhysics;
 using Level_Saving_And_Loading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RenleNex_2_The_Rise_Of_The;
@@ -88,6 +89,7 @@ public class PhysicsTests
         VehicleBody bike = Bike(game);
         float wheelRadius = Vehicle.T_Tire.Width / 2;
 
+        Assert.Equal(SoundState.Playing, Audio.engineclass.idlesound.State);
         Frames(game, 60);
         Assert.True(bike.Frame_body.IsStatic, "the bike waits frozen until the throttle");
 

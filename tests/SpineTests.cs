@@ -37,6 +37,14 @@ public class SpineTests
         }
         // The Retry label, drawn 28 px below the bone (Menu.DrawInGameMenu), is inside its hit box
         Assert.True(new Rectangle(340, 100, 600, 120).Contains(plate.WorldX + 640, plate.WorldY + 360 + 28));
+
+        // A page texture unloaded and loaded again is a live one
+        Spine.XnaTextureLoader loader = new Spine.XnaTextureLoader(game.GraphicsDevice);
+        Spine.AtlasPage page = new Spine.AtlasPage();
+        loader.Load(page, "imgs\\gui\\Star.png");
+        loader.Unload(page.rendererObject);
+        loader.Load(page, "imgs\\gui\\Star.png");
+        Assert.False(((Microsoft.Xna.Framework.Graphics.Texture2D)page.rendererObject).IsDisposed);
         });
     }
 }

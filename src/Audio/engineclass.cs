@@ -65,6 +65,7 @@ namespace Audio
             gear3VAL = 1f / (1 - g2);
 
             enginesound.Play();
+            idlesound.Play();
             fadeVOL = 1;
             // With rflag set the idle volume is held at zero during the rev delay and then fades
             // in; rev1sound must already be assigned or Play throws.
@@ -79,6 +80,7 @@ namespace Audio
         public static void Resume()
         {
             enginesound.Play();
+            idlesound.Play();
         }
         public static void Kill()
         {

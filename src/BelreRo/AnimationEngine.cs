@@ -124,12 +124,12 @@ namespace BelreRo
                 Modifyers[i].Update(dt);
 
                 // Only modifiers with Effect None finish; Loop and Reverse run until removed.
-                // After a removal, the next modifier shifts into i and misses its update this
-                // frame.
+                // After a removal, the next modifier shifts into i, so i steps back to update it.
                 if (Modifyers[i].LifeTime >= Modifyers[i].Duration && Modifyers[i].Effect == ModifyerEffects.None)
                 {
                     Modifyers[i].Compleate();
                     Modifyers.Remove(Modifyers[i]);
+                    i--;
                 }
             }
         }

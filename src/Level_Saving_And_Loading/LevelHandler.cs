@@ -74,7 +74,7 @@ namespace Level_Saving_And_Loading
         /// Static, so the write index is shared by every detais instance. Constructing a new one
         /// resets it, which means Add must fill one instance completely before the next is created.
         /// </summary>
-        static byte lastcout;
+        static int lastcout;
 
         public detais(int number)
         {
@@ -341,7 +341,7 @@ namespace Level_Saving_And_Loading
         /// </summary>
         public GameObjectsClass Load()
         {
-            GameObjectsClass p = new GameObjectsClass(Points.pointdata.ToArray(), Points.pointdata.Count, mass);
+            GameObjectsClass p = new GameObjectsClass(Points.pointdata.ToArray(), Points.pointdata.Count, mass == 0 ? 10f : mass);
             p.textureid = textureSelected;
             p.Colour = colour.ToColor();
             p.SmotheBorders = smothborder;
@@ -384,8 +384,7 @@ namespace Level_Saving_And_Loading
             p.body.Rotation = rotation;
             p.body.IsStatic = Static;
 
-            // This only changes the record's local copy of mass after the body was already built
-            // with the original value.
+            // The body was built with this same fallback; the record's copy of mass follows it.
             if (mass == 0)
             {
                 mass = 10f;

@@ -169,7 +169,7 @@ namespace Level_Saving_And_Loading
 
         /// <summary>
         /// Returns at once; the level is read on a background task and IsLoadingLevel stays true
-        /// until the finish line and start checkpoint are set.
+        /// until the finish line and start checkpoint are set, or the load fails.
         /// </summary>
         public void Load(string file, bool StartGame)
         {
@@ -207,7 +207,15 @@ namespace Level_Saving_And_Loading
                     // Runs on the worker thread after LoadLevel, before IsLoadingLevel is cleared.
                     CheckPoint.CreateStartPoint();
                     Game1.IsLoadingLevel = false;
-                }, TaskCreationOptions.None);
+                }, TaskCreationOptions.None).ContinueWith(t =>
+                {
+                    // A failed load shows the error box the physics thread's load shows, and ends
+                    // the wait.
+                    if (!Microsoft.Xna.Framework.GamerServices.Guide.IsVisible)
+                        Microsoft.Xna.Framework.GamerServices.Guide.BeginShowMessageBox("Error Loading Level", "Error Loading Level ", new List<string> { "Ok" }, 0,
+                                 Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Error, null, null);
+                    Game1.IsLoadingLevel = false;
+                }, TaskContinuationOptions.OnlyOnFaulted);
 
 
         }

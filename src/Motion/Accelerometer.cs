@@ -83,11 +83,14 @@ namespace Motion
 			if (isActive)
 			{
 				// A shake is any single axis changing by more than 0.5 between two readings, e.g.
-				// X going from 0.1 to 0.7.
-				if ((MathHelper.Distance(nextValue.X, lastValue.X) > shakethreshhold) ||
-					(MathHelper.Distance(nextValue.Y, lastValue.Y) > shakethreshhold) ||
-					(MathHelper.Distance(nextValue.Z, lastValue.Z) > shakethreshhold))
-					return true;
+				// X going from 0.1 to 0.7. The pair is read under the lock the sensor writes it under.
+				lock (threadLock)
+				{
+					if ((MathHelper.Distance(nextValue.X, lastValue.X) > shakethreshhold) ||
+						(MathHelper.Distance(nextValue.Y, lastValue.Y) > shakethreshhold) ||
+						(MathHelper.Distance(nextValue.Z, lastValue.Z) > shakethreshhold))
+						return true;
+				}
 			}
 			return false;
 		}

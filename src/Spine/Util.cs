@@ -26,10 +26,11 @@ public class XnaTextureLoader : TextureLoader {
 	}
 
 	/// <summary>
-	/// Disposes the texture loaded through the shared ContentManager.
+	/// Unloads the texture through the shared ContentManager that loaded it, so a later load of
+	/// the same asset gets a fresh texture.
 	/// </summary>
 	public void Unload (Object texture) {
-		((Texture2D)texture).Dispose();
+		RenleNex_2_The_Rise_Of_The.Gloable.parent.Content.UnloadAsset(((Texture2D)texture).Name);
 	}
 }
 }

@@ -113,7 +113,7 @@ namespace SpriteSheet
                 // 2. finally we come to the line of code that 
                 // will load the image into the texture as 
                 // before
-                System.IO.Stream stream = TitleContainer.OpenStream(RenleNex_2_The_Rise_Of_The.Gloable.parent.Content.RootDirectory + loc);
+                System.IO.Stream stream = TitleContainer.OpenStream(RenleNex_2_The_Rise_Of_The.Gloable.parent.Content.RootDirectory + "\\" + loc);
 
                 texture = Texture2D.FromStream(_device, stream);
 
@@ -202,7 +202,7 @@ namespace SpriteSheet
         /// <summary>
         /// The first call, when SpriteSheet is null, starts a new MaxTextureSize square sheet with
         /// the image at the origin. Later calls place the image next to an existing part. Data must
-        /// already hold an instance, or this throws and PostLoadPng swallows it.
+        /// already hold an instance, or this throws and PostLoadPng passes it on.
         /// </summary>
         private static void AddToSpriteSheet()
         {
@@ -432,6 +432,10 @@ namespace SpriteSheet
             }
 
 
+            // A sheet built here is freed before it is replaced; one from Content.Load (it has a
+            // Name) belongs to the ContentManager.
+            if (string.IsNullOrEmpty(SpriteSheet.Name))
+                SpriteSheet.Dispose();
             SpriteSheet = new Texture2D(_device, MaxTextureSize, MaxTextureSize, false, CurrentTexture.Format);
             SpriteSheet.SetData(FinalTextureArray);
 
@@ -452,10 +456,13 @@ namespace SpriteSheet
         // this assumes there are no extra textures.
         private static void PostLoadPng(string filename)
         {
-            // Any failure in loading or placing is caught here, so the caller cannot tell whether
-            // the image was added.
+            // Any failure in loading or placing is passed on to the caller, so it can tell that
+            // the image was not added.
             try
             {
+                // The last image's render target was copied into the sheet and is freed here.
+                if (CurrentTexture != null)
+                    CurrentTexture.Dispose();
                 CurrentTexture = LoadTextureStream(filename);
                 AddToSpriteSheet();
                 // Centres are recomputed for every part after each add.
@@ -467,7 +474,7 @@ namespace SpriteSheet
             }
             catch (System.Exception)
             {
-
+                throw;
 
             }
 

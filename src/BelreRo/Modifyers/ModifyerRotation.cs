@@ -20,7 +20,7 @@ namespace BelreRo.Modifyers
         {
             Parent = BaseAnim;
 
-            // StartRot is read from unit 0 even when another unit is animated.
+            // StartRot is read from unit 0 for the whole text.
             StartRot = Parent._Text_Animation[0]._Rot;
 
             EndRot = End_Rotation;
@@ -41,7 +41,7 @@ namespace BelreRo.Modifyers
         {
             Parent = BaseAnim;
 
-            StartRot = Parent._Text_Animation[0]._Rot;
+            StartRot = Parent._Text_Animation[unit]._Rot;
 
             EndRot = End_Rotation;
 
@@ -72,15 +72,15 @@ namespace BelreRo.Modifyers
                             for (int i = 0; i < Parent._Text.Length; i++)
                             {
                                 // per maps LifeTime 0..Duration onto 0..π, so each step rises and
-                                // falls as an ease-in-out. Steps are per update, not scaled by dt.
+                                // falls as an ease-in-out. Steps are scaled by dt.
                                 per = (LifeTime / Duration) * 3.14159265f;
-                                Parent._Text_Animation[i]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                                Parent._Text_Animation[i]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                             }
                         }
                         else
                         {
                             per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[_Unit_To_Animate]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                            Parent._Text_Animation[_Unit_To_Animate]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                         }
                     }
                     else
@@ -90,13 +90,13 @@ namespace BelreRo.Modifyers
                             for (int i = 0; i < Parent._Text.Length; i++)
                             {
                                 per = (LifeTime / Duration) * 3.14159265f;
-                                Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                                Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                             }
                         }
                         else
                         {
                             per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                            Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                         }
                     }
                 }
@@ -107,13 +107,13 @@ namespace BelreRo.Modifyers
                         for (int i = 0; i < Parent._Text.Length; i++)
                         {
                             per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                            Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                         }
                     }
                     else
                     {
                         per = (LifeTime / Duration) * 3.14159265f;
-                        Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * 26.132742f;
+                        Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
                     }
                 }
 

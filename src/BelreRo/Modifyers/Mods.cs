@@ -10,12 +10,13 @@ namespace BelreRo.Modifyers
     /// <summary>
     /// Moves the whole text (its _Pos) or one unit's offset from the parent's current position
     /// toward End_Pos. Each step follows a half sine over Duration, so the motion starts and ends
-    /// slowly. Compleate snaps to End_Pos.
+    /// slowly. Compleate snaps the text to End_Pos, or the unit to its start offset plus End_Pos - StartPos.
     /// </summary>
     public class ModifyerMovement : BaseModifyer
     {
         Vector2 StartPos;
         Vector2 EndPos;
+        Vector2 StartOffSet;
         Vector2 Vel;
         /// <summary>
         /// This modifyer movement will proform all effects on the whole textanimation not including colour related effects
@@ -24,6 +25,7 @@ namespace BelreRo.Modifyers
         {
             Parent = BaseAnim;
             EndPos = End_Pos;
+            StartTime = Start_Time;
             // StartPos is the parent's position when the modifyer is built, so build it after the
             // text has been placed.
             StartPos = BaseAnim._Pos;
@@ -42,7 +44,9 @@ namespace BelreRo.Modifyers
         {
             Parent = BaseAnim;
             EndPos = End_Pos;
+            StartTime = Start_Time;
             StartPos = BaseAnim._Pos;
+            StartOffSet = BaseAnim._Text_Animation[unit]._Pos_Off_Set;
             Duration = Life_Time;
             Effect = Mod;
             _Unit_To_Animate = unit;
@@ -69,10 +73,9 @@ namespace BelreRo.Modifyers
                                     // Duration 2 gives per = pi/4 and a step factor of about
                                     // 0.707.
                                     per = (LifeTime / Duration) * 3.1415927f;
-                                    // The step is added on every call and is not multiplied by dt.
-                                    // The distance covered therefore depends on how often Update
-                                    // runs, and the sum need not equal EndPos - StartPos exactly.
-                                    Parent._Pos += Vel * ((float)System.Math.Sin(per)) * 26.132742f;
+                                    // The step is scaled by dt; pi/2 makes the half sine sum to
+                                    // about EndPos - StartPos over Duration, whatever the frame rate.
+                                    Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                 }
                              } break;
                         case ModifyerEffects.Reverse:
@@ -82,12 +85,12 @@ namespace BelreRo.Modifyers
                                  if (IsReversing == true)
                                  {
                                      per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Pos += -Vel * ((float)System.Math.Sin(per)) * 26.132742f;
+                                     Parent._Pos += -Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                  }
                                  else
                                  {
                                      per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Pos += Vel * ((float)System.Math.Sin(per)) * 26.132742f;
+                                     Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                  }
                              } break;
                     }
@@ -104,7 +107,7 @@ namespace BelreRo.Modifyers
                                     // A per-unit move changes that unit's _Pos_Off_Set and leaves
                                     // the parent's _Pos alone. _Unit_To_Animate must be a valid
                                     // index into _Text_Animation.
-                                    Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * 26.132742f;
+                                    Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                 }
                              } break;
                         case ModifyerEffects.Reverse:
@@ -112,12 +115,12 @@ namespace BelreRo.Modifyers
                                  if (IsReversing == true)
                                  {
                                      per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += -Vel* ((float)System.Math.Sin(per)) * 26.132742f;
+                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += -Vel* ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                  }
                                  else
                                  {
                                      per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * 26.132742f;
+                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                  }
                              } break;                    
                     }
@@ -142,7 +145,7 @@ namespace BelreRo.Modifyers
             else
             {
                 per = (LifeTime / Duration) * 3.1415927f;
-                Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set = EndPos;   
+                Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set = StartOffSet + EndPos - StartPos;   
             }
 
             base.Compleate();
@@ -165,9 +168,8 @@ namespace BelreRo.Modifyers
             StartTime = Start_Time;
             Duration = Life_Time;
             LifeTime = 0;
-            // The start scale is always read from unit 0, even when another unit is animated.
-            // ScaleSpeed therefore assumes that unit shares unit 0's scale. _Text_Animation must
-            // not be empty.
+            // The start scale is read from unit 0, so ScaleSpeed assumes every unit shares unit
+            // 0's scale. _Text_Animation must not be empty.
             StartScale = Parent._Text_Animation[0].Scale;
             EndScale = End_Scale;
             // Duration must be non-zero. Example: scaling from 1 to 2 over 0.5 seconds gives
@@ -183,7 +185,7 @@ namespace BelreRo.Modifyers
             StartTime = Start_Time;
             Duration = Life_Time;
             LifeTime = 0;
-            StartScale = Parent._Text_Animation[0].Scale;
+            StartScale = Parent._Text_Animation[unit].Scale;
             EndScale = End_Scale;
             ScaleSpeed = (EndScale - StartScale) / Duration;
             _Unit_To_Animate = unit;
@@ -206,13 +208,13 @@ namespace BelreRo.Modifyers
                                  // least one entry per character.
                                  for (int i = 0; i < Parent._Text.Length; i++)
                                  {
-                                     Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                     Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                  }                                
                             }
                             else
                             {
                                 per = (LifeTime / Duration) * 3.1415927f;
-                                Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                             }
                         } break;
                     case ModifyerEffects.Reverse:
@@ -226,7 +228,7 @@ namespace BelreRo.Modifyers
                                     per = (LifeTime / Duration) * 3.1415927f;
                                     for (int i = 0; i < Parent._Text.Length; i++)
                                     {
-                                        Parent._Text_Animation[i].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                        Parent._Text_Animation[i].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                     }
                                 }
                                 else
@@ -234,7 +236,7 @@ namespace BelreRo.Modifyers
                                     per = (LifeTime / Duration) * 3.1415927f;
                                     for (int i = 0; i < Parent._Text.Length; i++)
                                     {
-                                        Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                        Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                     }
                                 }
                             }
@@ -243,12 +245,12 @@ namespace BelreRo.Modifyers
                                 if (IsReversing == true)
                                 {
                                     per = (LifeTime / Duration) * 3.1415927f;
-                                    Parent._Text_Animation[_Unit_To_Animate].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                    Parent._Text_Animation[_Unit_To_Animate].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                 }
                                 else
                                 {
                                     per = (LifeTime / Duration) * 3.1415927f;
-                                    Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * 26.132742f;
+                                    Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
                                 }
                             }
                         } break;
@@ -285,7 +287,7 @@ namespace BelreRo.Modifyers
     }
 
     /// <summary>
-    /// Fades the colour of all units, or of one unit, from the first unit's colour to End_Color.
+    /// Fades the colour of all units from the first unit's colour, or of one unit from its own, to End_Color.
     /// The fade is linear, not eased.
     /// </summary>
     public class ModifyerColor : BaseModifyer
@@ -310,8 +312,8 @@ namespace BelreRo.Modifyers
             StartTime = Start_Time;
             Duration = Life_Time;
             LifeTime = 0;
-            // As with scale, the start colour always comes from unit 0.
-            StartColor = Parent._Text_Animation[0].Colour;
+            // As with scale, the start colour comes from the animated unit.
+            StartColor = Parent._Text_Animation[unit].Colour;
             EndColor = End_Color;
             _Unit_To_Animate = unit;
             Effect = Mod;
