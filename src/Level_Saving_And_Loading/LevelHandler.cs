@@ -341,7 +341,12 @@ namespace Level_Saving_And_Loading
         /// </summary>
         public GameObjectsClass Load()
         {
-            GameObjectsClass p = new GameObjectsClass(Points.pointdata.ToArray(), Points.pointdata.Count, mass == 0 ? 10f : mass);
+            // A saved mass of zero falls back to 10 before the body is built.
+            if (mass == 0)
+            {
+                mass = 10f;
+            }
+            GameObjectsClass p = new GameObjectsClass(Points.pointdata.ToArray(), Points.pointdata.Count, mass);
             p.textureid = textureSelected;
             p.Colour = colour.ToColor();
             p.SmotheBorders = smothborder;
@@ -383,12 +388,6 @@ namespace Level_Saving_And_Loading
 
             p.body.Rotation = rotation;
             p.body.IsStatic = Static;
-
-            // The body was built with this same fallback; the record's copy of mass follows it.
-            if (mass == 0)
-            {
-                mass = 10f;
-            }
 
             p.Col.FrictionCoefficient = friction;
             p.Col.RestitutionCoefficient = restituction;

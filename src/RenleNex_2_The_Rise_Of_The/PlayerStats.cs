@@ -479,20 +479,6 @@ namespace RenleNex_2_The_Rise_Of_The
                     }
                 }
                 Load();
-                for (int i = 0; i < 9; i++)
-                {
-                    for (int j = 0; j < UpgradeHandler.Upgrades.Count; j++)
-                    {
-                        a.Vehicle_Upgrade_Tiers[i,j] = Vehicle_Upgrade_Tiers[i,j];
-                        a.Vehicle_Upgrdae_Own[i,j] = Vehicle_Upgrdae_Own[i,j];
-                       
-                        
-                    }
-                    
-                }
-
-
-
             }
               ProfileData.linenumber++;
             for (int i = 0; i < 9; i++)

@@ -458,24 +458,16 @@ namespace SpriteSheet
         {
             // Any failure in loading or placing is passed on to the caller, so it can tell that
             // the image was not added.
-            try
+            // The last image's render target was copied into the sheet and is freed here.
+            if (CurrentTexture != null)
+                CurrentTexture.Dispose();
+            CurrentTexture = LoadTextureStream(filename);
+            AddToSpriteSheet();
+            // Centres are recomputed for every part after each add.
+            Data.Center = new List<Vector2>();
+            for (int C = 0; C < Data.parts.Count; C++)
             {
-                // The last image's render target was copied into the sheet and is freed here.
-                if (CurrentTexture != null)
-                    CurrentTexture.Dispose();
-                CurrentTexture = LoadTextureStream(filename);
-                AddToSpriteSheet();
-                // Centres are recomputed for every part after each add.
-                Data.Center = new List<Vector2>();
-                for (int C = 0; C < Data.parts.Count; C++)
-                {
-                    Data.Center.Add(new Vector2(Data.parts[C].Width * 0.5f, Data.parts[C].Height * 0.5f));
-                }
-            }
-            catch (System.Exception)
-            {
-                throw;
-
+                Data.Center.Add(new Vector2(Data.parts[C].Width * 0.5f, Data.parts[C].Height * 0.5f));
             }
 
 
