@@ -530,22 +530,22 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 // Counters are staggered by shifting the lerp input. Won reaches its total at
                 // animator 1, drawn at 1.25, lost at 1.5, exp at 3 and credits at 3.5.
-                int win = (int)ClampLerp(0, (float)Multiplayer.Results.Win, animator * 2 - 1);
+                int win = (int)ClampLerp(0, Multiplayer.Results.Win, animator * 2 - 1);
                 str = win.ToString();
                 sb.DrawString(Gloable.parent.FontPack.GameFont, "Won: " + str, new Vector2(640, ClampLerp(360, 240, animator)), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString("Won: " + str) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);
-                int draw = (int)ClampLerp(0, (float)Multiplayer.Results.Drawn, animator * 2 - 1.5f);
+                int draw = (int)ClampLerp(0, Multiplayer.Results.Drawn, animator * 2 - 1.5f);
                 str = draw.ToString();
                 sb.DrawString(Gloable.parent.FontPack.GameFont, "Drawn: " + str, new Vector2(640, ClampLerp(360, 290, animator)), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString("Drawn: " + str) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);
-                int lost = (int)ClampLerp(0, (float)Multiplayer.Results.Lost, animator * 2 - 2);
+                int lost = (int)ClampLerp(0, Multiplayer.Results.Lost, animator * 2 - 2);
                 str = lost.ToString();
                 sb.DrawString(Gloable.parent.FontPack.GameFont, "Lost: " + str, new Vector2(640, ClampLerp(360, 340, animator)), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString("Lost: " + str) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);
                 
             }
             // Exp and credits are shown even when there are no win/draw/loss results.
-            int exp = (int)ClampLerp(0, (float)Multiplayer.Results.ExpGain, animator - 2);
+            int exp = (int)ClampLerp(0, Multiplayer.Results.ExpGain, animator - 2);
             str = exp.ToString();
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Exp Gained: " + str, new Vector2(640, ClampLerp(360, 440, animator)), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString("Exp Gained: " + str) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);
-            int creds = (int)ClampLerp(0, (float)Multiplayer.Results.CreditsGained, animator - 2.5f);
+            int creds = (int)ClampLerp(0, Multiplayer.Results.CreditsGained, animator - 2.5f);
             str = creds.ToString();
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Credits Gained: " + str, new Vector2(640, ClampLerp(360, 490, animator)), Color.White, 0, Gloable.parent.FontPack.GameFont.MeasureString("Credits Gained: " + str) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);
             sb.DrawString(Gloable.parent.FontPack.GameFont, "Tap Screen To Continue" , new Vector2(640, ClampLerp(360, 570, animator)), Color.LightBlue * (Flasher * Flasher), 0, Gloable.parent.FontPack.GameFont.MeasureString("Tap Screen To Continue" ) * 0.5f, ClampLerp(0, 1, animator), SpriteEffects.None, 0);

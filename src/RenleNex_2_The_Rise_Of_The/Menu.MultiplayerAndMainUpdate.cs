@@ -167,7 +167,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 string s1 = "Played: " + total.ToString() + "        W: " + Gloable.parent.Player1.Stats.Win.ToString() + "        D: " + Gloable.parent.Player1.Stats.Draw.ToString() + "        L: " + Gloable.parent.Player1.Stats.Lost.ToString();
 
                 sb.DrawString(Gloable.parent.FontPack.GameFont, s1, new Vector2(440f, 200f + y), Color.Black);
-                sb.DrawString(Gloable.parent.FontPack.GameFont, "Rank: " + rankingchar[(int)Gloable.parent.Player1.Stats.Rank], new Vector2(440f, 300f + y), Color.Black);
+                sb.DrawString(Gloable.parent.FontPack.GameFont, "Rank: " + rankingchar[Gloable.parent.Player1.Stats.Rank], new Vector2(440f, 300f + y), Color.Black);
                 sb.DrawString(Gloable.parent.FontPack.GameFont, "Ranking Points : " + Gloable.parent.Player1.Stats._RankingPoints + " / " + Gloable.parent.Player1.Stats.RankingPointsRequired, new Vector2(440f, 370f + y), Color.Black);
 
                 sb.DrawString(Gloable.parent.FontPack.GameFont, "OutStanding Results: " + Gloable.parent.Player1.Stats.Outstanding.ToString(), new Vector2(440f, 440f + y), Color.Black);

@@ -921,7 +921,7 @@ namespace RenleNex_2_The_Rise_Of_The
                 // The fractional part draws one more star at the next slot, cropped horizontally.
                 // For example, an amount of 3.5 draws three full stars and half the texture width
                 // at slot 3.
-                sb.Draw(TextureStar, new Vector2(pos.X + (amnt * 40), pos.Y), new Rectangle(0, 0, (int)((float)TextureStar.Width * (amount - amnt)), TextureStar.Height), col);
+                sb.Draw(TextureStar, new Vector2(pos.X + (amnt * 40), pos.Y), new Rectangle(0, 0, (int)(TextureStar.Width * (amount - amnt)), TextureStar.Height), col);
 
             }
         }

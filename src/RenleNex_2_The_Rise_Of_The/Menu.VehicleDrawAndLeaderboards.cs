@@ -19,7 +19,7 @@ namespace RenleNex_2_The_Rise_Of_The
 			sb.Draw(Menu.VehicleSelect, new Vector2(0f, 0f), Color.White);
 			// BeltAnimation is a vertical strip of 134 px frames, and the frame index chooses
 			// which row is copied.
-			sb.Draw(Menu.BeltAnimation, new Vector2(0f, 580f), new Rectangle?(new Rectangle(0, 134 * (int)Menu.BeltAnimationFrame, Menu.BeltAnimation.Width, 134)), Color.White);
+			sb.Draw(Menu.BeltAnimation, new Vector2(0f, 580f), new Rectangle(0, 134 * (int)Menu.BeltAnimationFrame, Menu.BeltAnimation.Width, 134), Color.White);
 			Menu.DrawWallet(ref sb);
 			for (int i = 0; i < VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades.Length; i++)
 			{
@@ -27,7 +27,7 @@ namespace RenleNex_2_The_Rise_Of_The
 				{
 					// Installed upgrade icons stack in a column 66 px apart. Null slots leave a
 					// gap and keep later icons in their own rows.
-					sb.Draw(VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[i].Sprite, new Vector2(827f, (float)(100 + i * 66)), Color.White);
+					sb.Draw(VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[i].Sprite, new Vector2(827f, 100 + i * 66), Color.White);
 				}
 			}
 			if (!Menu.SelectUpgrade)
@@ -49,20 +49,20 @@ namespace RenleNex_2_The_Rise_Of_The
 							{
 								// Bikes sit 350 px apart on the belt, shifted by menuBikeOffset,
 								// so scrolling moves them all together.
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * j), 450f) + Menu.bikes[j].Parts[k].offset, Color.White);
+								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.White);
 							}
 							else
 							{
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * j), 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
 							}
 						}
 						else if (Gloable.parent.Player1.Stats.VehiclesOwned.Contains(j))
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * j), 450f) + Menu.bikes[j].Parts[k].offset, Color.Gray);
+							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Gray);
 						}
 						else
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * j), 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
 						}
 					}
 					bool tooSlow = false;
@@ -73,11 +73,11 @@ namespace RenleNex_2_The_Rise_Of_The
 					{
 						for (int l = 0; l < Menu.bikes[j].Parts.Count; l++)
 						{
-							sb.Draw(Menu.bikes[j].Parts[l].sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * j), 450f) + Menu.bikes[j].Parts[l].offset, Color.Black);
+							sb.Draw(Menu.bikes[j].Parts[l].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[l].offset, Color.Black);
 						}
 						string tooSlowText = "This vehicle is\n    too slow.\nPlease select\n    another";
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + (float)(350 * j) + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + (float)(350 * j) + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + 350 * j + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + 350 * j + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
 						tooSlow = true;
 					}
 					if (!tooSlow)
@@ -86,8 +86,8 @@ namespace RenleNex_2_The_Rise_Of_The
 						{
 							if (Gloable.parent.Player1.Stats.lvl < VehicleHandler.Vehicles[j].LvlRequired && !Gloable.parent.Player1.Stats.RemoveLevelReq)
 							{
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + (float)(350 * j) + 2f, 482f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + (float)(350 * j), 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + 350 * j + 2f, 482f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + 350 * j, 480f), Color.White);
 							}
 							else
 							{
@@ -105,8 +105,8 @@ namespace RenleNex_2_The_Rise_Of_The
 								{
 									formattedCost = formattedCost.Insert(costText.Length - 6, ",");
 								}
-								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(Menu.menuBikeOffset + (float)(350 * j) + 65f, 470f), Color.White);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + (float)(350 * j) + 35f, 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(Menu.menuBikeOffset + 350 * j + 65f, 470f), Color.White);
+								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * j + 35f, 480f), Color.White);
 							}
 							// The test drive button needs the real player level, so it stays
 							// hidden here even when RemoveLevelReq unlocks the price. It is also
@@ -115,10 +115,10 @@ namespace RenleNex_2_The_Rise_Of_The
 								continue;
 							// Buttons step 348 px per bike rather than 350, so they drift 2 px
 							// left per index relative to their bike.
-							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(348 * j), 610f), Color.Orange);
+							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 348 * j, 610f), Color.Orange);
 							string testDriveText = "Test Drive";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + (float)(348 * j) + 42f, 622f), Color.Black);
-							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + (float)(348 * j) + 40f, 620f), Color.White);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + 348 * j + 42f, 622f), Color.Black);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + 348 * j + 40f, 620f), Color.White);
 						}
 						else if (Menu.current_Vehicle == j)
 						{
@@ -131,11 +131,11 @@ namespace RenleNex_2_The_Rise_Of_The
 							{
 								buttonText = "Continue";
 							}
-							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(348 * j), 610f), Color.Green);
+							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 348 * j, 610f), Color.Green);
 							// Squaring Flasher keeps the alpha in 0..1 (for Flasher in that range)
 							// and makes the Race/Continue text fade more sharply near its dim end.
-							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + (float)(348 * j) + 52f, 622f), Color.Black * (Menu.Flasher * Menu.Flasher));
-							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + (float)(348 * j) + 50f, 620f), Color.White * (Menu.Flasher * Menu.Flasher));
+							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + 348 * j + 52f, 622f), Color.Black * (Menu.Flasher * Menu.Flasher));
+							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + 348 * j + 50f, 620f), Color.White * (Menu.Flasher * Menu.Flasher));
 						}
 					}
 				}
@@ -161,7 +161,7 @@ namespace RenleNex_2_The_Rise_Of_The
 			{
 				// The selection highlight shares the 66 px step with the slot icons and sits 5 px
 				// above them.
-				sb.Draw(Menu.UpgradeIcon, new Vector2(825f, (float)(95 + Menu.UpgradeSelected * 66)), Color.Red * 0.5f);
+				sb.Draw(Menu.UpgradeIcon, new Vector2(825f, 95 + Menu.UpgradeSelected * 66), Color.Red * 0.5f);
 				for (int m = 0; m < UpgradeHandler.Upgrades.Count; m++)
 				{
 					// Speed, acceleration and steering values are shown ten times larger, e.g. a
@@ -171,8 +171,8 @@ namespace RenleNex_2_The_Rise_Of_The
 					{
 						valueScale = 10;
 					}
-					sb.Draw(Menu.SutCaseTop, new Vector2(Menu.menuBikeOffset + (float)(350 * m) - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
-					sb.Draw(Menu.SutCaseBottom, new Vector2(Menu.menuBikeOffset + (float)(350 * m) - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(Menu.SutCaseTop, new Vector2(Menu.menuBikeOffset + 350 * m - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(Menu.SutCaseBottom, new Vector2(Menu.menuBikeOffset + 350 * m - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					// Tier 0 means no tier of this upgrade is owned for the current vehicle. Tier
 					// t shows Tiers[t-1] as the current value and Tiers[t] as the next one to buy.
 					int tier = Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m];
@@ -185,16 +185,16 @@ namespace RenleNex_2_The_Rise_Of_The
 						}
 						else
 						{
-							float currentValue = (float)valueScale * UpgradeHandler.Upgrades[m].Tiers[tier - 1].Value1;
+							float currentValue = valueScale * UpgradeHandler.Upgrades[m].Tiers[tier - 1].Value1;
 							label = currentValue.ToString();
 						}
 						// The icon and the plus sign are centred as one group on a point 75 px
 						// into the case, and the value text starts at the group's right edge.
 						int iconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 						int centerOffset = 75;
-						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * m + centerOffset) - (float)iconWidth * 0.5f, 400f), Color.Black);
-						sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (float)(350 * m + centerOffset) - (float)iconWidth * 0.5f + 50f, 405f), Color.Black);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m + centerOffset) + (float)iconWidth * 0.5f, 395f), Color.Black);
+						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) - iconWidth * 0.5f, 400f), Color.Black);
+						sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) - iconWidth * 0.5f + 50f, 405f), Color.Black);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) + iconWidth * 0.5f, 395f), Color.Black);
 					}
 					if (tier > 0)
 					{
@@ -208,20 +208,20 @@ namespace RenleNex_2_The_Rise_Of_The
 								alreadyInstalled = true;
 							}
 						}
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
 						if (alreadyInstalled)
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 						else
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 					}
 					else
 					{
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					}
 					// Upgrades top out at tier 3, so the next-tier panel is shown only below that.
 					if (Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m] < 3)
@@ -242,20 +242,20 @@ namespace RenleNex_2_The_Rise_Of_The
 									}
 									else
 									{
-										float nextValue = (float)valueScale * UpgradeHandler.Upgrades[m].Tiers[tier].Value1;
+										float nextValue = valueScale * UpgradeHandler.Upgrades[m].Tiers[tier].Value1;
 										label = nextValue.ToString();
 									}
 									int nextIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 									int nextCenterOffset = 75;
-									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * m + nextCenterOffset) - (float)nextIconWidth * 0.5f, 515f), Color.Black);
-									sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (float)(350 * m + nextCenterOffset) - (float)nextIconWidth * 0.5f + 50f, 520f), Color.Black);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m + nextCenterOffset) + (float)nextIconWidth * 0.5f, 510f), Color.Black);
+									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) - nextIconWidth * 0.5f, 515f), Color.Black);
+									sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) - nextIconWidth * 0.5f + 50f, 520f), Color.Black);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) + nextIconWidth * 0.5f, 510f), Color.Black);
 									// The leading space pads the cost away from the credit icon
 									// drawn to its left.
 									label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-									sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-									sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 50f, 570f), Color.White);
+									sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+									sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * m + 50f, 570f), Color.White);
 								}
 							}
 							else
@@ -266,33 +266,33 @@ namespace RenleNex_2_The_Rise_Of_The
 								}
 								else
 								{
-									float firstValue = (float)valueScale * UpgradeHandler.Upgrades[m].Tiers[tier].Value1;
+									float firstValue = valueScale * UpgradeHandler.Upgrades[m].Tiers[tier].Value1;
 									label = firstValue.ToString();
 								}
 								int firstIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 								int firstCenterOffset = 75;
-								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (float)(350 * m + firstCenterOffset) - (float)firstIconWidth * 0.5f, 515f), Color.Black);
-								sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (float)(350 * m + firstCenterOffset) - (float)firstIconWidth * 0.5f + 50f, 520f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m + firstCenterOffset) + (float)firstIconWidth * 0.5f, 510f), Color.Black);
+								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) - firstIconWidth * 0.5f, 515f), Color.Black);
+								sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) - firstIconWidth * 0.5f + 50f, 520f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) + firstIconWidth * 0.5f, 510f), Color.Black);
 								label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-								sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 50f, 570f), Color.White);
+								sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * m + 50f, 570f), Color.White);
 							}
 						}
 						else if (tier == 0)
 						{
 							label = "This upgrade is locked";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 						else
 						{
 							label = "The next level is";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "locked until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (float)(350 * m) + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 					}
 				}
@@ -383,7 +383,7 @@ namespace RenleNex_2_The_Rise_Of_The
 				Multiplayer.DrawLeaderboard(new Rectangle(405, 220 + Convert.ToInt32(boardY), 800, 430), ref sb);
 				return;
 			}
-			sb.DrawString(Gloable.parent.FontPack.GameFont, "Rank     Name                                Score", new Vector2(420f, (float)(160 + Convert.ToInt32(boardY))), Color.Black);
+			sb.DrawString(Gloable.parent.FontPack.GameFont, "Rank     Name                                Score", new Vector2(420f, 160 + Convert.ToInt32(boardY)), Color.Black);
 			sb.End();
 			// The batch is ended before the board text and begun again after it, so the caller's
 			// later End still matches an open Begin. The reopened batch uses default Begin

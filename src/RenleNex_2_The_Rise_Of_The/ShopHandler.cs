@@ -586,7 +586,7 @@ namespace RenleNex_2_The_Rise_Of_The
                             {
                                 Products[i].LoadTexture(i);
                             }
-                            sb.Draw(Products[i].Texture, new Vector2(MenuOffset + 350 * i + 50, 620), null, ID, 0, new Vector2(Products[i].Texture.Width * 0.5f, (int)Products[i].Texture.Height), 1, SpriteEffects.None, 0);
+                            sb.Draw(Products[i].Texture, new Vector2(MenuOffset + 350 * i + 50, 620), null, ID, 0, new Vector2(Products[i].Texture.Width * 0.5f, Products[i].Texture.Height), 1, SpriteEffects.None, 0);
 
 
                         }
