@@ -537,10 +537,10 @@ namespace RenleNex_2_The_Rise_Of_The
             if (Gloable.parent.gameMouse.Clicked_Left())
             {
                 Point temp = new Point((int)Gloable.parent.gameMouse.pos.X, (int)Gloable.parent.gameMouse.pos.Y);
-                // The Continue hit box is 450..450+menuBikeWidth across and 511..611 down. Setting
+                // The Continue hit box is 450..800 across and 511..611 down. Setting
                 // lvlUpAnimator to 1 first makes the exit take a third of a second however long
                 // the screen was shown.
-                Rectangle MRect = new Rectangle(450, 361+150, menuBikeWidth, 100);
+                Rectangle MRect = new Rectangle(450, 361+150, 350, 100);
 
                 if (MRect.Contains(temp))
                 {

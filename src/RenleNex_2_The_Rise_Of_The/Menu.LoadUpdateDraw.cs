@@ -181,8 +181,8 @@ namespace RenleNex_2_The_Rise_Of_The
                 {
 
                     SelectUpgrade = false;
-                    // Re-centres the bike strip on the current vehicle. With menuBikeWidth 300 and
-                    // vehicle 2, the offset is 530 - 600 = -70. Setting the target to the same
+                    // Re-centres the bike strip on the current vehicle. With menuBikeWidth 350 and
+                    // vehicle 2, the offset is 530 - 700 = -170. Setting the target to the same
                     // value stops any scroll animation.
                     menuBikeOffset = 530 - current_Vehicle * menuBikeWidth;
                     menuBikeTargetOffset = menuBikeOffset;

@@ -790,13 +790,13 @@ namespace RenleNex_2_The_Rise_Of_The
                             BuyUpgrade();
                         }
                         else
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, menuBikeWidth, 320, 250).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, 350, 320, 250).Contains(relpa))
                             {
                                 PickUpgrade();
                             }
                         for (int i = 0; i < UpgradeHandler.Upgrades.Count; i++)
                         {
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 50, menuBikeWidth, 320, 250).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 50, 350, 320, 250).Contains(relpa))
                             {
                                 // Stepping through the select calls moves the target offset and
                                 // recalculates ratings once per step. The loop also stops if a

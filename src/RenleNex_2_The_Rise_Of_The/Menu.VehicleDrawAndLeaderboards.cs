@@ -49,20 +49,20 @@ namespace RenleNex_2_The_Rise_Of_The
 							{
 								// Bikes sit 350 px apart on the belt, shifted by menuBikeOffset,
 								// so scrolling moves them all together.
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.White);
+								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.White);
 							}
 							else
 							{
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
 							}
 						}
 						else if (Gloable.parent.Player1.Stats.VehiclesOwned.Contains(j))
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Gray);
+							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Gray);
 						}
 						else
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
 						}
 					}
 					bool tooSlow = false;
@@ -73,11 +73,11 @@ namespace RenleNex_2_The_Rise_Of_The
 					{
 						for (int l = 0; l < Menu.bikes[j].Parts.Count; l++)
 						{
-							sb.Draw(Menu.bikes[j].Parts[l].sprite, new Vector2(Menu.menuBikeOffset + 350 * j, 450f) + Menu.bikes[j].Parts[l].offset, Color.Black);
+							sb.Draw(Menu.bikes[j].Parts[l].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[l].offset, Color.Black);
 						}
 						string tooSlowText = "This vehicle is\n    too slow.\nPlease select\n    another";
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + 350 * j + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + 350 * j + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
 						tooSlow = true;
 					}
 					if (!tooSlow)
@@ -86,8 +86,8 @@ namespace RenleNex_2_The_Rise_Of_The
 						{
 							if (Gloable.parent.Player1.Stats.lvl < VehicleHandler.Vehicles[j].LvlRequired && !Gloable.parent.Player1.Stats.RemoveLevelReq)
 							{
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + 350 * j + 2f, 482f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + 350 * j, 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 2f, 482f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 480f), Color.White);
 							}
 							else
 							{
@@ -105,8 +105,8 @@ namespace RenleNex_2_The_Rise_Of_The
 								{
 									formattedCost = formattedCost.Insert(costText.Length - 6, ",");
 								}
-								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(Menu.menuBikeOffset + 350 * j + 65f, 470f), Color.White);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * j + 35f, 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 65f, 470f), Color.White);
+								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 35f, 480f), Color.White);
 							}
 							// The test drive button needs the real player level, so it stays
 							// hidden here even when RemoveLevelReq unlocks the price. It is also
@@ -171,8 +171,8 @@ namespace RenleNex_2_The_Rise_Of_The
 					{
 						valueScale = 10;
 					}
-					sb.Draw(Menu.SutCaseTop, new Vector2(Menu.menuBikeOffset + 350 * m - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
-					sb.Draw(Menu.SutCaseBottom, new Vector2(Menu.menuBikeOffset + 350 * m - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(Menu.SutCaseTop, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(Menu.SutCaseBottom, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					// Tier 0 means no tier of this upgrade is owned for the current vehicle. Tier
 					// t shows Tiers[t-1] as the current value and Tiers[t] as the next one to buy.
 					int tier = Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m];
@@ -192,9 +192,9 @@ namespace RenleNex_2_The_Rise_Of_The
 						// into the case, and the value text starts at the group's right edge.
 						int iconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 						int centerOffset = 75;
-						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) - iconWidth * 0.5f, 400f), Color.Black);
-						sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) - iconWidth * 0.5f + 50f, 405f), Color.Black);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + centerOffset) + iconWidth * 0.5f, 395f), Color.Black);
+						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) - iconWidth * 0.5f, 400f), Color.Black);
+						sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) - iconWidth * 0.5f + 50f, 405f), Color.Black);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) + iconWidth * 0.5f, 395f), Color.Black);
 					}
 					if (tier > 0)
 					{
@@ -208,20 +208,20 @@ namespace RenleNex_2_The_Rise_Of_The
 								alreadyInstalled = true;
 							}
 						}
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
 						if (alreadyInstalled)
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 						else
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 					}
 					else
 					{
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + 350 * m + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					}
 					// Upgrades top out at tier 3, so the next-tier panel is shown only below that.
 					if (Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m] < 3)
@@ -247,15 +247,15 @@ namespace RenleNex_2_The_Rise_Of_The
 									}
 									int nextIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 									int nextCenterOffset = 75;
-									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) - nextIconWidth * 0.5f, 515f), Color.Black);
-									sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) - nextIconWidth * 0.5f + 50f, 520f), Color.Black);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + nextCenterOffset) + nextIconWidth * 0.5f, 510f), Color.Black);
+									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f, 515f), Color.Black);
+									sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f + 50f, 520f), Color.Black);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) + nextIconWidth * 0.5f, 510f), Color.Black);
 									// The leading space pads the cost away from the credit icon
 									// drawn to its left.
 									label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-									sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-									sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * m + 50f, 570f), Color.White);
+									sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+									sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 50f, 570f), Color.White);
 								}
 							}
 							else
@@ -271,28 +271,28 @@ namespace RenleNex_2_The_Rise_Of_The
 								}
 								int firstIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 								int firstCenterOffset = 75;
-								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) - firstIconWidth * 0.5f, 515f), Color.Black);
-								sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) - firstIconWidth * 0.5f + 50f, 520f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (350 * m + firstCenterOffset) + firstIconWidth * 0.5f, 510f), Color.Black);
+								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f, 515f), Color.Black);
+								sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f + 50f, 520f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) + firstIconWidth * 0.5f, 510f), Color.Black);
 								label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-								sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 350 * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + 350 * m + 50f, 570f), Color.White);
+								sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 50f, 570f), Color.White);
 							}
 						}
 						else if (tier == 0)
 						{
 							label = "This upgrade is locked";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 						else
 						{
 							label = "The next level is";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "locked until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + 350 * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 					}
 				}
