@@ -202,8 +202,7 @@ namespace RenleNex_2_The_Rise_Of_The
             }
             else
             {
-                var myChars = text;
-                foreach (char c in myChars)
+                foreach (char c in text)
                 {
                     // Every character must exist in GameFont. A name with glyphs the font lacks
                     // could not be measured or drawn by DrawWallet.

@@ -400,10 +400,8 @@ namespace RenleNex_2_The_Rise_Of_The
 			{
 				return;
 			}
-			int? answer = result;
-			int choice = answer.GetValueOrDefault();
 			// Only button index 1 starts the rating flow, and only while a shop task is pending.
-			if (!(choice == 1 && answer.HasValue && ShopHandler.CurrentTask != ShopHandler.TastType.None))
+			if (!(result == 1 && ShopHandler.CurrentTask != ShopHandler.TastType.None))
 				return;
 			ShopHandler.TaskTimer = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			// A failure to open the rating page is ignored so the menu keeps running. The task is
