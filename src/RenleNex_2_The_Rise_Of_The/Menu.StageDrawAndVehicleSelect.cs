@@ -14,18 +14,18 @@ namespace RenleNex_2_The_Rise_Of_The
         private static void DrawCurrentStage(ref SpriteBatch sb, float xoff)
         {
             sb.Draw(StageSelect, new Vector2(xoff, 0), Color.White);
-            Vector2 relt;
+            Vector2 titleOrigin;
             // World 100 is "The Games", which takes its levels from TheGames.Stages[0] instead of
             // the current world and stage.
             if (CurrentWorld == 100)
             {
-                relt = Gloable.parent.FontPack.GameFontLarge.MeasureString("The Games") / 2;
-                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "The Games", new Vector2(780 + xoff, 85), Color.Black, 0.06f, relt, 1f, SpriteEffects.None, 0);
+                titleOrigin = Gloable.parent.FontPack.GameFontLarge.MeasureString("The Games") / 2;
+                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "The Games", new Vector2(780 + xoff, 85), Color.Black, 0.06f, titleOrigin, 1f, SpriteEffects.None, 0);
             }
             else
             {
-                relt = Gloable.parent.FontPack.GameFontLarge.MeasureString("Stage " + (1 + CurrentStage)) / 2;
-                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Stage " + (1 + CurrentStage), new Vector2(780 + xoff, 85), Color.Black, 0.06f, relt, 1f, SpriteEffects.None, 0);
+                titleOrigin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Stage " + (1 + CurrentStage)) / 2;
+                sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Stage " + (1 + CurrentStage), new Vector2(780 + xoff, 85), Color.Black, 0.06f, titleOrigin, 1f, SpriteEffects.None, 0);
             }
             for (int i = 0; i < XLocations.Length; i++)
             {
@@ -715,13 +715,13 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 if (Gloable.parent.gameMouse.Clicked_Left())
                 {
-                    Point relpa = new Point((int)Gloable.parent.gameMouse.pos.X, (int)Gloable.parent.gameMouse.pos.Y);
+                    Point mouse = new Point((int)Gloable.parent.gameMouse.pos.X, (int)Gloable.parent.gameMouse.pos.Y);
 
 
 
                     // This area opens the vehicle bundle only while some vehicle is unowned. It
                     // always consumes the tap.
-                    if (new Rectangle(1100, 500, 180, 220).Contains(relpa))
+                    if (new Rectangle(1100, 500, 180, 220).Contains(mouse))
                     {
                         if (Gloable.parent.Player1.Stats.VehiclesOwned.Count < VehicleHandler.Vehicles.Count)
                         {
@@ -733,15 +733,15 @@ namespace RenleNex_2_The_Rise_Of_The
 
                     short upgradeSelect = -1;
                     // These three areas pick upgrade slots 0, 1 and 2 by their vertical band.
-                    if (new Rectangle(785, 73, 140, 78).Contains(relpa))
+                    if (new Rectangle(785, 73, 140, 78).Contains(mouse))
                     {
                         upgradeSelect = 0;
                     }
-                    if (new Rectangle(785, 151, 140, 73).Contains(relpa))
+                    if (new Rectangle(785, 151, 140, 73).Contains(mouse))
                     {
                         upgradeSelect = 1;
                     }
-                    if (new Rectangle(785, 224, 140, 75).Contains(relpa))
+                    if (new Rectangle(785, 224, 140, 75).Contains(mouse))
                     {
                         upgradeSelect = 2;
                     }
@@ -757,10 +757,10 @@ namespace RenleNex_2_The_Rise_Of_The
                         }
                         SelectUpgrade = true;
                         UpgradeSelected = upgradeSelect;
-                        int type = -1;
+                        int index = -1;
                         if (VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[UpgradeSelected] == null)
                         {
-                            type = -1;
+                            index = -1;
                         }
                         else
                         {
@@ -770,33 +770,33 @@ namespace RenleNex_2_The_Rise_Of_The
                             {
                                 if (UpgradeHandler.Upgrades[i].type == VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[UpgradeSelected].Type)
                                 {
-                                    type = i;
+                                    index = i;
                                     break;
                                 }
                             }
                         }
-                        if (type != -1)
+                        if (index != -1)
                         {
-                            menuBikeOffset = 530 - (type * menuBikeWidth);
-                            current_Upgrade = type;
+                            menuBikeOffset = 530 - (index * menuBikeWidth);
+                            current_Upgrade = index;
                             menuBikeTargetOffset = menuBikeOffset;
                             CalculateStarRatings();
                         }
                     }
                     if (SelectUpgrade)
                     {
-                        if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, 560, 320, 80).Contains(relpa))
+                        if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, 560, 320, 80).Contains(mouse))
                         {
                             BuyUpgrade();
                         }
                         else
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, 350, 320, 250).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * current_Upgrade)) - 50, 350, 320, 250).Contains(mouse))
                             {
                                 PickUpgrade();
                             }
                         for (int i = 0; i < UpgradeHandler.Upgrades.Count; i++)
                         {
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 50, 350, 320, 250).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 50, 350, 320, 250).Contains(mouse))
                             {
                                 // Stepping through the select calls moves the target offset and
                                 // recalculates ratings once per step. The loop also stops if a
@@ -822,7 +822,7 @@ namespace RenleNex_2_The_Rise_Of_The
                             // A tap on the lower area of the centred vehicle races it when owned.
                             // Otherwise it starts a test drive, but only outside multiplayer and
                             // when the player's level is high enough.
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 40, 611, 300, 200).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 40, 611, 300, 200).Contains(mouse))
                             {
                                 if (current_Vehicle != i)
                                 {
@@ -859,7 +859,7 @@ namespace RenleNex_2_The_Rise_Of_The
                                     }
                                 }
                             }
-                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 40, 430, 300, 180).Contains(relpa))
+                            if (new Rectangle((int)(menuBikeOffset + (menuBikeWidth * i)) - 40, 430, 300, 180).Contains(mouse))
                             {
 
 

@@ -555,10 +555,10 @@ namespace RenleNex_2_The_Rise_Of_The
                 }
                 else
                 {
-                    Color ID = new Color(96, 96, 96);
+                    Color tint = new Color(96, 96, 96);
                     if (i == CurrentItem)
                     {
-                        ID = Color.White;
+                        tint = Color.White;
                     }
 
 
@@ -586,7 +586,7 @@ namespace RenleNex_2_The_Rise_Of_The
                             {
                                 Products[i].LoadTexture(i);
                             }
-                            sb.Draw(Products[i].Texture, new Vector2(MenuOffset + 350 * i + 50, 620), null, ID, 0, new Vector2(Products[i].Texture.Width * 0.5f, Products[i].Texture.Height), 1, SpriteEffects.None, 0);
+                            sb.Draw(Products[i].Texture, new Vector2(MenuOffset + 350 * i + 50, 620), null, tint, 0, new Vector2(Products[i].Texture.Width * 0.5f, Products[i].Texture.Height), 1, SpriteEffects.None, 0);
 
 
                         }
@@ -594,7 +594,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         {
 
 
-                            sb.Draw(Crate, new Vector2(MenuOffset + 350 * i - 0, 440), ID);
+                            sb.Draw(Crate, new Vector2(MenuOffset + 350 * i - 0, 440), tint);
                             if (i == CurrentItem)
                             {
                                 string pricer = ShopItems[CurrentItem, Current_Shop].Description;
@@ -627,12 +627,12 @@ namespace RenleNex_2_The_Rise_Of_The
 
                         if (ShopItems[i, Current_Shop].Sprite == null)
                         {
-                            sb.Draw(Crate, new Vector2(MenuOffset + 350 * i - 0, 440), ID);
+                            sb.Draw(Crate, new Vector2(MenuOffset + 350 * i - 0, 440), tint);
                         }
                         else
                         {
-                            Vector2 hai = new Vector2(ShopItems[i, Current_Shop].Sprite.Width * 0.5f, ShopItems[i, Current_Shop].Sprite.Height);
-                            sb.Draw(ShopItems[i, Current_Shop].Sprite, new Vector2(MenuOffset + 350 * i + 110 - hai.X, 624 - hai.Y), ID);
+                            Vector2 origin = new Vector2(ShopItems[i, Current_Shop].Sprite.Width * 0.5f, ShopItems[i, Current_Shop].Sprite.Height);
+                            sb.Draw(ShopItems[i, Current_Shop].Sprite, new Vector2(MenuOffset + 350 * i + 110 - origin.X, 624 - origin.Y), tint);
                         }
 
                         sb.DrawString(Gloable.parent.FontPack.GameFont, ShopItems[i, Current_Shop].Name, new Vector2(MenuOffset + 350 * i + 112, 402), Color.Black, 0, Gloable.parent.FontPack.GameFont.MeasureString(ShopItems[i, Current_Shop].Name) * 0.5f, 1, SpriteEffects.None, 0);
