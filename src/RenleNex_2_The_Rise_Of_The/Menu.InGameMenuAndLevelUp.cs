@@ -37,7 +37,7 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 // A choice is only acted on once the menu is fully shown and no message box answer
                 // is pending. WaitingOnIAsyncResultForIGM set to 1 blocks this switch until the
-                // hide animation resets it to 0.
+                // answer's callback or the hide step resets it to 0.
                 if (!HideMenu && WaitingOnIAsyncResultForIGM == 0)
                 {
                     switch (InGameOptSelected)

@@ -781,7 +781,7 @@ namespace RenleNex_2_The_Rise_Of_The
         private static InGameMenuIdentifyer InGameOptSelected
             = InGameMenuIdentifyer.None;
         /// <summary>
-        /// Counts pending async results for the in-game menu, not a flag.
+        /// 1 while the in-game menu waits for a message box answer, otherwise 0.
         /// </summary>
         private static int WaitingOnIAsyncResultForIGM = 0;
         #endregion
