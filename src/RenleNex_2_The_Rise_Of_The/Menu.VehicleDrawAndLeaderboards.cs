@@ -16,68 +16,68 @@ namespace RenleNex_2_The_Rise_Of_The
 	{
 		private static void DrawVehicleSelect(ref SpriteBatch sb, float xoff)
 		{
-			sb.Draw(Menu.VehicleSelect, new Vector2(0f, 0f), Color.White);
+			sb.Draw(VehicleSelect, new Vector2(0f, 0f), Color.White);
 			// BeltAnimation is a vertical strip of 134 px frames, and the frame index chooses
 			// which row is copied.
-			sb.Draw(Menu.BeltAnimation, new Vector2(0f, 580f), new Rectangle(0, 134 * (int)Menu.BeltAnimationFrame, Menu.BeltAnimation.Width, 134), Color.White);
-			Menu.DrawWallet(ref sb);
-			for (int i = 0; i < VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades.Length; i++)
+			sb.Draw(BeltAnimation, new Vector2(0f, 580f), new Rectangle(0, 134 * (int)BeltAnimationFrame, BeltAnimation.Width, 134), Color.White);
+			DrawWallet(ref sb);
+			for (int i = 0; i < VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades.Length; i++)
 			{
-				if (VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[i] != null)
+				if (VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[i] != null)
 				{
 					// Installed upgrade icons stack in a column 66 px apart. Null slots leave a
 					// gap and keep later icons in their own rows.
-					sb.Draw(VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[i].Sprite, new Vector2(827f, 100 + i * 66), Color.White);
+					sb.Draw(VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[i].Sprite, new Vector2(827f, 100 + i * 66), Color.White);
 				}
 			}
-			if (!Menu.SelectUpgrade)
+			if (!SelectUpgrade)
 			{
-				if (!Gloable.parent.Player1.Stats.VehiclesOwned.Contains(Menu.current_Vehicle))
+				if (!Gloable.parent.Player1.Stats.VehiclesOwned.Contains(current_Vehicle))
 				{
-					sb.DrawString(Gloable.parent.FontPack.GameFont, "$ " + VehicleHandler.Vehicles[Menu.current_Vehicle].Cost.ToString(), new Vector2(640f, 85f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString("$ " + VehicleHandler.Vehicles[Menu.current_Vehicle].Cost.ToString()) * 0.5f, 0.7f, SpriteEffects.None, 0f);
+					sb.DrawString(Gloable.parent.FontPack.GameFont, "$ " + VehicleHandler.Vehicles[current_Vehicle].Cost.ToString(), new Vector2(640f, 85f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString("$ " + VehicleHandler.Vehicles[current_Vehicle].Cost.ToString()) * 0.5f, 0.7f, SpriteEffects.None, 0f);
 				}
-				for (int j = 0; j < Menu.bikes.Count; j++)
+				for (int j = 0; j < bikes.Count; j++)
 				{
-					for (int k = 0; k < Menu.bikes[j].Parts.Count; k++)
+					for (int k = 0; k < bikes[j].Parts.Count; k++)
 					{
 						// Bike colouring: the selected bike is full colour if owned and a black
 						// silhouette if not. Other owned bikes are grey and other unowned bikes
 						// are black.
-						if (Menu.current_Vehicle == j)
+						if (current_Vehicle == j)
 						{
 							if (Gloable.parent.Player1.Stats.VehiclesOwned.Contains(j))
 							{
 								// Bikes sit 350 px apart on the belt, shifted by menuBikeOffset,
 								// so scrolling moves them all together.
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.White);
+								sb.Draw(bikes[j].Parts[k].sprite, new Vector2(menuBikeOffset + menuBikeWidth * j, 450f) + bikes[j].Parts[k].offset, Color.White);
 							}
 							else
 							{
-								sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+								sb.Draw(bikes[j].Parts[k].sprite, new Vector2(menuBikeOffset + menuBikeWidth * j, 450f) + bikes[j].Parts[k].offset, Color.Black);
 							}
 						}
 						else if (Gloable.parent.Player1.Stats.VehiclesOwned.Contains(j))
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Gray);
+							sb.Draw(bikes[j].Parts[k].sprite, new Vector2(menuBikeOffset + menuBikeWidth * j, 450f) + bikes[j].Parts[k].offset, Color.Gray);
 						}
 						else
 						{
-							sb.Draw(Menu.bikes[j].Parts[k].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[k].offset, Color.Black);
+							sb.Draw(bikes[j].Parts[k].sprite, new Vector2(menuBikeOffset + menuBikeWidth * j, 450f) + bikes[j].Parts[k].offset, Color.Black);
 						}
 					}
 					bool tooSlow = false;
 					// In world 2 the first three bikes are drawn over in black with a notice.
 					// tooSlow then skips their price and buttons, even if they are owned or
 					// currently selected.
-					if (Menu.Current_World == 2 && j < 3)
+					if (Current_World == 2 && j < 3)
 					{
-						for (int l = 0; l < Menu.bikes[j].Parts.Count; l++)
+						for (int l = 0; l < bikes[j].Parts.Count; l++)
 						{
-							sb.Draw(Menu.bikes[j].Parts[l].sprite, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 450f) + Menu.bikes[j].Parts[l].offset, Color.Black);
+							sb.Draw(bikes[j].Parts[l].sprite, new Vector2(menuBikeOffset + menuBikeWidth * j, 450f) + bikes[j].Parts[l].offset, Color.Black);
 						}
 						string tooSlowText = "This vehicle is\n    too slow.\nPlease select\n    another";
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(menuBikeOffset + menuBikeWidth * j + 122f, 542f), Color.Black, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, tooSlowText, new Vector2(menuBikeOffset + menuBikeWidth * j + 120f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(tooSlowText) * 0.5f, 1f, SpriteEffects.None, 0.8f);
 						tooSlow = true;
 					}
 					if (!tooSlow)
@@ -86,8 +86,8 @@ namespace RenleNex_2_The_Rise_Of_The
 						{
 							if (Gloable.parent.Player1.Stats.lvl < VehicleHandler.Vehicles[j].LvlRequired && !Gloable.parent.Player1.Stats.RemoveLevelReq)
 							{
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 2f, 482f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j, 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(menuBikeOffset + menuBikeWidth * j + 2f, 482f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, "Lvl " + VehicleHandler.Vehicles[j].LvlRequired.ToString() + " required", new Vector2(menuBikeOffset + menuBikeWidth * j, 480f), Color.White);
 							}
 							else
 							{
@@ -105,8 +105,8 @@ namespace RenleNex_2_The_Rise_Of_The
 								{
 									formattedCost = formattedCost.Insert(costText.Length - 6, ",");
 								}
-								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 65f, 470f), Color.White);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * j + 35f, 480f), Color.White);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, formattedCost, new Vector2(menuBikeOffset + menuBikeWidth * j + 65f, 470f), Color.White);
+								sb.Draw(CreditIcon, new Vector2(menuBikeOffset + menuBikeWidth * j + 35f, 480f), Color.White);
 							}
 							// The test drive button needs the real player level, so it stays
 							// hidden here even when RemoveLevelReq unlocks the price. It is also
@@ -115,15 +115,15 @@ namespace RenleNex_2_The_Rise_Of_The
 								continue;
 							// Buttons step 348 px per bike rather than 350, so they drift 2 px
 							// left per index relative to their bike.
-							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 348 * j, 610f), Color.Orange);
+							sb.Draw(Button, new Vector2(menuBikeOffset + 348 * j, 610f), Color.Orange);
 							string testDriveText = "Test Drive";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + 348 * j + 42f, 622f), Color.Black);
-							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(Menu.menuBikeOffset + 348 * j + 40f, 620f), Color.White);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(menuBikeOffset + 348 * j + 42f, 622f), Color.Black);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, testDriveText, new Vector2(menuBikeOffset + 348 * j + 40f, 620f), Color.White);
 						}
-						else if (Menu.current_Vehicle == j)
+						else if (current_Vehicle == j)
 						{
 							string buttonText = "";
-							if (Menu.vehicleContinue)
+							if (vehicleContinue)
 							{
 								buttonText = "   Race";
 							}
@@ -131,28 +131,28 @@ namespace RenleNex_2_The_Rise_Of_The
 							{
 								buttonText = "Continue";
 							}
-							sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + 348 * j, 610f), Color.Green);
+							sb.Draw(Button, new Vector2(menuBikeOffset + 348 * j, 610f), Color.Green);
 							// Squaring Flasher keeps the alpha in 0..1 (for Flasher in that range)
 							// and makes the Race/Continue text fade more sharply near its dim end.
-							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + 348 * j + 52f, 622f), Color.Black * (Menu.Flasher * Menu.Flasher));
-							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(Menu.menuBikeOffset + 348 * j + 50f, 620f), Color.White * (Menu.Flasher * Menu.Flasher));
+							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(menuBikeOffset + 348 * j + 52f, 622f), Color.Black * (Flasher * Flasher));
+							sb.DrawString(Gloable.parent.FontPack.GameFont, buttonText, new Vector2(menuBikeOffset + 348 * j + 50f, 620f), Color.White * (Flasher * Flasher));
 						}
 					}
 				}
 				// The yellow upgraded ratings are drawn first and the coloured base ratings after
 				// them at the same positions. Where both exist, the base ratings cover the yellow,
 				// which shows only as the part the upgrades add.
-				Menu.DrawStars(ref sb, Menu.UStarRatingAcc, Menu.StarColorYellow, new Vector2(480f, 102f), "Accleration", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingTop, Menu.StarColorYellow, new Vector2(480f, 135f), "Top Speed", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingHandling, Menu.StarColorYellow, new Vector2(480f, 168f), "Handling", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingGrip, Menu.StarColorYellow, new Vector2(480f, 202f), "Grip", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingBoost, Menu.StarColorYellow, new Vector2(480f, 235f), "Boost", true);
-				Menu.DrawStars(ref sb, Menu.StarRatingAcc, Menu.StarColorRed, new Vector2(480f, 102f), "Accleration", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingTop, Menu.StarColorBlue, new Vector2(480f, 135f), "Top Speed", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingHandling, Menu.StarColorOrange, new Vector2(480f, 168f), "Handling", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingGrip, Menu.StarColorGreen, new Vector2(480f, 202f), "Grip", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingBoost, Menu.StarColorGold, new Vector2(480f, 235f), "Boost", false);
-				if (VehicleHandler.Vehicles[Menu.current_Vehicle].Stats.Is4WheelDrive)
+				DrawStars(ref sb, UStarRatingAcc, StarColorYellow, new Vector2(480f, 102f), "Accleration", true);
+				DrawStars(ref sb, UStarRatingTop, StarColorYellow, new Vector2(480f, 135f), "Top Speed", true);
+				DrawStars(ref sb, UStarRatingHandling, StarColorYellow, new Vector2(480f, 168f), "Handling", true);
+				DrawStars(ref sb, UStarRatingGrip, StarColorYellow, new Vector2(480f, 202f), "Grip", true);
+				DrawStars(ref sb, UStarRatingBoost, StarColorYellow, new Vector2(480f, 235f), "Boost", true);
+				DrawStars(ref sb, StarRatingAcc, StarColorRed, new Vector2(480f, 102f), "Accleration", false);
+				DrawStars(ref sb, StarRatingTop, StarColorBlue, new Vector2(480f, 135f), "Top Speed", false);
+				DrawStars(ref sb, StarRatingHandling, StarColorOrange, new Vector2(480f, 168f), "Handling", false);
+				DrawStars(ref sb, StarRatingGrip, StarColorGreen, new Vector2(480f, 202f), "Grip", false);
+				DrawStars(ref sb, StarRatingBoost, StarColorGold, new Vector2(480f, 235f), "Boost", false);
+				if (VehicleHandler.Vehicles[current_Vehicle].Stats.Is4WheelDrive)
 				{
 					sb.DrawString(Gloable.parent.FontPack.GameFont, "4 Wheel Drive", new Vector2(575f, 265f), Color.Black, 0f, Vector2.Zero, 0.5f, SpriteEffects.None, 0f);
 				}
@@ -161,7 +161,7 @@ namespace RenleNex_2_The_Rise_Of_The
 			{
 				// The selection highlight shares the 66 px step with the slot icons and sits 5 px
 				// above them.
-				sb.Draw(Menu.UpgradeIcon, new Vector2(825f, 95 + Menu.UpgradeSelected * 66), Color.Red * 0.5f);
+				sb.Draw(UpgradeIcon, new Vector2(825f, 95 + UpgradeSelected * 66), Color.Red * 0.5f);
 				for (int m = 0; m < UpgradeHandler.Upgrades.Count; m++)
 				{
 					// Speed, acceleration and steering values are shown ten times larger, e.g. a
@@ -171,11 +171,11 @@ namespace RenleNex_2_The_Rise_Of_The
 					{
 						valueScale = 10;
 					}
-					sb.Draw(Menu.SutCaseTop, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
-					sb.Draw(Menu.SutCaseBottom, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(SutCaseTop, new Vector2(menuBikeOffset + menuBikeWidth * m - 60f, 325f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+					sb.Draw(SutCaseBottom, new Vector2(menuBikeOffset + menuBikeWidth * m - 60f, 500f), null, Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					// Tier 0 means no tier of this upgrade is owned for the current vehicle. Tier
 					// t shows Tiers[t-1] as the current value and Tiers[t] as the next one to buy.
-					int tier = Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m];
+					int tier = Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[current_Vehicle, m];
 					string label;
 					if (tier > 0)
 					{
@@ -192,9 +192,9 @@ namespace RenleNex_2_The_Rise_Of_The
 						// into the case, and the value text starts at the group's right edge.
 						int iconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 						int centerOffset = 75;
-						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) - iconWidth * 0.5f, 400f), Color.Black);
-						sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) - iconWidth * 0.5f + 50f, 405f), Color.Black);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + centerOffset) + iconWidth * 0.5f, 395f), Color.Black);
+						sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(menuBikeOffset + (menuBikeWidth * m + centerOffset) - iconWidth * 0.5f, 400f), Color.Black);
+						sb.Draw(Gloable.parent.plusTexture, new Vector2(menuBikeOffset + (menuBikeWidth * m + centerOffset) - iconWidth * 0.5f + 50f, 405f), Color.Black);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * m + centerOffset) + iconWidth * 0.5f, 395f), Color.Black);
 					}
 					if (tier > 0)
 					{
@@ -203,32 +203,32 @@ namespace RenleNex_2_The_Rise_Of_The
 						// greyed when an upgrade of the same type already occupies one of them.
 						for (int n = 0; n < 3; n++)
 						{
-							if (VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[n] != null && VehicleHandler.Vehicles[Menu.current_Vehicle].InstalledUpgrades[n].Type == UpgradeHandler.Upgrades[m].type)
+							if (VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[n] != null && VehicleHandler.Vehicles[current_Vehicle].InstalledUpgrades[n].Type == UpgradeHandler.Upgrades[m].type)
 							{
 								alreadyInstalled = true;
 							}
 						}
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.Draw(Button, new Vector2(menuBikeOffset + menuBikeWidth * m + 15f, 445f), null, Color.GreenYellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
 						if (alreadyInstalled)
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(menuBikeOffset + menuBikeWidth * m + 45f, 445f), Color.Gray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 						else
 						{
-							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(menuBikeOffset + menuBikeWidth * m + 45f, 445f), Color.White, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 						}
 					}
 					else
 					{
-						sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
+						sb.Draw(Button, new Vector2(menuBikeOffset + menuBikeWidth * m + 15f, 445f), null, Color.DarkGray, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+						sb.DrawString(Gloable.parent.FontPack.GameFont, "Install", new Vector2(menuBikeOffset + menuBikeWidth * m + 45f, 445f), Color.LightGray, 0f, Vector2.Zero, 0.9f, SpriteEffects.None, 0f);
 					}
 					// Upgrades top out at tier 3, so the next-tier panel is shown only below that.
-					if (Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[Menu.current_Vehicle, m] < 3)
+					if (Gloable.parent.Player1.Stats.Vehicle_Upgrade_Tiers[current_Vehicle, m] < 3)
 					{
 						// The level needed for the next tier is the vehicle's own requirement plus
 						// that tier's requirement, e.g. 5 + 3 = 8.
-						int requiredLevel = VehicleHandler.Vehicles[Menu.current_Vehicle].LvlRequired + UpgradeHandler.Upgrades[m].Tiers[tier].LvlRequired;
+						int requiredLevel = VehicleHandler.Vehicles[current_Vehicle].LvlRequired + UpgradeHandler.Upgrades[m].Tiers[tier].LvlRequired;
 						if (requiredLevel <= Gloable.parent.Player1.Stats.lvl || Gloable.parent.Player1.Stats.RemoveLevelReq)
 						{
 							if (tier > 0)
@@ -247,15 +247,15 @@ namespace RenleNex_2_The_Rise_Of_The
 									}
 									int nextIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 									int nextCenterOffset = 75;
-									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f, 515f), Color.Black);
-									sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f + 50f, 520f), Color.Black);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + nextCenterOffset) + nextIconWidth * 0.5f, 510f), Color.Black);
+									sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(menuBikeOffset + (menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f, 515f), Color.Black);
+									sb.Draw(Gloable.parent.plusTexture, new Vector2(menuBikeOffset + (menuBikeWidth * m + nextCenterOffset) - nextIconWidth * 0.5f + 50f, 520f), Color.Black);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * m + nextCenterOffset) + nextIconWidth * 0.5f, 510f), Color.Black);
 									// The leading space pads the cost away from the credit icon
 									// drawn to its left.
 									label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-									sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-									sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 50f, 570f), Color.White);
+									sb.Draw(Button, new Vector2(menuBikeOffset + menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+									sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+									sb.Draw(CreditIcon, new Vector2(menuBikeOffset + menuBikeWidth * m + 50f, 570f), Color.White);
 								}
 							}
 							else
@@ -271,45 +271,45 @@ namespace RenleNex_2_The_Rise_Of_The
 								}
 								int firstIconWidth = UpgradeHandler.Upgrades[m].Tiers[0].Sprite.Width + Gloable.parent.plusTexture.Width;
 								int firstCenterOffset = 75;
-								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f, 515f), Color.Black);
-								sb.Draw(Gloable.parent.plusTexture, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f + 50f, 520f), Color.Black);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + (Menu.menuBikeWidth * m + firstCenterOffset) + firstIconWidth * 0.5f, 510f), Color.Black);
+								sb.Draw(UpgradeHandler.Upgrades[m].Tiers[0].Sprite, new Vector2(menuBikeOffset + (menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f, 515f), Color.Black);
+								sb.Draw(Gloable.parent.plusTexture, new Vector2(menuBikeOffset + (menuBikeWidth * m + firstCenterOffset) - firstIconWidth * 0.5f + 50f, 520f), Color.Black);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + (menuBikeWidth * m + firstCenterOffset) + firstIconWidth * 0.5f, 510f), Color.Black);
 								label = " " + UpgradeHandler.Upgrades[m].Tiers[tier].Cost.ToString();
-								sb.Draw(Menu.Button, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
-								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
-								sb.Draw(Menu.CreditIcon, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 50f, 570f), Color.White);
+								sb.Draw(Button, new Vector2(menuBikeOffset + menuBikeWidth * m + 15f, 560f), null, Color.Yellow, 0f, Vector2.Zero, 0.7f, SpriteEffects.None, 0f);
+								sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 590f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+								sb.Draw(CreditIcon, new Vector2(menuBikeOffset + menuBikeWidth * m + 50f, 570f), Color.White);
 							}
 						}
 						else if (tier == 0)
 						{
 							label = "This upgrade is locked";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 						else
 						{
 							label = "The next level is";
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 540f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 							label = "locked until level " + requiredLevel.ToString();
-							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(Menu.menuBikeOffset + Menu.menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
+							sb.DrawString(Gloable.parent.FontPack.GameFont, label, new Vector2(menuBikeOffset + menuBikeWidth * m + 110f, 580f), Color.White, 0f, Gloable.parent.FontPack.GameFont.MeasureString(label) * 0.5f, 0.8f, SpriteEffects.None, 0f);
 						}
 					}
 				}
-				Menu.DrawStars(ref sb, Menu.UStarRatingAcc, Menu.StarColorYellow, new Vector2(480f, 102f), "Accleration", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingTop, Menu.StarColorYellow, new Vector2(480f, 135f), "Top Speed", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingHandling, Menu.StarColorYellow, new Vector2(480f, 168f), "Handling", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingGrip, Menu.StarColorYellow, new Vector2(480f, 202f), "Grip", true);
-				Menu.DrawStars(ref sb, Menu.UStarRatingBoost, Menu.StarColorYellow, new Vector2(480f, 235f), "Boost", true);
-				Menu.DrawStars(ref sb, Menu.StarRatingAcc, Menu.StarColorRed, new Vector2(480f, 102f), "Accleration", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingTop, Menu.StarColorBlue, new Vector2(480f, 135f), "Top Speed", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingHandling, Menu.StarColorOrange, new Vector2(480f, 168f), "Handling", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingGrip, Menu.StarColorGreen, new Vector2(480f, 202f), "Grip", false);
-				Menu.DrawStars(ref sb, Menu.StarRatingBoost, Menu.StarColorGold, new Vector2(480f, 235f), "Boost", false);
+				DrawStars(ref sb, UStarRatingAcc, StarColorYellow, new Vector2(480f, 102f), "Accleration", true);
+				DrawStars(ref sb, UStarRatingTop, StarColorYellow, new Vector2(480f, 135f), "Top Speed", true);
+				DrawStars(ref sb, UStarRatingHandling, StarColorYellow, new Vector2(480f, 168f), "Handling", true);
+				DrawStars(ref sb, UStarRatingGrip, StarColorYellow, new Vector2(480f, 202f), "Grip", true);
+				DrawStars(ref sb, UStarRatingBoost, StarColorYellow, new Vector2(480f, 235f), "Boost", true);
+				DrawStars(ref sb, StarRatingAcc, StarColorRed, new Vector2(480f, 102f), "Accleration", false);
+				DrawStars(ref sb, StarRatingTop, StarColorBlue, new Vector2(480f, 135f), "Top Speed", false);
+				DrawStars(ref sb, StarRatingHandling, StarColorOrange, new Vector2(480f, 168f), "Handling", false);
+				DrawStars(ref sb, StarRatingGrip, StarColorGreen, new Vector2(480f, 202f), "Grip", false);
+				DrawStars(ref sb, StarRatingBoost, StarColorGold, new Vector2(480f, 235f), "Boost", false);
 			}
-			Menu.DrawSideBar(ref sb);
+			DrawSideBar(ref sb);
 			// The tutorial is drawn after the side bar so it covers the whole screen below it.
-			if (Menu.showUpgradeTutorial)
+			if (showUpgradeTutorial)
 			{
 				sb.Draw(Gloable.parent.dottexture, new Rectangle(200, 100, 880, 520), Color.Black * 0.8f);
 				sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Upgrades", new Vector2(640f, 150f), Color.White, 0f, Gloable.parent.FontPack.GameFontLarge.MeasureString("Upgrades") * 0.5f, 1f, SpriteEffects.None, 0f);
@@ -322,61 +322,61 @@ namespace RenleNex_2_The_Rise_Of_The
 		{
 			// When the menu chain came through the multiplayer menu, the multiplayer leaderboard
 			// is updated instead. The slide animation is not advanced on that path.
-			if (Menu.PreviousMenus.Contains(Menu.MenuIdentifyer.Multiplayer))
+			if (PreviousMenus.Contains(MenuIdentifyer.Multiplayer))
 			{
 				Multiplayer.UpdateLeaderboard();
 			}
 			else
 			{
-				if (Menu.TheNewMenu == Menu.MenuIdentifyer.Leaderboards)
+				if (TheNewMenu == MenuIdentifyer.Leaderboards)
 				{
-					if (Menu.whiteboardanimator >= 1f)
+					if (whiteboardanimator >= 1f)
 					{
-						Menu.whiteboardanimator = 1f;
+						whiteboardanimator = 1f;
 					}
 					else
 					{
 						// At 6 units per second a full slide in or out takes about 1/6 second. The
 						// value is clamped at 1 and 0 one frame later rather than straight away.
-						Menu.whiteboardanimator += dt * 6f;
+						whiteboardanimator += dt * 6f;
 					}
 				}
-				else if (Menu.whiteboardanimator <= 0f)
+				else if (whiteboardanimator <= 0f)
 				{
-					Menu.whiteboardanimator = 0f;
+					whiteboardanimator = 0f;
 				}
 				else
 				{
-					Menu.whiteboardanimator -= dt * 6f;
+					whiteboardanimator -= dt * 6f;
 				}
 				// Board key is world*20 + stage*5 + level, e.g. world 1, stage 2, level 3 gives 20
 				// + 10 + 3 = 33. Keys stay distinct only while stage stays below 4 and level below
 				// 5.
-				LeaderBoards.UpdateBoardText(Menu.Current_World * 20 + Menu.Current_Stage * 5 + Menu.Current_Level);
+				LeaderBoards.UpdateBoardText(Current_World * 20 + Current_Stage * 5 + Current_Level);
 			}
 		}
 
 		private static void DrawLeaderboards(ref SpriteBatch sb, float xoff)
 		{
-			Menu.DrawCurrentStage(ref sb, xoff);
+			DrawCurrentStage(ref sb, xoff);
 			// whiteboardanimator 0 puts the board at y = -700, above the screen, and 1 puts it at
 			// y = 0. Every board element below is offset by boardY so it moves with the board.
-			float boardY = Menu.ClampLerp(-700f, 0f, Menu.whiteboardanimator);
-			if (Menu.PreviousMenus.Contains(Menu.MenuIdentifyer.Multiplayer))
+			float boardY = ClampLerp(-700f, 0f, whiteboardanimator);
+			if (PreviousMenus.Contains(MenuIdentifyer.Multiplayer))
 			{
-				Menu.DrawMain(ref sb, xoff);
-				sb.Draw(Menu.Leaderboards, new Vector2(350f, boardY), Color.White);
+				DrawMain(ref sb, xoff);
+				sb.Draw(Leaderboards, new Vector2(350f, boardY), Color.White);
 				Vector2 titleOrigin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Leaderboard") * 0.5f;
 				sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Leaderboard", new Vector2(810f, 85f + boardY), Color.Black, 0.06f, titleOrigin, 1f, SpriteEffects.None, 0f);
 			}
 			else
 			{
-				sb.Draw(Menu.Leaderboards, new Vector2(350f, boardY), Color.White);
-				Vector2 levelOrigin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Level " + (1 + Menu.CurrentLevel).ToString()) * 0.5f;
-				sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Level " + (1 + Menu.CurrentLevel).ToString(), new Vector2(780f, 85f + boardY), Color.Black, 0.06f, levelOrigin, 1f, SpriteEffects.None, 0f);
+				sb.Draw(Leaderboards, new Vector2(350f, boardY), Color.White);
+				Vector2 levelOrigin = Gloable.parent.FontPack.GameFontLarge.MeasureString("Level " + (1 + CurrentLevel).ToString()) * 0.5f;
+				sb.DrawString(Gloable.parent.FontPack.GameFontLarge, "Level " + (1 + CurrentLevel).ToString(), new Vector2(780f, 85f + boardY), Color.Black, 0.06f, levelOrigin, 1f, SpriteEffects.None, 0f);
 			}
-			Menu.DrawSideBar(ref sb);
-			if (Menu.PreviousMenus.Contains(Menu.MenuIdentifyer.Multiplayer))
+			DrawSideBar(ref sb);
+			if (PreviousMenus.Contains(MenuIdentifyer.Multiplayer))
 			{
 				// Multiplayer rows are drawn inside the already open batch, and the return skips
 				// the column header and the End/Begin pair below.
@@ -388,7 +388,7 @@ namespace RenleNex_2_The_Rise_Of_The
 			// The batch is ended before the board text and begun again after it, so the caller's
 			// later End still matches an open Begin. The reopened batch uses default Begin
 			// settings, not whatever the caller began with.
-			LeaderBoards.DrawBoardText(new Rectangle(405, 220 + Convert.ToInt32(boardY), 800, 430), Gloable.parent.FontPack.GameFont, Menu.Current_World * 20 + Menu.Current_Stage * 5 + Menu.Current_Level, Color.Black);
+			LeaderBoards.DrawBoardText(new Rectangle(405, 220 + Convert.ToInt32(boardY), 800, 430), Gloable.parent.FontPack.GameFont, Current_World * 20 + Current_Stage * 5 + Current_Level, Color.Black);
 			sb.Begin();
 		}
 
