@@ -725,7 +725,6 @@ namespace RenleNex_2_The_Rise_Of_The
 
 
 
-        public int bgdrawpos_unused_marker_removed = 0;
         private int bgdrawpos = 0;
         /// <summary>
         /// Constructor
