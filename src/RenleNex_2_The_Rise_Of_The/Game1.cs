@@ -1312,7 +1312,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // dropped.
             if (!replaced && ObjectPointer < MaxObjects)
             {
-                GameObjects[ObjectPointer] = new GameObjectsClass(pos, Game1.MaxEnginePlatformPresets, ButtonHandler.Rotation, isstatic, TexturePack.Textures, true);
+                GameObjects[ObjectPointer] = new GameObjectsClass(pos, 150, ButtonHandler.Rotation, isstatic, TexturePack.Textures, true);
                 GameObjects[ObjectPointer].body.LinearDragCoefficient = .1f;
                 GameObjects[ObjectPointer].body.LinearDragCoefficient = .1f;
                 GameObjects[ObjectPointer].body.RotationalDragCoefficient = 1f;
@@ -1845,9 +1845,9 @@ namespace RenleNex_2_The_Rise_Of_The
 
                     if (kb.IsKeyDown(Keys.LeftControl))
                     {
-                        // Clicks only count left of x 980 (1280 minus MaxObjects) and below y 150,
+                        // Clicks only count left of x 980 (1280 minus 300) and below y 150,
                         // which keeps the side panel and top bar out of reach.
-                        if (gameMouse.pos.X < ViewPort.Width - MaxObjects && gameMouse.pos.Y > 150)
+                        if (gameMouse.pos.X < ViewPort.Width - 300 && gameMouse.pos.Y > 150)
                             if (gameMouse.Lbutton == ButtonState.Pressed && gameMouse.lastLbutton == ButtonState.Released &&
                                 test != Vector2.Zero)
                                 GameObjects[NearesetPlatform].RemoveBoarder(GameObjects[NearesetPlatform].Col.WorldVertices.Count - VertIndex - 1);
@@ -1855,7 +1855,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
                     else
                     {
-                        if (gameMouse.pos.X < ViewPort.Width - MaxObjects && gameMouse.pos.Y > 150)
+                        if (gameMouse.pos.X < ViewPort.Width - 300 && gameMouse.pos.Y > 150)
                         {
                             if (gameMouse.Lbutton == ButtonState.Pressed && gameMouse.lastLbutton == ButtonState.Released
                                 && Detials_To_ADD.Count != 0)
@@ -1905,18 +1905,18 @@ namespace RenleNex_2_The_Rise_Of_The
                 {
 
                     Point g = new Point((int)gameMouse.pos.X, (int)gameMouse.pos.Y);
-                    // The panel buttons sit at x 1030 (1280 minus MaxBackDrops).
-                    if (new Rectangle(ViewPort.Width - MaxBackDrops, 630, 60, 60).Contains(g))
+                    // The panel buttons sit at x 1030, 250 in from the right edge.
+                    if (new Rectangle(ViewPort.Width - 250, 630, 60, 60).Contains(g))
                     {
                         Level_Editor_Adding_Detail = !Level_Editor_Adding_Detail;
                         gameMouse.lastLbutton = ButtonState.Pressed;
                     }
 
-                    if (new Rectangle(ViewPort.Width - MaxBackDrops, 510, 60, 60).Contains(g))
+                    if (new Rectangle(ViewPort.Width - 250, 510, 60, 60).Contains(g))
                     {
                         GameObjects[Level_Editor_Curren_Platform_Selected].SmotheBorders = !GameObjects[Level_Editor_Curren_Platform_Selected].SmotheBorders;
                     }
-                    if (new Rectangle(ViewPort.Width - MaxBackDrops, 570, 60, 60).Contains(g))
+                    if (new Rectangle(ViewPort.Width - 250, 570, 60, 60).Contains(g))
                     {
                         Level_Editor_Select_Boundry = !Level_Editor_Select_Boundry;
                     }
