@@ -235,7 +235,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // The height the viewport would need at the device's aspect ratio. Half of the
             // difference from the real height is kept as the letterbox offset, and the ratio to
             // the real height is kept as yscale.
-            changeinratio = (float)(View.Width / (float)res.X) * (float)(res.Y);
+            changeinratio = (View.Width / res.X) * res.Y;
             yscale = (changeinratio / ViewPort.Height);
             changeinratio -= ViewPort.Height;
             changeinratio *= 0.5f;

@@ -1942,7 +1942,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
                             for (int j = 0; j < 4; j++)
                             {
-                                Rectangle r1 = new Rectangle(ViewPort.Width - 280 + (int)((j * (int)64)), 200 + (int)(row * 60), 64, 50);
+                                Rectangle r1 = new Rectangle(ViewPort.Width - 280 + j * 64, 200 + row * 60, 64, 50);
 
                                 if (r1.Contains(g))
                                 {
@@ -2150,7 +2150,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
                                     // Height is measured upward from Y 650, so Y 400 gives 250.
                                     // Only the best height so far is kept.
-                                    float height = (int)((float)Player1.Body.Frame_body.Position.Y - 650) * -1;
+                                    float height = (int)(Player1.Body.Frame_body.Position.Y - 650) * -1;
 
                                     if (height < 0)
                                         height = 0;
@@ -2875,7 +2875,7 @@ namespace RenleNex_2_The_Rise_Of_The
             {
                 // The lower layer scrolls at a tenth of camera movement and is wrapped into -1280
                 // to 0, which keeps the two copies covering the screen.
-                bgdrawpos -= Convert.ToInt32((float)this.camera.DistanceMoved.X * 0.1f);
+                bgdrawpos -= Convert.ToInt32(this.camera.DistanceMoved.X * 0.1f);
                 if (bgdrawpos < -1280)
                     bgdrawpos += 1280;
                 if (bgdrawpos > 0)

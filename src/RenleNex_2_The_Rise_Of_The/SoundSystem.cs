@@ -242,7 +242,7 @@ namespace SoundSystem
             /// Clamped to 0..1. Zero also halts polling in Update.
             /// </summary>
             public static float Volume
-                { get { return _Volume; } set { if (value > 1) value = 1; if (value < 0) value = 0; _Volume = value; MediaPlayer.Volume = (float)value; } }
+                { get { return _Volume; } set { if (value > 1) value = 1; if (value < 0) value = 0; _Volume = value; MediaPlayer.Volume = value; } }
 
             public static bool IsMute = false;
 
