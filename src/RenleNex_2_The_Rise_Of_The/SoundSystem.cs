@@ -95,15 +95,15 @@ namespace SoundSystem
             public RsPlayList(string name, bool islooped) { Name = name; Looped = islooped; }
 
             /// <summary>
-            /// add_it is set when S is already listed, so the same song is never stored twice.
+            /// S is added only when it is not listed yet, so the same song is never stored twice.
             /// </summary>
             public void AddTrack(Song S) 
             {
                 if (Songs.Count == 0) 
                 { Songs.Add(S); return; }
-                bool add_it = false;
-                for (int i = 0; i < Songs.Count; i++) if(Songs[i] == S)add_it = true;
-                if (!add_it) Songs.Add(S);
+                bool found = false;
+                for (int i = 0; i < Songs.Count; i++) if(Songs[i] == S)found = true;
+                if (!found) Songs.Add(S);
             }
 
             public void AddTrack(Song S, float duration)
@@ -112,9 +112,9 @@ namespace SoundSystem
                 { Songs.Add(S); }
                 else
                 {
-                    bool add_it = false;
-                    for (int i = 0; i < Songs.Count; i++) if (Songs[i] == S) add_it = true;
-                    if (!add_it) Songs.Add(S);
+                    bool found = false;
+                    for (int i = 0; i < Songs.Count; i++) if (Songs[i] == S) found = true;
+                    if (!found) Songs.Add(S);
                 }
                 Durations[S] = System.TimeSpan.FromSeconds((double)duration);
             }
@@ -269,10 +269,10 @@ namespace SoundSystem
                 // Playlist names stay unique. A repeated name is ignored, including its isLooped
                 // value.
                 if (PlayLists.Count == 0) { PlayLists.Add(new RsPlayList(name, isLooped)); return; }
-                bool add_it = false;
+                bool found = false;
                 for (int i = 0; i < PlayLists.Count; i++)
-                    if (PlayLists[i].Name == name) { add_it = true; break; }
-                if (!add_it) PlayLists.Add(new RsPlayList(name, isLooped));
+                    if (PlayLists[i].Name == name) { found = true; break; }
+                if (!found) PlayLists.Add(new RsPlayList(name, isLooped));
 
             }
             /// <summary>
