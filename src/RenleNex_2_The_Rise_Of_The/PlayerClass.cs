@@ -22,8 +22,8 @@ namespace RenleNex_2_The_Rise_Of_The
     {
         public VehicleStats CurrentStats;
         /// <summary>
-        /// Matches the 80 pixel divisor used for touch steering: a finger 80 px from the centre of
-        /// the steer area gives full lean.
+        /// Touch steering divides by this: a finger 80 px from the centre of the steer area gives
+        /// full lean.
         /// </summary>
         private const int fullstearamount = 80;
         /// <summary>
@@ -559,7 +559,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         // Offset from the centre of the steer area. For example, 40 px to the
                         // right gives 0.5, and anything past 80 px gives full lean.
                         float amount = checkpoint.X - (HUD.SteerArea.X + (HUD.SteerArea.Width * 0.5f));
-                        Steer(MathHelper.Clamp(amount / 80f, -1, 1),dt);
+                        Steer(MathHelper.Clamp(amount / fullstearamount, -1, 1),dt);
                         // Leaning forward while both wheels have gravity-surface contact pushes
                         // the frame along its own local Y axis. The push scales with the upgrade's
                         // Value1 times the mass.

@@ -127,7 +127,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         break;
                     }
 
-                case (8):
+                case (EventTypes.segmentEndSwitch):
                     {
                         CompleateLevel(parentId);
                         break;
