@@ -294,7 +294,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             string path = "data/";
             string filename = "skeleton";
-            Atlas atlas = new Atlas(path + filename + ".atlas", (TextureLoader)new XnaTextureLoader(Gloable.parent.GraphicsDevice));
+            Atlas atlas = new Atlas(path + filename + ".atlas", new XnaTextureLoader(Gloable.parent.GraphicsDevice));
             SkeletonJson json = new SkeletonJson(atlas);
         
             Rider = new Skeleton(json.ReadSkeletonData(path + filename + ".json"));
@@ -967,7 +967,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // Gear comes from the average wheel spin over the last 10 frames so it does not
             // flicker on bumps. If the average fits no gear's Min..Max band, the previous gear is
             // kept.
-            averagespd.Enqueue((float)Math.Abs(Body.Wheel1_body.AngularVelocity));
+            averagespd.Enqueue(Math.Abs(Body.Wheel1_body.AngularVelocity));
             if(averagespd.Count>10)
                 averagespd.Dequeue();
             float averagevel = averagespd.Average();
@@ -984,7 +984,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             float ptch = 0;
 
-            aspd.Enqueue((float)Math.Abs(Body.Wheel1_body.Rotation));
+            aspd.Enqueue(Math.Abs(Body.Wheel1_body.Rotation));
             if (aspd.Count > 5)
                 aspd.Dequeue();
 
