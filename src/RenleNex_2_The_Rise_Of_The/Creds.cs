@@ -15,7 +15,7 @@ namespace RenleNex_2_The_Rise_Of_The
         #region Fields
 
         /// <summary>
-        /// This list of values is not read by any shown member; Add and Update test for 125, 250
+        /// This list of values is not read anywhere; Add and Update test for 125, 250
         /// and 500 directly.
         /// </summary>
         static List<int> Values = new List<int>() { 1, 2, 5, 125, 250 };

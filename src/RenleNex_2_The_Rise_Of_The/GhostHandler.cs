@@ -185,7 +185,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     }
                     else
                     {
-                        // In survival mode, or when hosting, no ghost is shown in multiplayer.
+                        // In ScoreRush mode, or when hosting, no ghost is shown in multiplayer.
                         PlayGhost = false;
                     }
                 }
