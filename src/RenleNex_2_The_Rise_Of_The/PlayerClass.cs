@@ -22,8 +22,8 @@ namespace RenleNex_2_The_Rise_Of_The
     {
         public VehicleStats CurrentStats;
         /// <summary>
-        /// Matches the 80 pixel divisor used for touch steering: a finger 80 px from the centre of
-        /// the steer area gives full lean.
+        /// Touch steering divides by this: a finger 80 px from the centre of the steer area gives
+        /// full lean.
         /// </summary>
         private const int fullstearamount = 80;
         /// <summary>
@@ -294,7 +294,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             string path = "data/";
             string filename = "skeleton";
-            Atlas atlas = new Atlas(path + filename + ".atlas", (TextureLoader)new XnaTextureLoader(Gloable.parent.GraphicsDevice));
+            Atlas atlas = new Atlas(path + filename + ".atlas", new XnaTextureLoader(Gloable.parent.GraphicsDevice));
             SkeletonJson json = new SkeletonJson(atlas);
         
             Rider = new Skeleton(json.ReadSkeletonData(path + filename + ".json"));
@@ -559,7 +559,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         // Offset from the centre of the steer area. For example, 40 px to the
                         // right gives 0.5, and anything past 80 px gives full lean.
                         float amount = checkpoint.X - (HUD.SteerArea.X + (HUD.SteerArea.Width * 0.5f));
-                        Steer(MathHelper.Clamp(amount / 80f, -1, 1),dt);
+                        Steer(MathHelper.Clamp(amount / fullstearamount, -1, 1),dt);
                         // Leaning forward while both wheels have gravity-surface contact pushes
                         // the frame along its own local Y axis. The push scales with the upgrade's
                         // Value1 times the mass.
@@ -967,7 +967,7 @@ namespace RenleNex_2_The_Rise_Of_The
             // Gear comes from the average wheel spin over the last 10 frames so it does not
             // flicker on bumps. If the average fits no gear's Min..Max band, the previous gear is
             // kept.
-            averagespd.Enqueue((float)Math.Abs(Body.Wheel1_body.AngularVelocity));
+            averagespd.Enqueue(Math.Abs(Body.Wheel1_body.AngularVelocity));
             if(averagespd.Count>10)
                 averagespd.Dequeue();
             float averagevel = averagespd.Average();
@@ -984,7 +984,7 @@ namespace RenleNex_2_The_Rise_Of_The
 
             float ptch = 0;
 
-            aspd.Enqueue((float)Math.Abs(Body.Wheel1_body.Rotation));
+            aspd.Enqueue(Math.Abs(Body.Wheel1_body.Rotation));
             if (aspd.Count > 5)
                 aspd.Dequeue();
 
