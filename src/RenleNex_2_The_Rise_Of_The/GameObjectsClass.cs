@@ -136,15 +136,15 @@ namespace RenleNex_2_The_Rise_Of_The
             // Sign of the 2D cross product (v1-v0)x(v2-v0) gives the winding of the first corner
             // after Y was flipped; e.g. v0=(0,0), v1=(1,0), v2=(0,1) gives 1, which counts as the
             // winding to reverse.
-            float dot = (v1.X - v0.X) * (v2.Y - v0.Y) - (v2.X - v0.X) * (v1.Y - v0.Y);
-            float dot2 = 0;
+            float cross = (v1.X - v0.X) * (v2.Y - v0.Y) - (v2.X - v0.X) * (v1.Y - v0.Y);
+            float cross2 = 0;
             if (points.Count > 3)
             {
-                 dot2 = (v2.X - v1.X) * (v3.Y - v1.Y) - (v3.X - v1.X) * (v2.Y - v1.Y);
+                 cross2 = (v2.X - v1.X) * (v3.Y - v1.Y) - (v3.X - v1.X) * (v2.Y - v1.Y);
             }
             // The list is reversed when either the first or the second corner tests non-negative,
             // so border pieces and the triangle fan are built from one consistent winding order.
-            if (dot >= 0 || dot2 >= 0)
+            if (cross >= 0 || cross2 >= 0)
             {
                 points.Reverse();
             }
@@ -858,10 +858,10 @@ namespace RenleNex_2_The_Rise_Of_The
                 points.Add(platform.Col.WorldVertices[0]);
             }
 
-            Vector2 vector1 = center - points[0];
-            Vector2 vector2 = points[ 1] - center;
-            angles.Add((float)Math.Atan2((double)vector1.Y,(double) vector1.X));
-            angles.Add((float)Math.Atan2((double)vector2.Y, (double)vector2.X));
+            Vector2 prevedge = center - points[0];
+            Vector2 nextedge = points[ 1] - center;
+            angles.Add((float)Math.Atan2((double)prevedge.Y,(double) prevedge.X));
+            angles.Add((float)Math.Atan2((double)nextedge.Y, (double)nextedge.X));
 
             
            // Each edge direction is turned by -10 along Y and the two results summed, giving a

@@ -116,19 +116,19 @@ namespace RenleNex_2_The_Rise_Of_The
         {
             // Built through the centring constructor, then Pos is overwritten, so the -50/-100
             // shift it applies has no effect here.
-            Ancor correction = new Ancor(Vector2.Zero);
-            correction.Pos = this.Pos;
-            correction.width = this.width;
-            correction.height = this.height;
-            correction.Shade = this.Shade;
+            Ancor copy = new Ancor(Vector2.Zero);
+            copy.Pos = this.Pos;
+            copy.width = this.width;
+            copy.height = this.height;
+            copy.Shade = this.Shade;
             
             // Textures are copied one by one so editing the copy never moves pieces on the
             // original anchor.
             for (int i = 0; i < Textures.Count; i++)
             {
-                correction.Textures.Add(Textures[i].DeepCopy());
+                copy.Textures.Add(Textures[i].DeepCopy());
             }
-            return correction;
+            return copy;
         }
         public Ancor(Vector2 pos)
         {
