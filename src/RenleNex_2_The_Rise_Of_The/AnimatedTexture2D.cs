@@ -119,7 +119,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     }
                 }
             }
-            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)), col);
+            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle(curframe * width, 0, width, sprite.Height), col);
         }
 
         /// <summary>
@@ -128,20 +128,20 @@ namespace RenleNex_2_The_Rise_Of_The
         /// </summary>
         public void DrawFrame(byte renderframe, ref SpriteBatch spritebatch, Vector2 pos, Color col)
         {
-            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle?(new Rectangle(renderframe * width, 0, width, sprite.Height)), col);
+            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle(renderframe * width, 0, width, sprite.Height), col);
         }
         public void DrawFrame(byte renderframe, ref SpriteBatch spritebatch, Vector2 pos, Color col, Vector2 center, float rotation)
         {
-            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle?(new Rectangle(renderframe * width, 0, width, sprite.Height)), col, rotation, center, SpriteEffects.None, 0);
+            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle(renderframe * width, 0, width, sprite.Height), col, rotation, center, SpriteEffects.None, 0);
         }
         public void DrawFrame(byte renderframe, ref SpriteBatch spritebatch, Vector2 pos, Color col, Vector2 center, float rotation, SpriteEffects se)
         {
-            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle?(new Rectangle(renderframe * width, 0, width, sprite.Height)), col, rotation, center, se, 0);
+            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), width, sprite.Height), new Rectangle(renderframe * width, 0, width, sprite.Height), col, rotation, center, se, 0);
         }
         public void DrawFrame(byte renderframe, ref SpriteBatch spritebatch, Vector2 pos, Color col, float scale)
         {
-            spritebatch.Draw(sprite, pos, new Rectangle?(new Rectangle(renderframe * width, 0, width,
-                sprite.Height)), col, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+            spritebatch.Draw(sprite, pos, new Rectangle(renderframe * width, 0, width,
+                sprite.Height), col, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
         }
         public void Draw(GameTime time, SpriteBatch spritebatch, Vector2 pos, Color col, Vector2 Scale)
         {
@@ -157,7 +157,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         curframe = 0;
                 }
             }
-            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), Convert.ToInt32(width * Scale.X), Convert.ToInt32(sprite.Height * Scale.Y)), new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)), col);
+            spritebatch.Draw(sprite, new Rectangle(Convert.ToInt32(pos.X), Convert.ToInt32(pos.Y), Convert.ToInt32(width * Scale.X), Convert.ToInt32(sprite.Height * Scale.Y)), new Rectangle(curframe * width, 0, width, sprite.Height), col);
         }
         public void Draw(GameTime time, SpriteBatch spritebatch, Rectangle pos, Color col)
         {
@@ -171,7 +171,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         curframe = 0;
                 }
             }
-            spritebatch.Draw(sprite, pos, new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)), col);
+            spritebatch.Draw(sprite, pos, new Rectangle(curframe * width, 0, width, sprite.Height), col);
         }
         public void Draw(GameTime time, SpriteBatch spritebatch, Vector2 pos, Color col, Vector2 Scale, float rotation, SpriteEffects se)
         {
@@ -188,7 +188,7 @@ namespace RenleNex_2_The_Rise_Of_The
             spritebatch.Draw(
                 sprite,
                 pos,
-                new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)),
+                new Rectangle(curframe * width, 0, width, sprite.Height),
                 col,
                 rotation, new Vector2((float)(sprite.Width / (numberofframes * 2)), (float)(sprite.Height / 2)),
                 Scale.X,
@@ -210,7 +210,7 @@ namespace RenleNex_2_The_Rise_Of_The
             spritebatch.Draw(
                 sprite,
                 new Rectangle(Convert.ToInt32(pos.X * Scale), Convert.ToInt32(pos.Y * Scale), Convert.ToInt32(FrameWidth * Scale), Convert.ToInt32(sprite.Height * Scale)),
-                new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)),
+                new Rectangle(curframe * width, 0, width, sprite.Height),
                 col,
                 rotation,
                 new Vector2((float)(sprite.Width / (numberofframes * 2)), (float)(sprite.Height / 2)), se, 0);
@@ -230,7 +230,7 @@ namespace RenleNex_2_The_Rise_Of_The
             spritebatch.Draw(
                 sprite,
                 new Rectangle(Convert.ToInt32(pos.X * Scale), Convert.ToInt32(pos.Y * Scale), Convert.ToInt32(width * Scale), Convert.ToInt32(Height * Scale)),
-                new Rectangle?(new Rectangle(curframe * width, 0, width, sprite.Height)),
+                new Rectangle(curframe * width, 0, width, sprite.Height),
                 col,
                 rotation,
                 Pivot, se, 0);

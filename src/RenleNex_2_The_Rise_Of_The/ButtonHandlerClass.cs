@@ -140,7 +140,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     if (Game1.TextureAnchorToAdd!=-1)
                     {
                         Rectangle part = SpriteSheetHelper.Data.parts[Game1.TextureAnchorToAdd];
-                        sb.Draw(SpriteSheetHelper.SSTexture, cmp, new Rectangle?(part), Color.White, Game1.TextureAncorToAddRot, SpriteSheetHelper.Data.Center[Game1.TextureAnchorToAdd], Game1.TextureAncorToAddScale, SpriteEffects.None, 0f);
+                        sb.Draw(SpriteSheetHelper.SSTexture, cmp, part, Color.White, Game1.TextureAncorToAddRot, SpriteSheetHelper.Data.Center[Game1.TextureAnchorToAdd], Game1.TextureAncorToAddScale, SpriteEffects.None, 0f);
                     }
                 }
                 else if (buttonSelect == 16)

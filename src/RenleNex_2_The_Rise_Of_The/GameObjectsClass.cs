@@ -465,7 +465,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Vertices temp = new Vertices();
             // Local vertices are shifted back by the centre to the coordinates BuildPoligonTexture
             // expects.
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -496,7 +496,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Game1.debugdata = Game1.debugData.Average().ToString();
 
             Vertices temp = new Vertices();
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -824,7 +824,7 @@ namespace RenleNex_2_The_Rise_Of_The
         public void UpdateBorder()
         {
             Vertices temp = new Vertices();
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -860,8 +860,8 @@ namespace RenleNex_2_The_Rise_Of_The
 
             Vector2 prevedge = center - points[0];
             Vector2 nextedge = points[ 1] - center;
-            angles.Add((float)Math.Atan2((double)prevedge.Y,(double) prevedge.X));
-            angles.Add((float)Math.Atan2((double)nextedge.Y, (double)nextedge.X));
+            angles.Add((float)Math.Atan2(prevedge.Y, prevedge.X));
+            angles.Add((float)Math.Atan2(nextedge.Y, nextedge.X));
 
             
            // Each edge direction is turned by -10 along Y and the two results summed, giving a

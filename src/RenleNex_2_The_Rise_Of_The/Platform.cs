@@ -22,7 +22,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Rotation = Angle;
             Center = CenterImg;
             Shade = (byte)RsMath.RandomNumber.Next(92, 255);
-            Scale = (float)((RsMath.RandomNumber.Next(60, 100)) / (float)100);
+            Scale = (RsMath.RandomNumber.Next(60, 100)) / (float)100;
 
         }
         public PlatformDetail(Vector2 Location, Byte picId, float Angle, Vector2 CenterImg,float scale,byte shade)
@@ -42,7 +42,7 @@ namespace RenleNex_2_The_Rise_Of_The
             }
             if (scale == 0)
             {
-                Scale = (float)((RsMath.RandomNumber.Next(60, 100)) / (float)100);
+                Scale = (RsMath.RandomNumber.Next(60, 100)) / (float)100;
             }
             else
                 Scale = scale;
@@ -126,7 +126,7 @@ namespace RenleNex_2_The_Rise_Of_The
                         }
                         // Shortens this instance to the first piece so its center lies on that
                         // piece.
-                        v2 = (float)(newdist) * dir + v1;
+                        v2 = newdist * dir + v1;
                         Pos = (v1 + v2) / 2;
                         if (Rotation > -MathHelper.PiOver2 && Rotation < MathHelper.PiOver2)
                         {

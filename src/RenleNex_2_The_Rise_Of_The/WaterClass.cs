@@ -436,15 +436,15 @@ namespace RenleNex_2_The_Rise_Of_The
                 int ii = 0;
                 for (int i = 0; i < numberofsprings; i++)
                 {
-                    WavePoligons[ii].Position.X = ((float)(Area.X + (i) * SpringSeperation) - 640f / Gloable.parent.LevelEditorZoom) / Game1.scale;
-                    WavePoligons[ii].Position.Y = -(float)(Area.Y + Area.Height - 360f / Gloable.parent.LevelEditorZoom) / Game1.scale; ;
+                    WavePoligons[ii].Position.X = ((Area.X + (i) * SpringSeperation) - 640f / Gloable.parent.LevelEditorZoom) / Game1.scale;
+                    WavePoligons[ii].Position.Y = -(Area.Y + Area.Height - 360f / Gloable.parent.LevelEditorZoom) / Game1.scale; ;
                     WavePoligons[ii].Position.Z = -0.1f;
                     WavePoligons[ii].Color = BottomColour;
                     
                     ii++;
 
-                    WavePoligons[ii].Position.X = ((float)(Area.X + (i) * SpringSeperation) - 640f / Gloable.parent.LevelEditorZoom) / Game1.scale;
-                    WavePoligons[ii].Position.Y = -(float)((Area.Y + Area.Height - Springs[i].CurrentLenght) - 360f / Gloable.parent.LevelEditorZoom) / Game1.scale; ;
+                    WavePoligons[ii].Position.X = ((Area.X + (i) * SpringSeperation) - 640f / Gloable.parent.LevelEditorZoom) / Game1.scale;
+                    WavePoligons[ii].Position.Y = -((Area.Y + Area.Height - Springs[i].CurrentLenght) - 360f / Gloable.parent.LevelEditorZoom) / Game1.scale; ;
                     WavePoligons[ii].Position.Z = -0.1f;
                     WavePoligons[ii].Color = TopColour;  
 
@@ -475,14 +475,14 @@ namespace RenleNex_2_The_Rise_Of_The
                 int ii = 0;
                 for (int i = 0; i < numberofsprings; i++)
                 {
-                    WavePoligons[ii].Position.X = (float)(Area.X + (i) * SpringSeperation - Gloable.parent.camera.center.X) / Game1.scale;
-                    WavePoligons[ii].Position.Y = -(float)(Area.Y + Area.Height - Gloable.parent.camera.center.Y) / Game1.scale;
+                    WavePoligons[ii].Position.X = (Area.X + (i) * SpringSeperation - Gloable.parent.camera.center.X) / Game1.scale;
+                    WavePoligons[ii].Position.Y = -(Area.Y + Area.Height - Gloable.parent.camera.center.Y) / Game1.scale;
                     WavePoligons[ii].Position.Z = -0.1f;
                     WavePoligons[ii].Color = BottomColour;
                     ii++;
 
-                    WavePoligons[ii].Position.X = (float)(Area.X + (i) * SpringSeperation - Gloable.parent.camera.center.X) / Game1.scale;
-                    WavePoligons[ii].Position.Y = -(float)((Area.Y + Area.Height - Springs[i].CurrentLenght) - Gloable.parent.camera.center.Y) / Game1.scale;
+                    WavePoligons[ii].Position.X = (Area.X + (i) * SpringSeperation - Gloable.parent.camera.center.X) / Game1.scale;
+                    WavePoligons[ii].Position.Y = -((Area.Y + Area.Height - Springs[i].CurrentLenght) - Gloable.parent.camera.center.Y) / Game1.scale;
                     WavePoligons[ii].Position.Z = -0.1f;
                     WavePoligons[ii].Color = TopColour;
                     ii ++;
