@@ -50,7 +50,7 @@ namespace RenleNex_2_The_Rise_Of_The
         public bool bottomborder = true;
         public List<int> RemoveBoarders = new List<int>();
 
-        public static float[] boarderAngles = new float[] { 3.1415927f, 0f, 1.5707964f, 4.712389f };
+        public static float[] boarderAngles = new float[] { MathHelper.Pi, 0f, MathHelper.PiOver2, 4.712389f };
 
         public static float Editor_Morph_Duration = 0;
         public static float Editor_Morph_Total_Duration = 0;
@@ -548,7 +548,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     float tempangle = (float)Math.Atan2(a.Y, a.X);
                     if (geom1 > geom2)
                     {
-                        if (tempangle == (6.2831855f))
+                        if (tempangle == MathHelper.TwoPi)
                         {
                             tempangle = 0;
                         }
