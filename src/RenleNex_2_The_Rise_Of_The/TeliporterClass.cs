@@ -97,8 +97,6 @@ namespace RenleNex_2_The_Rise_Of_The
                         if (Gloable.parent.GameTeleporters[LinkToTeliporter] != null)
                         {
                             Vector2 Movement = Vector2.Zero;
-                            int xo = Gloable.parent.GameTeleporters[LinkToTeliporter].Rect.X;
-                            int yo = Gloable.parent.GameTeleporters[LinkToTeliporter].Rect.Y;
                             // The bike, its wheels and the rider (all Cat10) shift as the ref overload shifts a point.
                             Teleport(ref Movement);
                             foreach (FarseerGames.FarseerPhysics.Collisions.Geom g in Gloable.parent.physicsSimulator.GeomList)
