@@ -50,7 +50,7 @@ namespace RenleNex_2_The_Rise_Of_The
         public bool bottomborder = true;
         public List<int> RemoveBoarders = new List<int>();
 
-        public static float[] boarderAngles = new float[] { 3.1415927f, 0f, 1.5707964f, 4.712389f };
+        public static float[] boarderAngles = new float[] { MathHelper.Pi, 0f, MathHelper.PiOver2, 4.712389f };
 
         public static float Editor_Morph_Duration = 0;
         public static float Editor_Morph_Total_Duration = 0;
@@ -136,15 +136,15 @@ namespace RenleNex_2_The_Rise_Of_The
             // Sign of the 2D cross product (v1-v0)x(v2-v0) gives the winding of the first corner
             // after Y was flipped; e.g. v0=(0,0), v1=(1,0), v2=(0,1) gives 1, which counts as the
             // winding to reverse.
-            float dot = (v1.X - v0.X) * (v2.Y - v0.Y) - (v2.X - v0.X) * (v1.Y - v0.Y);
-            float dot2 = 0;
+            float cross = (v1.X - v0.X) * (v2.Y - v0.Y) - (v2.X - v0.X) * (v1.Y - v0.Y);
+            float cross2 = 0;
             if (points.Count > 3)
             {
-                 dot2 = (v2.X - v1.X) * (v3.Y - v1.Y) - (v3.X - v1.X) * (v2.Y - v1.Y);
+                 cross2 = (v2.X - v1.X) * (v3.Y - v1.Y) - (v3.X - v1.X) * (v2.Y - v1.Y);
             }
             // The list is reversed when either the first or the second corner tests non-negative,
             // so border pieces and the triangle fan are built from one consistent winding order.
-            if (dot >= 0 || dot2 >= 0)
+            if (cross >= 0 || cross2 >= 0)
             {
                 points.Reverse();
             }
@@ -465,7 +465,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Vertices temp = new Vertices();
             // Local vertices are shifted back by the centre to the coordinates BuildPoligonTexture
             // expects.
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -496,7 +496,7 @@ namespace RenleNex_2_The_Rise_Of_The
             Game1.debugdata = Game1.debugData.Average().ToString();
 
             Vertices temp = new Vertices();
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -548,7 +548,7 @@ namespace RenleNex_2_The_Rise_Of_The
                     float tempangle = (float)Math.Atan2(a.Y, a.X);
                     if (geom1 > geom2)
                     {
-                        if (tempangle == (6.2831855f))
+                        if (tempangle == MathHelper.TwoPi)
                         {
                             tempangle = 0;
                         }
@@ -824,7 +824,7 @@ namespace RenleNex_2_The_Rise_Of_The
         public void UpdateBorder()
         {
             Vertices temp = new Vertices();
-            for (int i = 0; i < (uint)Col.LocalVertices.Count; i++)
+            for (int i = 0; i < Col.LocalVertices.Count; i++)
             {
                 temp.Add(Col.LocalVertices[i] + center);
             }
@@ -858,10 +858,10 @@ namespace RenleNex_2_The_Rise_Of_The
                 points.Add(platform.Col.WorldVertices[0]);
             }
 
-            Vector2 vector1 = center - points[0];
-            Vector2 vector2 = points[ 1] - center;
-            angles.Add((float)Math.Atan2((double)vector1.Y,(double) vector1.X));
-            angles.Add((float)Math.Atan2((double)vector2.Y, (double)vector2.X));
+            Vector2 prevedge = center - points[0];
+            Vector2 nextedge = points[ 1] - center;
+            angles.Add((float)Math.Atan2(prevedge.Y, prevedge.X));
+            angles.Add((float)Math.Atan2(nextedge.Y, nextedge.X));
 
             
            // Each edge direction is turned by -10 along Y and the two results summed, giving a
