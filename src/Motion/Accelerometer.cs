@@ -53,7 +53,7 @@ namespace Motion
 			{
 				// Keeps the previous reading so HaveShook can compare two consecutive samples.
 				lastValue = nextValue;
-				nextValue = new Vector3((float)e.SensorReading.Acceleration.X, (float)e.SensorReading.Acceleration.Y, (float)e.SensorReading.Acceleration.Z);
+				nextValue = new Vector3(e.SensorReading.Acceleration.X, e.SensorReading.Acceleration.Y, e.SensorReading.Acceleration.Z);
 			}
 		}
 
