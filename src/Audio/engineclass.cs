@@ -156,9 +156,7 @@ namespace Audio
             }
             else if (fadeINtimer >= 0)
             {
-                float fval = dt;
-
-                fadeINtimer += fval;
+                fadeINtimer += dt;
 
                 // Fade-in is linear over one second of dt, so idle volume reaches full after 1.0
                 // accumulated seconds.

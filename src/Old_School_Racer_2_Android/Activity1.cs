@@ -76,8 +76,7 @@ namespace Old_School_Racer_2_Android
 
             var g = new Game1();
 
-            int gval = Resource.Id.main;
-            Android.Widget.RelativeLayout layout = this.FindViewById<Android.Widget.RelativeLayout>(gval);
+            Android.Widget.RelativeLayout layout = this.FindViewById<Android.Widget.RelativeLayout>(Resource.Id.main);
             // The game's view goes into the layout whose id is main.
             layout.AddView(g.Services.GetService(typeof(View)) as View);
 
