@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Microsoft.Xna.Framework;
 
 namespace BelreRo.Modifyers
 {
@@ -73,14 +74,14 @@ namespace BelreRo.Modifyers
                             {
                                 // per maps LifeTime 0..Duration onto 0..π, so each step rises and
                                 // falls as an ease-in-out. Steps are scaled by dt.
-                                per = (LifeTime / Duration) * 3.14159265f;
-                                Parent._Text_Animation[i]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                                per = (LifeTime / Duration) * MathHelper.Pi;
+                                Parent._Text_Animation[i]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                             }
                         }
                         else
                         {
-                            per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[_Unit_To_Animate]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                            per = (LifeTime / Duration) * MathHelper.Pi;
+                            Parent._Text_Animation[_Unit_To_Animate]._Rot += -Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                         }
                     }
                     else
@@ -89,14 +90,14 @@ namespace BelreRo.Modifyers
                         {
                             for (int i = 0; i < Parent._Text.Length; i++)
                             {
-                                per = (LifeTime / Duration) * 3.14159265f;
-                                Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                                per = (LifeTime / Duration) * MathHelper.Pi;
+                                Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                             }
                         }
                         else
                         {
-                            per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                            per = (LifeTime / Duration) * MathHelper.Pi;
+                            Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                         }
                     }
                 }
@@ -106,14 +107,14 @@ namespace BelreRo.Modifyers
                     {
                         for (int i = 0; i < Parent._Text.Length; i++)
                         {
-                            per = (LifeTime / Duration) * 3.14159265f;
-                            Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                            per = (LifeTime / Duration) * MathHelper.Pi;
+                            Parent._Text_Animation[i]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                         }
                     }
                     else
                     {
-                        per = (LifeTime / Duration) * 3.14159265f;
-                        Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * 1.5707964f;
+                        per = (LifeTime / Duration) * MathHelper.Pi;
+                        Parent._Text_Animation[_Unit_To_Animate]._Rot += Rot_Speed * (float)(Math.Sin(per)) * dt * MathHelper.PiOver2;
                     }
                 }
 
@@ -137,13 +138,13 @@ namespace BelreRo.Modifyers
             {
                 for (int i = 0; i < Parent._Text.Length; i++)
                 {
-                    per = (LifeTime / Duration) * 3.14159265f;
+                    per = (LifeTime / Duration) * MathHelper.Pi;
                     Parent._Text_Animation[i]._Rot = EndRot;
                 }
             }
             else
             {
-                per = (LifeTime / Duration) * 3.14159265f;
+                per = (LifeTime / Duration) * MathHelper.Pi;
                 Parent._Text_Animation[_Unit_To_Animate]._Rot = EndRot;
             }
 

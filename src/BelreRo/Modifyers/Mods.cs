@@ -72,10 +72,10 @@ namespace BelreRo.Modifyers
                                     // 1 at mid-life and falls back to 0. Example: LifeTime 0.5 of
                                     // Duration 2 gives per = pi/4 and a step factor of about
                                     // 0.707.
-                                    per = (LifeTime / Duration) * 3.1415927f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
                                     // The step is scaled by dt; pi/2 makes the half sine sum to
                                     // about EndPos - StartPos over Duration, whatever the frame rate.
-                                    Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                    Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                 }
                              } break;
                         case ModifyerEffects.Reverse:
@@ -84,13 +84,13 @@ namespace BelreRo.Modifyers
                                  // flipped, moving back toward StartPos.
                                  if (IsReversing == true)
                                  {
-                                     per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Pos += -Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                     per = (LifeTime / Duration) * MathHelper.Pi;
+                                     Parent._Pos += -Vel * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                  }
                                  else
                                  {
-                                     per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                     per = (LifeTime / Duration) * MathHelper.Pi;
+                                     Parent._Pos += Vel * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                  }
                              } break;
                     }
@@ -103,24 +103,24 @@ namespace BelreRo.Modifyers
                             {
                                 if (LifeTime < Duration)
                                 {
-                                    per = (LifeTime / Duration) * 3.1415927f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
                                     // A per-unit move changes that unit's _Pos_Off_Set and leaves
                                     // the parent's _Pos alone. _Unit_To_Animate must be a valid
                                     // index into _Text_Animation.
-                                    Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                    Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                 }
                              } break;
                         case ModifyerEffects.Reverse:
                              {
                                  if (IsReversing == true)
                                  {
-                                     per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += -Vel* ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                     per = (LifeTime / Duration) * MathHelper.Pi;
+                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += -Vel* ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                  }
                                  else
                                  {
-                                     per = (LifeTime / Duration) * 3.1415927f;
-                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                     per = (LifeTime / Duration) * MathHelper.Pi;
+                                     Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set += Vel * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                  }
                              } break;                    
                     }
@@ -139,12 +139,12 @@ namespace BelreRo.Modifyers
         {
             if (_Unit_To_Animate == -1)
             {
-                per = (LifeTime / Duration) * 3.1415927f;
+                per = (LifeTime / Duration) * MathHelper.Pi;
                 Parent._Pos = EndPos;
             }
             else
             {
-                per = (LifeTime / Duration) * 3.1415927f;
+                per = (LifeTime / Duration) * MathHelper.Pi;
                 Parent._Text_Animation[_Unit_To_Animate]._Pos_Off_Set = StartOffSet + EndPos - StartPos;   
             }
 
@@ -203,18 +203,18 @@ namespace BelreRo.Modifyers
                         {
                             if (_Unit_To_Animate == -1)
                             {
-                                 per = (LifeTime / Duration) * 3.1415927f;
+                                 per = (LifeTime / Duration) * MathHelper.Pi;
                                  // The loop runs to _Text.Length, so _Text_Animation needs at
                                  // least one entry per character.
                                  for (int i = 0; i < Parent._Text.Length; i++)
                                  {
-                                     Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                     Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                  }                                
                             }
                             else
                             {
-                                per = (LifeTime / Duration) * 3.1415927f;
-                                Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                per = (LifeTime / Duration) * MathHelper.Pi;
+                                Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                             }
                         } break;
                     case ModifyerEffects.Reverse:
@@ -225,18 +225,18 @@ namespace BelreRo.Modifyers
                                 // StartScale.
                                 if (IsReversing == true)
                                 {
-                                    per = (LifeTime / Duration) * 3.1415927f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
                                     for (int i = 0; i < Parent._Text.Length; i++)
                                     {
-                                        Parent._Text_Animation[i].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                        Parent._Text_Animation[i].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                     }
                                 }
                                 else
                                 {
-                                    per = (LifeTime / Duration) * 3.1415927f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
                                     for (int i = 0; i < Parent._Text.Length; i++)
                                     {
-                                        Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                        Parent._Text_Animation[i].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                     }
                                 }
                             }
@@ -244,13 +244,13 @@ namespace BelreRo.Modifyers
                             {
                                 if (IsReversing == true)
                                 {
-                                    per = (LifeTime / Duration) * 3.1415927f;
-                                    Parent._Text_Animation[_Unit_To_Animate].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
+                                    Parent._Text_Animation[_Unit_To_Animate].Scale -= ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                 }
                                 else
                                 {
-                                    per = (LifeTime / Duration) * 3.1415927f;
-                                    Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * 1.5707964f;
+                                    per = (LifeTime / Duration) * MathHelper.Pi;
+                                    Parent._Text_Animation[_Unit_To_Animate].Scale += ScaleSpeed * ((float)System.Math.Sin(per)) * dt * MathHelper.PiOver2;
                                 }
                             }
                         } break;
@@ -268,7 +268,7 @@ namespace BelreRo.Modifyers
         {
           if (_Unit_To_Animate == - 1)
             {
-                per = (LifeTime / Duration) * 3.1415927f;
+                per = (LifeTime / Duration) * MathHelper.Pi;
                 for (int i = 0; i < Parent._Text.Length; i++)
                 {
                     Parent._Text_Animation[i].Scale = EndScale;
@@ -276,7 +276,7 @@ namespace BelreRo.Modifyers
             }
             else
             {
-                per = (LifeTime / Duration) * 3.1415927f;
+                per = (LifeTime / Duration) * MathHelper.Pi;
                 Parent._Text_Animation[_Unit_To_Animate].Scale = EndScale;
             }
 
