@@ -194,7 +194,7 @@ namespace Level_Saving_And_Loading
                                 // A region holding a type 8 trigger marks the finish; if several
                                 // do, the last one found wins, and with none FinishLocation keeps
                                 // its old value.
-                                if (trigger != null && trigger.Type == 8)
+                                if (trigger != null && trigger.Type == Trigger.EventTypes.segmentEndSwitch)
                                 {
                                     // The finish is placed 241 units above the region's bottom
                                     // edge, e.g. Y 1000 and Height 500 gives 1259.
